@@ -1,0 +1,115 @@
+using UnityEngine;
+
+public class SettingDlg : MonoBehaviour 
+{
+    [SerializeField]
+    private GameObject closeBtn;
+
+    [SerializeField]
+    private GameObject loginBtn;
+    [SerializeField]
+    private GameObject logoutBtn;
+
+    [SerializeField]
+    private GameObject exchangecodeBtn;
+    [SerializeField]
+    private ToggleUIImage smoothToggle;
+
+    [SerializeField]
+    private UILabel useridLabel;
+
+	private void Start()
+	{
+		Init();
+
+        GlobalFunctions.Log("zqm====>" + SdkUtils.Instance.IsLoginWeibo);
+        if (SdkUtils.Instance.IsLoginWeibo)
+        {
+            loginBtn.gameObject.SetActive(false);
+            logoutBtn.gameObject.SetActive(true);
+        }
+        else
+        {
+            loginBtn.gameObject.SetActive(true);
+            logoutBtn.gameObject.SetActive(false);
+
+        }
+		UIEventListener.Get (closeBtn.gameObject).onClick += delegate(GameObject go) {
+			PanelManager.S.Remove(PanelID.PANEL_SETTING);
+		};
+
+        UIEventListener.Get(loginBtn.gameObject).onClick += delegate(GameObject go)
+        {
+            SdkUtils.Instance.SinaWeiboOnAuth();
+        };
+
+        UIEventListener.Get(logoutBtn.gameObject).onClick += delegate(GameObject go)
+        {
+            SdkUtils.Instance.SinaOnLogout();
+        };
+
+        UIEventListener.Get(exchangecodeBtn).onClick += delegate(GameObject go)
+        {
+            PanelManager.S.Load(PanelID.PANEL_EXCHANGE_CODE, (int)UIDepth.DEPTH_DIALOG);
+        };
+
+        RefreshSmooth();
+
+        useridLabel.text = "ID:" + UserData.Instance.baseData.userId;
+	}
+
+    private void Update()
+    {
+        if (SdkUtils.Instance.IsLoginWeibo)
+        {
+            loginBtn.gameObject.SetActive(false);
+            logoutBtn.gameObject.SetActive(true);
+        }
+        else
+        {
+            loginBtn.gameObject.SetActive(true);
+            logoutBtn.gameObject.SetActive(false);
+
+        }
+    }
+
+    public void ToggleBGM()
+    {
+        GameApp.enable_bgm = !GameApp.enable_bgm;
+    }
+
+    public void ToggleSound()
+    {
+        GameApp.enable_sound = !GameApp.enable_sound;
+    }
+
+    public void ToggleSmooth()
+    {
+        if (GameApp.targetFrame == 30)
+        {
+            GameApp.targetFrame = 60;
+            Application.targetFrameRate = 60;
+        }
+        else
+        {
+            GameApp.targetFrame = 30;
+            Application.targetFrameRate = 30;
+        }
+    }
+
+    private void RefreshSmooth()
+    {
+        if (GameApp.targetFrame == 60)
+        {
+            smoothToggle.SetToggle(true);
+        }
+        else
+        {
+            smoothToggle.SetToggle(false);
+        }
+    }
+
+	private void Init()
+	{
+	}
+}
