@@ -92,6 +92,7 @@ public class GameMap : MonoBehaviour
         {
             InitAngule();
         }
+        else FlyStar();
 
     }
 

@@ -32,7 +32,7 @@ public class LevelSelChrItem : MonoBehaviour
     {
         // In level mode the map's stage character is fixed. Maps missing from the stage table are
         // also refused.
-        if (GameApp.gameMode == (int)GameMode.LEVEL)
+        if (GameApp.gameMode == GameMode.LevelModel)
         {
             int mode;
             int m;

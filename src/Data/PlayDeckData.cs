@@ -1,0 +1,9 @@
+public class PlayDeckData
+{
+    public PlayerCharacter chr;
+
+    public PlayDeckData(PlayerCharacter chr)
+    {
+        this.chr = chr;
+    }
+}

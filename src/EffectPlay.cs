@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A UI effect holder (blank art).
+/// </summary>
+public class EffectPlay : MonoBehaviour
+{
+}

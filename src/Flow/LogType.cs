@@ -1,0 +1,6 @@
+// Kinds of play-log lines (PLog).
+public enum LogType
+{
+    OTHER,
+    BUY,
+}

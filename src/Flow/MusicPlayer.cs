@@ -1,0 +1,4 @@
+public static class MusicPlayer
+{
+    public static bool enable_play = true;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the menu windows.
+/// </summary>
+public class GameWindow : MonoBehaviour
+{
+    protected virtual void Start()
+    {
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows what was just given; OK closes it.
+/// </summary>
+public class GetItemUI : MonoBehaviour
+{
+    [SerializeField]
+    UISprite iconSpr;
+    [SerializeField]
+    UILabel countLabel;
+    [SerializeField]
+    GameObject okBtn;
+
+    void Start()
+    {
+        UIEventListener.Get(okBtn).onClick += (g) =>
+        {
+            PanelManager.S.Remove(PanelID.PANEL_GETITEM);
+        };
+    }
+
+    public static void ShowEntrance(int n)
+    {
+        GetItemUI ui = PanelManager.S.Load(PanelID.PANEL_GETITEM, 20, true).GetComponent<GetItemUI>();
+        ui.iconSpr.spriteName = "entrance";
+        ui.countLabel.text = "入场券 x" + n;
+    }
+}

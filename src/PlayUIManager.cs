@@ -1,0 +1,59 @@
+using UnityEngine;
+
+/// <summary>
+/// The run's UI: the jump and action buttons (held down as long as pressed), the score, coin and
+/// life labels and the skill timer.
+/// </summary>
+public class PlayUIManager : MonoBehaviour
+{
+    public static PlayUIManager S;
+    public GameObject jumpBtn, actionBtn;
+    public UILabel scoreLabel, coinLabel, lifeLabel, timerLabel;
+
+    void Awake()
+    {
+        S = this;
+    }
+
+    void OnDestroy()
+    {
+        S = null;
+    }
+
+    void Start()
+    {
+        UIEventListener.Get(jumpBtn).onPress += (g, down) => GlobalObjects.GameMain.playFSM.OnJumpButton(down);
+        UIEventListener.Get(actionBtn).onPress += OnAction;
+        ShowTimer(false);
+    }
+
+    void OnAction(GameObject go, bool down)
+    {
+        PlayCharacterFSM fsm = GlobalObjects.GameMain.playFSM;
+        ChrAction act = GlobalObjects.GameMain.chrAction;
+        fsm.pushed_action = down;
+        fsm.pushed_actionend = !down;
+        if (down)
+            act.DoAction(0);
+        else
+            act.Cancel();
+    }
+
+    void Update()
+    {
+        scoreLabel.text = GlobalObjects.GamePlayer.score.ToString();
+        coinLabel.text = GlobalObjects.GamePlayer.coin.ToString();
+        lifeLabel.text = GlobalObjects.GameMain.playFSM.life.ToString();
+    }
+
+    public void ShowTimer(bool show)
+    {
+        timerLabel.enabled = show;
+    }
+
+    public void UpdateTimer(int sec)
+    {
+        timerLabel.enabled = true;
+        timerLabel.text = sec.ToString();
+    }
+}

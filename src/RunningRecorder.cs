@@ -1,0 +1,67 @@
+using UnityEngine;
+
+/// <summary>
+/// Counts what the player did in the run, for the result and the tasks.
+/// </summary>
+public class RunningRecorder : MonoBehaviour
+{
+    public static RunningRecorder S;
+
+    public int ferver_cnt, get_item_cnt, get_score_item_cnt, shin_cloth, kill_cnt;
+    public int actions, barrier, candy, chocolate, float_star, gold_star, silver_star, skill, strawberry, sweet;
+
+    void Awake()
+    {
+        S = this;
+    }
+
+    public void AddActions(PlayerCharacter chr, int n)
+    {
+        actions += n;
+    }
+
+    public void AddBarrier(PlayerCharacter chr, int n)
+    {
+        barrier += n;
+    }
+
+    public void AddCandy(PlayerCharacter chr, int n)
+    {
+        candy += n;
+    }
+
+    public void AddChocolate(PlayerCharacter chr, int n)
+    {
+        chocolate += n;
+    }
+
+    public void AddFloatStar(PlayerCharacter chr, int n)
+    {
+        float_star += n;
+    }
+
+    public void AddGoldStar(PlayerCharacter chr, int n)
+    {
+        gold_star += n;
+    }
+
+    public void AddSilverStar(PlayerCharacter chr, int n)
+    {
+        silver_star += n;
+    }
+
+    public void AddSkill(PlayerCharacter chr)
+    {
+        skill++;
+    }
+
+    public void AddStrawberry(PlayerCharacter chr, int n)
+    {
+        strawberry += n;
+    }
+
+    public void AddSweet(PlayerCharacter chr, int n)
+    {
+        sweet += n;
+    }
+}

@@ -1,0 +1,3 @@
+public class AddcharacterManager : ConfigTable<AddcharacterManager, AddcharacterModel>
+{
+}

@@ -1,0 +1,3 @@
+public class CharacterManager : ConfigTable<CharacterManager, CharacterModel>
+{
+}

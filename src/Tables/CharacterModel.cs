@@ -1,0 +1,11 @@
+public class CharacterModel
+{
+    public int id;
+    public int max_level;
+    // "c_<n>" coins, "d_<n>" diamonds
+    public string price;
+    public int skillmax;
+    public int burst_coin;
+    public string namepre;
+    public string label_name;
+}

@@ -1,0 +1,7 @@
+public class CharacterStatusItem
+{
+    public int level;
+    public float scorePercent;
+    public float coinPersent;
+    public int levelupCoin;
+}

@@ -1,0 +1,3 @@
+public class LevelManager : ConfigTable<LevelManager, LevelModel>
+{
+}

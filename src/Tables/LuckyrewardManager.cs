@@ -1,0 +1,3 @@
+public class LuckyrewardManager : ConfigTable<LuckyrewardManager, LuckyrewardModel>
+{
+}

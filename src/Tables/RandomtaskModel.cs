@@ -1,0 +1,10 @@
+public class RandomtaskModel
+{
+    public int id;
+    public string description;
+    public int kind;
+    public int para1;
+    public int para2;
+    public string reward1;
+    public string reward2;
+}

@@ -1,0 +1,3 @@
+public class SingletaskManager : ConfigTable<SingletaskManager, SingletaskModel>
+{
+}

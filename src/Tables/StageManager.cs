@@ -1,0 +1,3 @@
+public class StageManager : ConfigTable<StageManager, StageModel>
+{
+}

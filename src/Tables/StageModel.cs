@@ -1,0 +1,8 @@
+public class StageModel
+{
+    public int id;
+    public int starCnt;
+    public PlayerCharacter giveChr;
+    public int character;
+    public string cage;
+}

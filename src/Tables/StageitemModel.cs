@@ -1,0 +1,5 @@
+public class StageitemModel
+{
+    public int id;
+    public int score;
+}

@@ -1,0 +1,3 @@
+public class UitutorManager : ConfigTable<UitutorManager, UitutorModel>
+{
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// On/off image of a settings toggle; a click flips it.
+/// </summary>
+public class ToggleUIImage : MonoBehaviour
+{
+    [SerializeField]
+    UISprite onSpr;
+    [SerializeField]
+    UISprite offSpr;
+    bool isOn = true;
+
+    void Awake()
+    {
+        SetToggle(isOn);
+    }
+
+    public void SetToggle(bool on)
+    {
+        isOn = on;
+        onSpr.enabled = on;
+        offSpr.enabled = !on;
+    }
+
+    void OnClick()
+    {
+        SetToggle(!isOn);
+    }
+}

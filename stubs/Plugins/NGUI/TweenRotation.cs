@@ -1,0 +1,39 @@
+// Stand-in for NGUI 2.x TweenRotation: tweens the local rotation (Euler angles, the short way
+// round each axis) from -> to.
+using UnityEngine;
+
+public class TweenRotation : UITweener
+{
+    public Vector3 from;
+    public Vector3 to;
+
+    // As the editor does when the tween is added: both ends start at the current value.
+    void Awake()
+    {
+        from = to = transform.localEulerAngles;
+    }
+
+    protected override void OnUpdate(float factor, bool isFinished)
+    {
+        transform.localEulerAngles = new Vector3(Lerp(from.x, to.x, factor), Lerp(from.y, to.y, factor), Lerp(from.z, to.z, factor));
+    }
+
+    static float Lerp(float a, float b, float t)
+    {
+        float d = ((b - a) % 360f + 540f) % 360f - 180f;
+        return a + d * t;
+    }
+
+    public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
+    {
+        TweenRotation comp = UITweener.Begin<TweenRotation>(go, duration);
+        comp.from = comp.transform.localEulerAngles;
+        comp.to = rot.eulerAngles;
+        if (duration <= 0f)
+        {
+            comp.Sample(1f, true);
+            comp.enabled = false;
+        }
+        return comp;
+    }
+}

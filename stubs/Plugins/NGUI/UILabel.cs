@@ -1,0 +1,14 @@
+// Stand-in for NGUI 2.x UILabel: a widget holding its text.
+using UnityEngine;
+
+public class UILabel : UIWidget
+{
+    [SerializeField]
+    string mText = "";
+
+    public string text
+    {
+        get { return mText; }
+        set { mText = value; }
+    }
+}

@@ -1,0 +1,6 @@
+// Stand-in for the payment SDK's pay ways.
+public enum PayWay
+{
+    IOS,
+    ANDROID,
+}

@@ -1,0 +1,15 @@
+// Stand-in for Unity's RequireComponent attribute: AddComponent adds these first.
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        internal Type[] types;
+
+        public RequireComponent(Type t) { types = new Type[] { t }; }
+
+        public RequireComponent(Type t, Type t2) { types = new Type[] { t, t2 }; }
+    }
+}
