@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The space boss: hit once a second while the player is in space; a boss run pays its bonus when hp is gone.
+/// The space boss: it takes a hit a second while the player is in space; beaten, it pays a bonus.
 /// </summary>
 public class BossAI
 {

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// A character's skill, on the player. DoAction(0) is the action button's entry: it picks the
-/// type (1 on the ground, 2 in the air) and runs ExcutePersonalAction_TypeN; no skill starts while
-/// one plays. play_action is the player's chrInfo.play_action.
+/// A character's skill, on the player. DoAction is the action button's entry (0: the character
+/// table's skilltype, else 1 on the ground and 2 in the air); no skill starts while one plays.
+/// play_action is the player's chrInfo.play_action.
 /// </summary>
 public abstract class ChrAction : MonoBehaviour
 {
@@ -33,13 +33,20 @@ public abstract class ChrAction : MonoBehaviour
 
     public void DoAction(int type)
     {
-        PlayCharacterFSM fsm = GlobalObjects.GameMain.playFSM;
+        GameMainFSM main = GlobalObjects.GameMain;
+        PlayCharacterFSM fsm = main.playFSM;
         if (play_action || chr_info.control_lock || fsm.attack_mode || fsm.super_attack_mode
             || fsm.state == PlayCharacterFSM.PlayState.FadeIN || fsm.state == PlayCharacterFSM.PlayState.WarpToSpace)
             return;
         if (type == 0)
+            type = GlobalFunctions.GetCharInfo(main.playerChar).skilltype;
+        if (type == 0)
             type = fsm.isLanding ? 1 : 2;
+        // The mask item: a kill during it must not cancel the character's own last skill.
+        if (this != main.chrAction)
+            main.chrAction.action_type = 0;
         action_type = type;
+        GlobalFunctions.Log(GetType().Name + " type " + type);
         if (type == 1)
             ExcutePersonalAction_Type1();
         else if (type == 2)

@@ -144,7 +144,7 @@ public class GameMainFSM : MonoBehaviour
         }
         ud.exData.taskDoneCnt += add;
         ud.exData.CommitMemoryTaskCnt();
-        GameState.S.mainmuenuState = tutor_run ? MainMenuState.BASE : level ? MainMenuState.MAP : MainMenuState.READY_ENDLESS;
+        GameState.S.mainmuenuState = level ? MainMenuState.MAP : MainMenuState.READY_ENDLESS;
         GameApp.LoadScene_MainMenu();
     }
 }

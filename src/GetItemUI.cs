@@ -23,7 +23,7 @@ public class GetItemUI : MonoBehaviour
     public static void ShowEntrance(int n)
     {
         GetItemUI ui = PanelManager.S.Load(PanelID.PANEL_GETITEM, 20, true).GetComponent<GetItemUI>();
-        ui.iconSpr.spriteName = "entrance";
+        ui.iconSpr.spriteName = "ticket";
         ui.countLabel.text = "入场券 x" + n;
     }
 }

@@ -68,7 +68,11 @@ public class MainMenu : MonoBehaviour
         };
         UIEventListener.Get(readyMenu.transform.Find("BtnStart").gameObject).onClick += (g) =>
         {
+            // A run that starts takes the lucky reward with it.
+            bool start = UserData.Instance.baseData.crayonNum > 0;
             readyMenu.OnStartBtnClick();
+            if (start)
+                GlobalFunctions.HanderLucky();
         };
         UIEventListener.Get(backBtn).onClick += (g) =>
         {

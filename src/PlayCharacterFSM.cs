@@ -91,7 +91,13 @@ public class PlayCharacterFSM : MonoBehaviour
         Vector3 pos = transform.position;
         Vector3 v = cachedRigibody.velocity;
         float tx = GamePlay.isLevelEnd ? init_pos.x : GlobalObjects.GameMain.player_front_x;
-        v.x = chrInfo.control_lock ? 0f : Mathf.Clamp((tx - pos.x) * 5f, -RUN_SPEED, RUN_SPEED);
+        v.x = 0f;
+        if (chrInfo.control_lock)
+            tx = pos.x;
+        if (Mathf.Abs(tx - pos.x) <= RUN_SPEED * Time.fixedDeltaTime)
+            transform.position = pos = new Vector3(tx, pos.y, pos.z);
+        else
+            v.x = tx > pos.x ? RUN_SPEED : -RUN_SPEED;
         if (v.y <= 0f && pos.y <= Stage.GROUND_Y && pos.y > Stage.GROUND_Y - 60f && !GlobalObjects.GameStage.IsHole(pos.x))
         {
             transform.position = new Vector3(pos.x, Stage.GROUND_Y, pos.z);
@@ -286,7 +292,7 @@ public class PlayCharacterFSM : MonoBehaviour
             BossAI.S.hp--;
         if (cnt < (GamePlay.boss_mode ? 250 : 150))
             return;
-        if (GamePlay.boss_mode)
+        if (GamePlay.boss_mode && BossAI.S.hp == 0)
             GlobalObjects.GamePlayer.GetBonus(1000);
         GamePlay.boss_mode = false;
         GlobalObjects.GameStage.FillStageHoles();

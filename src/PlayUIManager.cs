@@ -35,7 +35,7 @@ public class PlayUIManager : MonoBehaviour
         fsm.pushed_actionend = !down;
         if (down)
             act.DoAction(0);
-        else
+        else if (act.enabled && act.play_action)
             act.Cancel();
     }
 
@@ -53,7 +53,7 @@ public class PlayUIManager : MonoBehaviour
 
     public void UpdateTimer(int sec)
     {
-        timerLabel.enabled = true;
+        timerLabel.enabled = sec > 0;
         timerLabel.text = sec.ToString();
     }
 }

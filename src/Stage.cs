@@ -92,11 +92,14 @@ public class Stage : MonoBehaviour
         {
             Vector3 dx = new Vector3(speed * Time.fixedDeltaTime * (warp ? 3f : 1f), 0f, 0f);
             transform.position -= dx;
-            // Sprayed bonus coins sit in groups outside the stage and scroll with it.
+            // Sprayed bonus coins sit in groups outside the stage and scroll with it; a kill's coin
+            // (TrapCoinAI) keeps its place on the screen until it reaches its spot.
             foreach (StageObject so in Active())
             {
                 Transform p = so.transform.parent;
-                if (p != null && p.parent == null && p.GetComponent<StagePart>() == null && !loose.Contains(p))
+                if (so.GetComponent<TrapCoinAI>() != null && !so.collider.enabled)
+                    so.transform.position += dx;
+                else if (p != null && p.parent == null && p.GetComponent<StagePart>() == null && !loose.Contains(p))
                     loose.Add(p);
             }
             loose.RemoveAll(t => t == null);

@@ -8,4 +8,6 @@ public class CharacterModel
     public int burst_coin;
     public string namepre;
     public string label_name;
+    // The type of a single-skill character's skill; 0: the action button gives it.
+    public int skilltype;
 }

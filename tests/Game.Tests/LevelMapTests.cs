@@ -301,8 +301,16 @@ public class LevelMapTests
         Assert.False(Open("Panel_LevelCharacters"));
         Assert.Equal(PlayerCharacter.CHR_Kazama, TestEnv.Find(Ready + "chrObj2").GetComponent<LevelSelChrItem>().getChr());
         Assert.Equal("body_kazama", TestEnv.Find(Ready + "chrObj2/body/bodySpr").GetComponent<UISprite>().spriteName);
+        Assert.Equal("得分  [ffff00]+0.5%[-]", Text(Ready + "addGoldLabel"));
         Engine.Run(1f);
         Assert.True(TestEnv.Find(Ready + "chrMaxObj").activeSelf);
+        Assert.True(TestEnv.Find(Ready + "roleRedPoint").GetComponent<UISprite>().enabled);
+        ud.baseData.coinNum = 0;
+        ud.baseData.sumDiamondNum = 0;
+        TestEnv.Click(Ready + "chrMaxObj");
+        Engine.Run(1f);
+        Assert.Equal(1, ud.FindCharacter(PlayerCharacter.CHR_Kazama).characterLevel);
+        Assert.False(TestEnv.Find(Ready + "roleRedPoint").GetComponent<UISprite>().enabled);
         TestEnv.Click(Ready + "questBtn");
         Assert.Equal("收集20个金币", Text(P + "Game_Quest/questLabels2"));
         TestEnv.Click(P + "Game_Quest/closeBtn");
@@ -326,5 +334,17 @@ public class LevelMapTests
         Assert.Equal("Main", Application.loadedLevelName);
         Assert.Equal(4, ud.baseData.crayonNum);
         Assert.Single(GameApp.player_deck);
+    }
+
+    [Fact]
+    public void EndlessPickFillsTheMenusSelectedSlot()
+    {
+        OpenMap(5, 1, u => { u.FindCharacter(PlayerCharacter.CHR_Kazama).unlockCheck = true; });
+        TestEnv.Click("Camera/MainMenuCommon/closeBtn");
+        TestEnv.Click("Camera/MainMenuCommon/BASE/endlessBtn");
+        TestEnv.Click(P + "Panel_Main/chrItems0");
+        TestEnv.Click(P + "Panel_LevelCharacters/itemsParent/chr_200");
+        Assert.Equal(PlayerCharacter.CHR_Kazama, GameApp.player_deck[0].chr);
+        Assert.Equal("body_kazama", TestEnv.Find(P + "Panel_Main/chrItems0/body/bodySpr").GetComponent<UISprite>().spriteName);
     }
 }

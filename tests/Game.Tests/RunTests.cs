@@ -6,7 +6,7 @@ using Xunit;
 /// The run (scene Main): objects are laid just ahead of the player, who stays at x 250 on the
 /// ground line (y 100) while the stage scrolls. Level 999 has no layout.
 /// </summary>
-public class RunTests
+public class RunTests : System.IDisposable
 {
     Stage stage;
     PlayCharacterFSM player;
@@ -27,6 +27,15 @@ public class RunTests
     StageObject Lay(StageObjectType t, float x, float y)
     {
         return stage.Place(t, x - part.transform.position.x, y, 0, part);
+    }
+
+    // A run leaves its level and menu state behind: other tests start from the defaults.
+    public void Dispose()
+    {
+        GameApp.levelId = GameApp.lastLevelId = 101;
+        GameApp.addStar = GameApp.isTutor = false;
+        GameApp.player_deck = new List<PlayDeckData> { new PlayDeckData(PlayerCharacter.CHR_DEFAULT) };
+        GameState.S.mainmuenuState = MainMenuState.BASE;
     }
 
     [Fact]
@@ -191,6 +200,5 @@ public class RunTests
         TestEnv.Click("PlayUI/TutorialTexts");
         Assert.False(GameApp.isPaused());
         Assert.True(GamePlay.scroll);
-        GameApp.isTutor = false;
     }
 }
