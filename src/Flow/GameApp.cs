@@ -12,7 +12,7 @@ public static class GameApp
     public static bool addStar;
     public static bool firToTerminal;
     public static GameMode gameMode = GameMode.LevelModel;
-    public static List<PlayDeckData> player_deck = new List<PlayDeckData> { new PlayDeckData(PlayerCharacter.CHR_DEFAULT) };
+    public static List<PlayDeckData> player_deck = new List<PlayDeckData>();
     public static bool isTutor;
     public static bool enable_bgm = true;
     public static bool enable_sound = true;

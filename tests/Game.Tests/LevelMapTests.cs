@@ -16,8 +16,6 @@ public class LevelMapTests
         TestEnv.Start(null);
         GameMap.rotateMapID = 1;
         GameMap.hasNoteMap = true;
-        GameApp.addStar = false;
-        GameState.S.mainmuenuState = MainMenuState.BASE;
         NativeCallBack.charList.Clear();
         UserData ud = UserData.Instance;
         ud.baseData.uiTutorialProgress = 1;

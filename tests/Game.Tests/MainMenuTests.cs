@@ -10,7 +10,6 @@ public class MainMenuTests
     static UserData Enter(System.Action<UserData> prepare)
     {
         TestEnv.Start(null);
-        GameState.S.mainmuenuState = MainMenuState.BASE;
         UserData ud = UserData.Instance;
         ud.baseData.uiTutorialProgress = 1;
         ud.baseData.hasSigned = 1;

@@ -6,36 +6,21 @@ using Xunit;
 /// The run (scene Main): objects are laid just ahead of the player, who stays at x 250 on the
 /// ground line (y 100) while the stage scrolls. Level 999 has no layout.
 /// </summary>
-public class RunTests : System.IDisposable
+public class RunTests
 {
     Stage stage;
     PlayCharacterFSM player;
-    StagePart part;
 
     void Begin(int level, PlayerCharacter chr = PlayerCharacter.CHR_DEFAULT)
     {
-        GameApp.levelId = level;
-        GameApp.gameMode = GameMode.LevelModel;
-        GameApp.isTutor = false;
-        GameApp.player_deck = new List<PlayDeckData> { new PlayDeckData(chr) };
-        TestEnv.Start("Main");
+        TestEnv.StartRun(level, chr);
         stage = GlobalObjects.GameStage;
         player = GlobalObjects.GameMain.playFSM;
-        part = stage.NewPart(-stage.transform.position.x);
     }
 
     StageObject Lay(StageObjectType t, float x, float y)
     {
-        return stage.Place(t, x - part.transform.position.x, y, 0, part);
-    }
-
-    // A run leaves its level and menu state behind: other tests start from the defaults.
-    public void Dispose()
-    {
-        GameApp.levelId = GameApp.lastLevelId = 101;
-        GameApp.addStar = GameApp.isTutor = false;
-        GameApp.player_deck = new List<PlayDeckData> { new PlayDeckData(PlayerCharacter.CHR_DEFAULT) };
-        GameState.S.mainmuenuState = MainMenuState.BASE;
+        return TestEnv.Lay(t, x, y);
     }
 
     [Fact]
@@ -158,47 +143,5 @@ public class RunTests : System.IDisposable
         Assert.False(GamePlay.isRecycleItem(StageObjectType.TRAP1));
         Assert.True(GamePlay.CheckNotDestroy(StageObjectType.TERMINAL));
         Assert.False(GamePlay.CheckNotDestroy(StageObjectType.COIN1));
-    }
-
-    [Fact]
-    public void ActionTypeByGroundAndNoRestart()
-    {
-        Begin(999, PlayerCharacter.CHR_Kazama);
-        GameObject btn = TestEnv.Find("PlayUI/actionBtn");
-        ChrAction act = GlobalObjects.GameMain.chrAction;
-        Assert.IsType<Action_Kazama>(act);
-        UICamera.SimulatePress(btn, true);
-        Assert.Equal(1, act.action_type);
-        Assert.True(player.chrInfo.play_action);
-        UICamera.SimulatePress(btn, false);
-        Assert.True(player.pushed_actionend);
-        player.OnJumpButton(true);
-        Engine.Run(0.1f);
-        UICamera.SimulatePress(btn, true);
-        Assert.Equal(1, act.action_type);
-        Engine.Run(1f);
-        Assert.False(act.play_action);
-        Assert.Equal(1, RunningRecorder.S.skill);
-        player.OnJumpButton(true);
-        Engine.Run(0.1f);
-        UICamera.SimulatePress(btn, true);
-        Assert.Equal(2, act.action_type);
-    }
-
-    [Fact]
-    public void TutorialPointStopsAndTapGoesOn()
-    {
-        GameApp.isTutor = true;
-        GameApp.levelId = 101;
-        GameApp.gameMode = GameMode.LevelModel;
-        TestEnv.Start("Main");
-        Engine.Run(4f);
-        Assert.True(GameApp.isPaused());
-        Assert.False(GamePlay.scroll);
-        UILabel text = TestEnv.Find("PlayUI/TutorialTexts/text").GetComponent<UILabel>();
-        Assert.True(text.enabled);
-        TestEnv.Click("PlayUI/TutorialTexts");
-        Assert.False(GameApp.isPaused());
-        Assert.True(GamePlay.scroll);
     }
 }

@@ -6,38 +6,23 @@ using Xunit;
 /// Character skills in scene Main (level 999 has no layout): the player stands at x 250 on the
 /// ground line (y 100); traps and coins are laid where the skill meets them.
 /// </summary>
-public class SkillTests : System.IDisposable
+public class SkillTests
 {
     Stage stage;
     PlayCharacterFSM player;
-    StagePart part;
     GameObject btn;
 
     void Begin(PlayerCharacter chr)
     {
-        GameApp.levelId = 999;
-        GameApp.gameMode = GameMode.LevelModel;
-        GameApp.isTutor = false;
-        GameApp.player_deck = new List<PlayDeckData> { new PlayDeckData(chr) };
-        TestEnv.Start("Main");
+        TestEnv.StartRun(999, chr);
         stage = GlobalObjects.GameStage;
         player = GlobalObjects.GameMain.playFSM;
-        part = stage.NewPart(-stage.transform.position.x);
         btn = TestEnv.Find("PlayUI/actionBtn");
-    }
-
-    // Other tests start from the default level, deck and menu state.
-    public void Dispose()
-    {
-        GameApp.levelId = GameApp.lastLevelId = 101;
-        GameApp.addStar = GameApp.isTutor = false;
-        GameApp.player_deck = new List<PlayDeckData> { new PlayDeckData(PlayerCharacter.CHR_DEFAULT) };
-        GameState.S.mainmuenuState = MainMenuState.BASE;
     }
 
     StageObject Lay(StageObjectType t, float x, float y)
     {
-        return stage.Place(t, x - part.transform.position.x, y, 0, part);
+        return TestEnv.Lay(t, x, y);
     }
 
     void Action(bool down)
@@ -288,8 +273,10 @@ public class SkillTests : System.IDisposable
     [Fact]
     public void TutorialRunStopsAtEachPointAndEnds()
     {
+        TestEnv.Start(null);
         GameApp.isTutor = true;
-        TestEnv.Start("Main");
+        Application.LoadLevel("Main");
+        Engine.Step(TestEnv.Frame);
         UILabel text = TestEnv.Find("PlayUI/TutorialTexts/text").GetComponent<UILabel>();
         int stops = 0;
         for (int i = 0; i < 1800 && Application.loadedLevelName == "Main"; i++)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -12,9 +13,45 @@ using Xunit;
 public static class TestEnv
 {
     public const float Frame = 1f / 30f;
+    static StagePart part;
 
     /// <summary>A null scene starts an empty world.</summary>
     public static void Start(string scene)
+    {
+        ResetGame();
+        Open(scene);
+    }
+
+    /// <summary>
+    /// Starts a run (scene Main) of the level with the character; level 999 has no layout, so the
+    /// player runs on an empty floor at x 250, y 100 and Lay puts objects where he meets them.
+    /// </summary>
+    public static void StartRun(int level, PlayerCharacter chr)
+    {
+        ResetGame();
+        GameApp.levelId = level;
+        GameApp.player_deck.Add(new PlayDeckData(chr));
+        Open("Main");
+        Stage stage = GlobalObjects.GameStage;
+        part = stage.NewPart(-stage.transform.position.x);
+    }
+
+    public static StageObject Lay(StageObjectType t, float x, float y)
+    {
+        return GlobalObjects.GameStage.Place(t, x - part.transform.position.x, y, 0, part);
+    }
+
+    // The game's state between scenes is static: every test starts from the program's start values.
+    static void ResetGame()
+    {
+        GameApp.levelId = GameApp.lastLevelId = 101;
+        GameApp.addStar = GameApp.isTutor = false;
+        GameApp.gameMode = GameMode.LevelModel;
+        GameApp.player_deck = new List<PlayDeckData>();
+        GameState.S.mainmuenuState = MainMenuState.BASE;
+    }
+
+    static void Open(string scene)
     {
         Engine.Reset();
         string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));

@@ -12,7 +12,6 @@ public class TitleMailTests
     static UserData StartMenu(string server)
     {
         TestEnv.Start(null);
-        GameState.S.mainmuenuState = MainMenuState.BASE;
         File.WriteAllText(Path.Combine(Application.persistentDataPath, "server.json"), server);
         UserData ud = UserData.Instance;
         ud.baseData.uiTutorialProgress = 1;
