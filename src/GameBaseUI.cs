@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The menu's base layer. Its buttons open the level map, the endless menu, mail, settings, tasks
-/// and the super gift. On entering it opens the level map after a level, else the daily sign panel;
-/// the starter gift follows once nothing else is open. Both wait for the end of the UI tutorial.
+/// and the super gift. On entering it opens the level map after a level, the endless menu after an
+/// endless run, else the daily sign panel; the starter gift follows once nothing else is open.
+/// Both wait for the end of the UI tutorial.
 /// </summary>
 public class GameBaseUI : MonoBehaviour
 {
@@ -60,6 +61,8 @@ public class GameBaseUI : MonoBehaviour
         UserData ud = UserData.Instance;
         if (GameState.S.mainmuenuState == MainMenuState.MAP)
             OpenMap();
+        else if (GameState.S.mainmuenuState == MainMenuState.READY_ENDLESS)
+            OpenEndless();
         else if (ud.baseData.uiTutorialProgress >= 1 && ud.baseData.hasSigned == 0)
             PanelManager.S.Load(PanelID.PANEL_SIGN, (int)UIDepth.DEPTH_DIALOG);
     }

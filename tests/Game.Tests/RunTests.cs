@@ -11,9 +11,9 @@ public class RunTests
     Stage stage;
     PlayCharacterFSM player;
 
-    void Begin(int level, PlayerCharacter chr = PlayerCharacter.CHR_DEFAULT)
+    void Begin(int level, GameMode mode = GameMode.LevelModel)
     {
-        TestEnv.StartRun(level, chr);
+        TestEnv.StartRun(level, PlayerCharacter.CHR_DEFAULT, mode);
         stage = GlobalObjects.GameStage;
         player = GlobalObjects.GameMain.playFSM;
     }
@@ -121,6 +121,17 @@ public class RunTests
         Assert.Equal("MainMenu", Application.loadedLevelName);
         Assert.False(UserData.Instance.levelItems.ContainsKey(101));
         Assert.False(GameApp.addStar);
+    }
+
+    [Fact]
+    public void EndlessRunEndsBackInEndlessMenu()
+    {
+        Begin(999, GameMode.EndlessMode);
+        UserData.Instance.baseData.endlessUnlock = 1;
+        stage.AddHole(-stage.transform.position.x + 150f, 300f);
+        Engine.Run(3f);
+        Assert.Equal("MainMenu", Application.loadedLevelName);
+        Assert.True(TestEnv.Find("Camera/PanelManager/Panel_Main").activeSelf);
     }
 
     [Fact]

@@ -26,10 +26,11 @@ public static class TestEnv
     /// Starts a run (scene Main) of the level with the character; level 999 has no layout, so the
     /// player runs on an empty floor at x 250, y 100 and Lay puts objects where he meets them.
     /// </summary>
-    public static void StartRun(int level, PlayerCharacter chr)
+    public static void StartRun(int level, PlayerCharacter chr, GameMode mode = GameMode.LevelModel)
     {
         ResetGame();
         GameApp.levelId = level;
+        GameApp.gameMode = mode;
         GameApp.player_deck.Add(new PlayDeckData(chr));
         Open("Main");
         Stage stage = GlobalObjects.GameStage;
