@@ -8,7 +8,7 @@ public class RunningRecorder : MonoBehaviour
     public static RunningRecorder S;
 
     public int ferver_cnt, get_item_cnt, get_score_item_cnt, shin_cloth, kill_cnt;
-    public int actions, barrier, candy, chocolate, float_star, gold_star, silver_star, skill, strawberry, sweet;
+    public int candy, skill;
 
     void Awake()
     {
@@ -17,12 +17,10 @@ public class RunningRecorder : MonoBehaviour
 
     public void AddActions(PlayerCharacter chr, int n)
     {
-        actions += n;
     }
 
     public void AddBarrier(PlayerCharacter chr, int n)
     {
-        barrier += n;
     }
 
     public void AddCandy(PlayerCharacter chr, int n)
@@ -32,22 +30,18 @@ public class RunningRecorder : MonoBehaviour
 
     public void AddChocolate(PlayerCharacter chr, int n)
     {
-        chocolate += n;
     }
 
     public void AddFloatStar(PlayerCharacter chr, int n)
     {
-        float_star += n;
     }
 
     public void AddGoldStar(PlayerCharacter chr, int n)
     {
-        gold_star += n;
     }
 
     public void AddSilverStar(PlayerCharacter chr, int n)
     {
-        silver_star += n;
     }
 
     public void AddSkill(PlayerCharacter chr)
@@ -57,11 +51,9 @@ public class RunningRecorder : MonoBehaviour
 
     public void AddStrawberry(PlayerCharacter chr, int n)
     {
-        strawberry += n;
     }
 
     public void AddSweet(PlayerCharacter chr, int n)
     {
-        sweet += n;
     }
 }

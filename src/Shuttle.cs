@@ -6,10 +6,8 @@ using UnityEngine;
 public class Shuttle
 {
     public static readonly Shuttle S = new Shuttle();
-    public bool ready;
 
     public void Init()
     {
-        ready = true;
     }
 }

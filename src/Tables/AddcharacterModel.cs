@@ -3,7 +3,6 @@
 /// </summary>
 public class AddcharacterModel
 {
-    public int level;
     // "C_<n>" coins, "D_<n>" diamonds to reach this level
     public string consume;
     public int score;

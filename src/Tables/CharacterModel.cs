@@ -1,6 +1,5 @@
 public class CharacterModel
 {
-    public int id;
     public int max_level;
     // "c_<n>" coins, "d_<n>" diamonds
     public string price;

@@ -1,6 +1,5 @@
 public class ItemModel
 {
-    public int id;
     public string name;
     public string desc;
     public string icon;

@@ -1,6 +1,5 @@
 public class StageModel
 {
-    public int id;
     public int starCnt;
     public PlayerCharacter giveChr;
     public int character;

@@ -1,5 +1,4 @@
 public class StageitemModel
 {
-    public int id;
     public int score;
 }

@@ -25,7 +25,6 @@ public class TextResManager
 
     public string Get(string key)
     {
-        string t;
-        return texts.TryGetValue(key, out t) ? t : key;
+        return texts[key];
     }
 }

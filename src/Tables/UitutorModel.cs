@@ -1,6 +1,5 @@
 public class UitutorModel
 {
-    public int id;
     public string desc;
     public int align;
     public float chatX;

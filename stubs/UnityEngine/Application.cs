@@ -18,9 +18,6 @@ namespace UnityEngine
             set { dataPath = value; }
         }
 
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
-
         // Takes effect at the end of the current frame, or at once outside a frame.
         public static void LoadLevel(string name)
         {
@@ -44,11 +41,5 @@ namespace UnityEngine
         public static void OpenURL(string url) { Console.WriteLine("[OpenURL] " + url); }
 
         public static void Quit() { Console.WriteLine("[Quit]"); }
-    }
-
-    public enum RuntimePlatform
-    {
-        IPhonePlayer = 8,
-        Android = 11
     }
 }

@@ -45,23 +45,12 @@ namespace UnityEngine
         }
 
         // A copy of the object's tree with its serialized fields, inner references remapped; then Awake.
-        internal static Object Instantiate(Object original, Action<Transform> place)
+        internal static GameObject Instantiate(GameObject src)
         {
-            Component comp = original as Component;
-            GameObject src = comp != null ? comp.gameObject : original as GameObject;
-            Dictionary<object, object> map = new Dictionary<object, object>();
-            if (src == null)
-            {
-                Object o = (Object)Activator.CreateInstance(original.GetType(), true);
-                Copy(original, o, map);
-                o.name = original.name;
-                return o;
-            }
-            GameObject go = Clone(src, map);
+            GameObject go = Clone(src, new Dictionary<object, object>());
             go.name = src.name + "(Clone)";
-            if (place != null) place(go.transform);
             Engine.Activate(go, null);
-            return comp != null ? (Object)map[comp] : go;
+            return go;
         }
 
         // The copy is put in the scene but not yet woken.

@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal List<IEnumerator> stack = new List<IEnumerator>();
-        internal string method;
         internal bool done, endOfFrame;
         internal float until;
         internal int frame;

@@ -12,8 +12,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, true) { }
 
         internal GameObject(string name, bool scene)
@@ -40,8 +38,6 @@ namespace UnityEngine
             Engine.Activate(this, null);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         // Adds what RequireComponent asks for first; in the scene the new behaviour wakes at once.
         public Component AddComponent(Type type)
         {
@@ -63,8 +59,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 
-        public Component GetComponent(string type) { return components.Find(c => c.GetType().Name == type && !c.destroyed); }
-
         public Component[] GetComponents(Type type) { return components.FindAll(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
 
         public T[] GetComponents<T>() where T : Component { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)c); }
@@ -80,8 +74,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
-
         public T GetComponentInChildren<T>() where T : Component
         {
             T[] all = GetComponentsInChildren<T>(false);
@@ -91,8 +83,6 @@ namespace UnityEngine
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         // Calls the method (public or not) on every component of an active object.
         public void SendMessage(string methodName, object value, SendMessageOptions options)

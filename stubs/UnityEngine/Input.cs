@@ -1,10 +1,8 @@
-// Stand-in for Unity's Input: the player sets mousePosition; no button is ever held.
+// Stand-in for Unity's Input: the player sets mousePosition.
 namespace UnityEngine
 {
     public static class Input
     {
         public static Vector3 mousePosition;
-
-        public static bool GetMouseButton(int button) { return false; }
     }
 }

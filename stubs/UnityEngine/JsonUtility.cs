@@ -31,25 +31,15 @@ namespace UnityEngine
 
         public static string ToJson(object obj)
         {
-            return ToJson(obj, false);
-        }
-
-        public static string ToJson(object obj, bool prettyPrint)
-        {
             if (obj == null) return "";
-            return JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? new JsonSerializerOptions(options) { WriteIndented = true } : options);
+            return JsonSerializer.Serialize(obj, obj.GetType(), options);
         }
 
         public static T FromJson<T>(string json)
         {
-            return (T)FromJson(json, typeof(T));
-        }
-
-        public static object FromJson(string json, Type type)
-        {
-            object o = Activator.CreateInstance(type, true);
+            object o = Activator.CreateInstance(typeof(T), true);
             FromJsonOverwrite(json, o);
-            return o;
+            return (T)o;
         }
 
         // Sets only the fields the text names; the others keep their values.

@@ -22,41 +22,20 @@ namespace UnityEngine
             return co;
         }
 
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            Coroutine co = StartCoroutine((IEnumerator)Engine.Invoke(this, methodName, value));
-            co.method = methodName;
-            return co;
-        }
-
-        public void StopCoroutine(IEnumerator routine) { Stop(co => co.stack.Count > 0 && co.stack[0] == routine); }
-
-        public void StopCoroutine(Coroutine routine) { Stop(co => co == routine); }
-
-        public void StopCoroutine(string methodName) { Stop(co => co.method == methodName); }
-
-        public void StopAllCoroutines() { Stop(co => true); }
-
-        void Stop(System.Predicate<Coroutine> which)
+        public void StopAllCoroutines()
         {
             foreach (Coroutine co in Engine.coroutines)
             {
-                if (co.owner == this && which(co)) co.done = true;
+                if (co.owner == this) co.done = true;
             }
         }
 
-        public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
+        public void Invoke(string methodName, float time)
         {
-            Engine.timers.Add(new Engine.Timer { owner = this, method = methodName, at = Time.time + time, rate = repeatRate });
+            Engine.timers.Add(new Engine.Timer { owner = this, method = methodName, at = Time.time + time });
         }
 
-        public bool IsInvoking() { return IsInvoking(null); }
-
-        public bool IsInvoking(string methodName) { return Engine.timers.Exists(t => t.owner == this && (methodName == null || t.method == methodName)); }
+        public bool IsInvoking(string methodName) { return Engine.timers.Exists(t => t.owner == this && t.method == methodName); }
 
         public void CancelInvoke() { CancelInvoke(null); }
 

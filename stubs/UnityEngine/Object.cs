@@ -32,29 +32,13 @@ namespace UnityEngine
             if (obj) Engine.doomed.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (obj) Engine.DestroyNow(obj);
-        }
-
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
             go.transform.root.gameObject.keep = true;
         }
 
-        public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null); }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Instantiate(original, t =>
-            {
-                t.position = position;
-                t.rotation = rotation;
-            });
-        }
-
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
+        public static Object Instantiate(Object original) { return Cloner.Instantiate((GameObject)original); }
 
         public static Object FindObjectOfType(Type type)
         {

@@ -23,53 +23,18 @@ namespace UnityEngine
             }
         }
 
-        static void Set(string key, object value)
+        public static void SetString(string key, string value)
         {
             Data[key] = JsonSerializer.SerializeToElement(value);
             Save();
         }
 
-        public static void SetInt(string key, int value) { Set(key, value); }
-
-        public static void SetFloat(string key, float value) { Set(key, (double)value); }
-
-        public static void SetString(string key, string value) { Set(key, value); }
-
-        public static int GetInt(string key) { return GetInt(key, 0); }
-
-        public static int GetInt(string key, int defaultValue)
+        public static string GetString(string key)
         {
-            int v;
-            return HasKey(key) && Data[key].TryGetInt32(out v) ? v : defaultValue;
-        }
-
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            return HasKey(key) && Data[key].ValueKind == JsonValueKind.Number ? (float)Data[key].GetDouble() : defaultValue;
-        }
-
-        public static string GetString(string key) { return GetString(key, ""); }
-
-        public static string GetString(string key, string defaultValue)
-        {
-            return HasKey(key) && Data[key].ValueKind == JsonValueKind.String ? Data[key].GetString() : defaultValue;
+            return HasKey(key) && Data[key].ValueKind == JsonValueKind.String ? Data[key].GetString() : "";
         }
 
         public static bool HasKey(string key) { return Data.ContainsKey(key); }
-
-        public static void DeleteKey(string key)
-        {
-            Data.Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Data.Clear();
-            Save();
-        }
 
         // Every change is written at once, so progress survives the player being closed.
         public static void Save()

@@ -9,7 +9,5 @@ namespace UnityEngine
         internal Type[] types;
 
         public RequireComponent(Type t) { types = new Type[] { t }; }
-
-        public RequireComponent(Type t, Type t2) { types = new Type[] { t, t2 }; }
     }
 }

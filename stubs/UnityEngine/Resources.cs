@@ -11,13 +11,10 @@ namespace UnityEngine
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
 
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-
         public static Object Load(string path, Type type)
         {
             string file = Path.Combine(Engine.ResourcesRoot, path);
             if (type.IsAssignableFrom(typeof(GameObject)) && File.Exists(file + ".prefab")) return Roots(path)[0];
-            if (type == typeof(AudioClip) || type == typeof(Texture2D)) return Blank(type, path);
             string[] found = Directory.Exists(Path.GetDirectoryName(file)) ? Directory.GetFiles(Path.GetDirectoryName(file), Path.GetFileName(file) + ".*") : new string[0];
             foreach (string f in found)
             {

@@ -1,9 +1,8 @@
-// Stand-in for Unity's Screen: the 1136x640 design size.
+// Stand-in for Unity's Screen: the 1136 pixel design width.
 namespace UnityEngine
 {
     public static class Screen
     {
         public static int width = 1136;
-        public static int height = 640;
     }
 }

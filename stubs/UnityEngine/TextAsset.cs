@@ -6,7 +6,6 @@ namespace UnityEngine
         byte[] data = new byte[0];
 
         public string text { get { return new System.Text.UTF8Encoding(false).GetString(data).TrimStart('\uFEFF'); } }
-        public byte[] bytes { get { return data; } }
 
         internal TextAsset Read(string file)
         {

@@ -3,13 +3,10 @@ namespace UnityEngine
 {
     public static class Time
     {
-        static System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
         public static float time, deltaTime, fixedTime, unscaledDeltaTime;
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1f;
         public static int frameCount;
-
-        public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
 
         internal static void Advance(float dt)
         {

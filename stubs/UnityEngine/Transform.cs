@@ -16,7 +16,6 @@ namespace UnityEngine
         public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
         public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale { get { return up == null ? m_LocalScale : Vector3.Scale(up.lossyScale, m_LocalScale); } }
         public Transform root { get { return up == null ? this : up.root; } }
         public Transform parent { get { return up; } set { SetParent(value, true); } }
@@ -38,8 +37,6 @@ namespace UnityEngine
         {
             return new Vector3(b.x == 0f ? 0f : a.x / b.x, b.y == 0f ? 0f : a.y / b.y, b.z == 0f ? 0f : a.z / b.z);
         }
-
-        public void SetParent(Transform p) { SetParent(p, true); }
 
         public void SetParent(Transform p, bool worldPositionStays)
         {
@@ -75,16 +72,8 @@ namespace UnityEngine
 
         public Transform FindChild(string name) { return Find(name); }
 
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
+        public void Translate(Vector3 translation) { position += rotation * translation; }
 
-        public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.World ? translation : rotation * translation; }
-
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-    }
-
-    public enum Space
-    {
-        World,
-        Self
+        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
     }
 }

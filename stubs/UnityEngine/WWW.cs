@@ -15,7 +15,6 @@ namespace UnityEngine
         public string error { get { return isDone ? err : null; } }
         public byte[] bytes { get { return isDone ? data : new byte[0]; } }
         public string text { get { return new System.Text.UTF8Encoding(false).GetString(bytes).TrimStart('\uFEFF'); } }
-        public Texture2D texture { get { return new Texture2D { name = url }; } }
         public AssetBundle assetBundle { get { return isDone && err == null ? new AssetBundle { name = url } : null; } }
 
         // Done after the next frame; a missing file answers like a 404.

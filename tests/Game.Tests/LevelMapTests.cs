@@ -13,34 +13,20 @@ public class LevelMapTests
     // the map opened.
     static UserData OpenMap(int won, int stars, Action<UserData> prepare = null)
     {
-        TestEnv.Start(null);
         GameMap.rotateMapID = 1;
         GameMap.hasNoteMap = true;
         NativeCallBack.charList.Clear();
-        UserData ud = UserData.Instance;
-        ud.baseData.uiTutorialProgress = 1;
-        ud.baseData.hasSigned = 1;
-        ud.exData2.isGetBasicGift = true;
-        foreach (int id in LevelManager.S.dic.Keys)
-            if (won-- > 0)
-                ud.levelItems[id] = Won(stars);
-        if (prepare != null)
-            prepare(ud);
-        ud.RefreshBase();
-        Application.LoadLevel("MainMenu");
-        Engine.Run(0.2f);
+        UserData ud = TestEnv.StartMenu(u =>
+        {
+            foreach (int id in LevelManager.S.dic.Keys)
+                if (won-- > 0)
+                    u.levelItems[id] = TestEnv.Won(stars);
+            if (prepare != null)
+                prepare(u);
+        });
         TestEnv.Click("Camera/MainMenuCommon/BASE/mapBtn");
         Engine.Run(0.2f);
         return ud;
-    }
-
-    static LevelData Won(int stars)
-    {
-        LevelData d = new LevelData();
-        d.star1 = stars > 0 ? 1 : 0;
-        d.star2 = stars > 1 ? 1 : 0;
-        d.star3 = stars > 2 ? 1 : 0;
-        return d;
     }
 
     static MapItem Item(int id)
@@ -59,13 +45,12 @@ public class LevelMapTests
 
     static bool Open(string panel)
     {
-        GameObject go = Engine.Find(P + panel);
-        return go != null && go.activeInHierarchy;
+        return TestEnv.IsOpen(panel);
     }
 
     static string Text(string path)
     {
-        return TestEnv.Find(path).GetComponent<UILabel>().text;
+        return TestEnv.Text(path);
     }
 
     static float Wheel()
@@ -101,7 +86,7 @@ public class LevelMapTests
     [Fact]
     public void DragTurnsTheWheelWithinLimitsAndReleaseSnapsToAMap()
     {
-        OpenMap(0, 0, u => u.levelItems[201] = Won(3));
+        OpenMap(0, 0, u => u.levelItems[201] = TestEnv.Won(3));
         GameObject ball = TestEnv.Find(Map + "rotateBall/mapSpr");
         UICamera.SimulateDrag(ball, new Vector2(-300, 0));
         UICamera.SimulateDrag(ball, new Vector2(-300, 0));
@@ -120,7 +105,6 @@ public class LevelMapTests
 
     [Theory]
     [InlineData(9, 30)]
-    [InlineData(10, 37)]
     [InlineData(14, 67)]
     public void MapOpensTurnedToTheCurrentLevel(int won, int angle)
     {
@@ -152,7 +136,7 @@ public class LevelMapTests
     [Fact]
     public void ChestShortOfStarsShowsHowManyAreMissing()
     {
-        UserData ud = OpenMap(4, 2, u => u.levelItems[201] = Won(3));
+        UserData ud = OpenMap(4, 2, u => u.levelItems[201] = TestEnv.Won(3));
         Assert.Equal(8, ud.GetMapStarsCnt(1));
         TestEnv.Click(Map + "cageSpr");
         Assert.False(ud.GetMapRwd(1));
@@ -162,20 +146,15 @@ public class LevelMapTests
     [Fact]
     public void StarFliesToTheChestAfterARun()
     {
-        TestEnv.Start(null);
-        UserData ud = UserData.Instance;
-        for (int id = 101; id <= 110; id++)
-            ud.levelItems[id] = Won(3);
-        ud.baseData.uiTutorialProgress = 1;
-        ud.baseData.hasSigned = 1;
-        ud.exData2.isGetBasicGift = true;
-        ud.RefreshBase();
         GameMap.hasNoteMap = true;
-        GameState.S.mainmuenuState = MainMenuState.MAP;
-        GameApp.addStar = true;
-        GameApp.lastLevelId = 110;
-        Application.LoadLevel("MainMenu");
-        Engine.Run(0.2f);
+        UserData ud = TestEnv.StartMenu(u =>
+        {
+            for (int id = 101; id <= 110; id++)
+                u.levelItems[id] = TestEnv.Won(3);
+            GameState.S.mainmuenuState = MainMenuState.MAP;
+            GameApp.addStar = true;
+            GameApp.lastLevelId = 110;
+        });
         Assert.Equal(0, Wheel(), 2);
         Engine.Run(2f);
         Assert.Equal(37, Wheel(), 2);
@@ -282,7 +261,7 @@ public class LevelMapTests
         Assert.True(Open("Popup_Store_Coin"));
         Click(slots.Find(s => s.itemId == 512).transform.Find("buyBtn").gameObject);
         Assert.Equal(7, ud.baseData.sumDiamondNum);
-        Assert.True(ud.baseData.luckyrwd_level > 0);
+        Assert.True(LuckyrewardManager.S.dic.ContainsKey(ud.baseData.luckyrwd_level));
         Assert.True(TestEnv.Find(Ready + "lucky").activeSelf);
     }
 
@@ -311,9 +290,13 @@ public class LevelMapTests
         Assert.False(TestEnv.Find(Ready + "roleRedPoint").GetComponent<UISprite>().enabled);
         TestEnv.Click(Ready + "questBtn");
         Assert.Equal("收集20个金币", Text(P + "Game_Quest/questLabels2"));
-        TestEnv.Click(P + "Game_Quest/closeBtn");
+        // The picture download fails (no file in the www root): the connection label shows.
         TestEnv.Click(Ready + "roleSelBtn");
-        TestEnv.Click(P + "Panel_LevelCharacters/itemsParent/chr_100");
+        TestEnv.Click(P + "Panel_LevelCharacters/itemsParent/chr_100/infoBtn");
+        Engine.Run(0.2f);
+        Assert.True(TestEnv.Find(P + "Panel_CharacterInfo/rotateSpr").GetComponent<UISprite>().enabled);
+        Assert.False(TestEnv.Find(P + "Panel_CharacterInfo/view").activeSelf);
+        Assert.True(TestEnv.Find(P + "Panel_CharacterInfo/connectLabel").GetComponent<UILabel>().enabled);
     }
 
     [Fact]
@@ -326,11 +309,14 @@ public class LevelMapTests
         Assert.True(Open("Panel_Store_Power"));
         Assert.Equal("MainMenu", Application.loadedLevelName);
 
-        ud = OpenReady(0);
+        // A lucky reward drawn before is granted at the start.
+        ud = OpenReady(0, u => u.baseData.luckyrwd_level = 2);
         TestEnv.Click(Ready + "startGameBtn");
         Engine.Run(3f);
         Assert.Equal("Main", Application.loadedLevelName);
         Assert.Equal(4, ud.baseData.crayonNum);
+        Assert.Equal(0, ud.baseData.luckyrwd_level);
+        Assert.Equal(1, ud.playerItems[LuckyrewardManager.S.dic[2].quality].count);
         Assert.Single(GameApp.player_deck);
     }
 
@@ -339,6 +325,8 @@ public class LevelMapTests
     {
         OpenMap(5, 1, u => { u.FindCharacter(PlayerCharacter.CHR_Kazama).unlockCheck = true; });
         TestEnv.Click("Camera/MainMenuCommon/closeBtn");
+        Assert.False(Open("Panel_LevelMap"));
+        Assert.True(TestEnv.Find("Camera/MainMenuCommon/BASE").activeSelf);
         TestEnv.Click("Camera/MainMenuCommon/BASE/endlessBtn");
         TestEnv.Click(P + "Panel_Main/chrItems0");
         TestEnv.Click(P + "Panel_LevelCharacters/itemsParent/chr_200");

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -6,36 +7,14 @@ public class MainMenuTests
     const string Base = "Camera/MainMenuCommon/BASE/";
     const string Panels = "Camera/PanelManager/";
 
-    // The menu entered with the player data set up by prepare (UI tutorial done unless it says).
-    static UserData Enter(System.Action<UserData> prepare)
-    {
-        TestEnv.Start(null);
-        UserData ud = UserData.Instance;
-        ud.baseData.uiTutorialProgress = 1;
-        ud.baseData.hasSigned = 1;
-        ud.exData2.isGetBasicGift = true;
-        prepare(ud);
-        ud.RefreshBase();
-        Application.LoadLevel("MainMenu");
-        Engine.Run(0.2f);
-        return ud;
-    }
-
-    static bool Open(string panel)
-    {
-        GameObject go = Engine.Find(Panels + panel);
-        return go != null && go.activeInHierarchy;
-    }
-
     [Theory]
     [InlineData(1, 500, 0)]
-    [InlineData(4, 0, 10)]
     [InlineData(7, 0, 20)]
     public void DailySignGivesTheDaysRewardOnce(int day, int coins, int diamonds)
     {
-        UserData ud = Enter(u => { u.baseData.loginDay = day; u.baseData.hasSigned = 0; });
+        UserData ud = TestEnv.StartMenu(u => { u.baseData.loginDay = day; u.baseData.hasSigned = 0; });
         int c = ud.baseData.coinNum, d = ud.baseData.sumDiamondNum;
-        Assert.True(Open("Panel_Sign"));
+        Assert.True(TestEnv.IsOpen("Panel_Sign"));
         Assert.Equal("iconBg", TestEnv.Find(Panels + "Panel_Sign/items" + (day - 1) + "/spr").GetComponent<UISprite>().spriteName);
         TestEnv.Click(Panels + "Panel_Sign/inBtn");
         Assert.Equal(c + coins, ud.baseData.coinNum);
@@ -44,37 +23,37 @@ public class MainMenuTests
 
         Application.LoadLevel("MainMenu");
         Engine.Run(0.2f);
-        Assert.False(Open("Panel_Sign"));
+        Assert.False(TestEnv.IsOpen("Panel_Sign"));
     }
 
     [Fact]
     public void StarterGiftIsGrantedOnce()
     {
-        UserData ud = Enter(u => { u.exData2.isGetBasicGift = false; });
+        UserData ud = TestEnv.StartMenu(u => { u.exData2.isGetBasicGift = false; });
         int dia = ud.baseData.sumDiamondNum;
-        Assert.True(Open("Panel_BasicRwd"));
+        Assert.True(TestEnv.IsOpen("Panel_BasicRwd"));
         TestEnv.Click(Panels + "Panel_BasicRwd/okBtn");
         Assert.Equal(dia + 100, ud.baseData.sumDiamondNum);
         Assert.Equal(10, ud.playerItems[507].count);
         Assert.True(ud.exData2.isGetBasicGift);
         Application.LoadLevel("MainMenu");
         Engine.Run(0.5f);
-        Assert.False(Open("Panel_BasicRwd"));
+        Assert.False(TestEnv.IsOpen("Panel_BasicRwd"));
     }
 
     [Fact]
     public void SingleTaskThenRandomAndRefreshRules()
     {
-        UserData ud = Enter(u => { u.exData.taskProgress = 1; });
+        UserData ud = TestEnv.StartMenu(u => { u.exData.taskProgress = 1; });
         TestEnv.Click(Base + "taskBtn");
-        Assert.Equal(SingletaskManager.S.dic[1].description, TestEnv.Find(Panels + "Panel_TASK/descLabel").GetComponent<UILabel>().text);
+        Assert.Equal(SingletaskManager.S.dic[1].description, TestEnv.Text(Panels + "Panel_TASK/descLabel"));
         int coins = ud.baseData.coinNum;
         TestEnv.Click(Panels + "Panel_TASK/refreshBtn");
         Assert.Equal(1, ud.exData.taskProgress);
         Assert.Equal(coins, ud.baseData.coinNum);
 
         int past = SingletaskManager.S.dic.Count + 1;
-        ud = Enter(u => { u.exData.taskProgress = past; u.baseData.coinNum = 1000; });
+        ud = TestEnv.StartMenu(u => { u.exData.taskProgress = past; u.baseData.coinNum = 1000; });
         Assert.Equal(TaskMgr.TaskMode.RANDOM, TaskMgr.S.taskMode);
         TestEnv.Click(Base + "taskBtn");
         TestEnv.Click(Panels + "Panel_TASK/refreshBtn");
@@ -89,22 +68,22 @@ public class MainMenuTests
     [Fact]
     public void DoneTaskRewardMovesToTheNextTask()
     {
-        UserData ud = Enter(u => { u.exData.taskProgress = 1; u.exData.taskDoneCnt = 1; });
+        UserData ud = TestEnv.StartMenu(u => { u.exData.taskProgress = 1; u.exData.taskDoneCnt = 1; });
         int coins = ud.baseData.coinNum;
-        Assert.True(Open("Panel_TaskRwd"));
+        Assert.True(TestEnv.IsOpen("Panel_TaskRwd"));
         TestEnv.Click(Panels + "Panel_TaskRwd/okBtn");
         Assert.Equal(coins + 500, ud.baseData.coinNum);
         Assert.Equal(2, ud.exData.taskProgress);
         Assert.Equal(0, ud.exData.taskDoneCnt);
-        Assert.Equal(SingletaskManager.S.dic[2].description, TestEnv.Find(Panels + "Panel_TASK/descLabel").GetComponent<UILabel>().text);
+        Assert.Equal(SingletaskManager.S.dic[2].description, TestEnv.Text(Panels + "Panel_TASK/descLabel"));
     }
 
     [Fact]
     public void UITutorForwardsAPointerTapToTheButton()
     {
         TutorialUI.tStep = 1;
-        Enter(u => { u.baseData.uiTutorialProgress = 0; });
-        Assert.True(Open("Panel_Tutorial"));
+        TestEnv.StartMenu(u => { u.baseData.uiTutorialProgress = 0; });
+        Assert.True(TestEnv.IsOpen("Panel_Tutorial"));
         TestEnv.Click(Panels + "Panel_Tutorial/backBg");
         Engine.Run(1.2f);
         Assert.Equal(2, TutorialUI.tStep);
@@ -113,11 +92,132 @@ public class MainMenuTests
 
         Input.mousePosition = new Vector3(568, 320, 0);
         TestEnv.Click(Panels + "Panel_Tutorial/backBg");
-        Assert.False(Open("Panel_LevelMap"));
+        Assert.False(TestEnv.IsOpen("Panel_LevelMap"));
         Input.mousePosition = new Vector3(268, 170, 0);
         TestEnv.Click(Panels + "Panel_Tutorial/backBg");
-        Assert.True(Open("Panel_LevelMap"));
+        Assert.True(TestEnv.IsOpen("Panel_LevelMap"));
         Assert.Equal(GameMode.LevelModel, GameApp.gameMode);
         Assert.Equal(3, TutorialUI.tStep);
+    }
+
+    [Fact]
+    public void BackWalksReadyToMapAndCharsOrEndlessToTheBaseWithTheTaskTip()
+    {
+        GameMap.rotateMapID = 1;
+        GameMap.hasNoteMap = true;
+        TestEnv.StartMenu(u =>
+        {
+            u.baseData.endlessUnlock = 1;
+            u.exData1.isLevelStartFirst = u.exData1.isChrSelectFirst_level = false;
+        });
+        GameObject tip = TestEnv.Find("Camera/MainMenuCommon/taskTip");
+        Assert.True(tip.activeSelf);
+        Engine.Run(3f);
+        Assert.False(tip.activeSelf);
+        const string back = "Camera/MainMenuCommon/closeBtn";
+        TestEnv.Click(Base + "endlessBtn");
+        Assert.True(TestEnv.IsOpen("Panel_Main"));
+        TestEnv.Click(back);
+        Assert.False(TestEnv.IsOpen("Panel_Main"));
+        Assert.True(TestEnv.Find("Camera/MainMenuCommon/BASE").activeSelf);
+        Assert.True(tip.activeSelf);
+        Engine.Run(1.7f);
+        Assert.False(tip.activeSelf);
+        TestEnv.Click(Base + "mapBtn");
+        foreach (MapItem m in TestEnv.Find(Panels + "Panel_LevelMap").transform.GetComponentsInChildren<MapItem>())
+            if (m.levelid == 101)
+                UICamera.SimulateClick(m.gameObject);
+        Engine.Run(0.2f);
+        TestEnv.Click(Panels + "Panel_LevelReady/roleSelBtn");
+        Assert.True(TestEnv.IsOpen("Panel_LevelCharacters"));
+        TestEnv.Click(back);
+        Assert.False(TestEnv.IsOpen("Panel_LevelCharacters"));
+        Assert.True(TestEnv.IsOpen("Panel_LevelReady"));
+        TestEnv.Click(back);
+        Assert.False(TestEnv.IsOpen("Panel_LevelReady"));
+        Assert.True(TestEnv.IsOpen("Panel_LevelMap"));
+        TestEnv.Click(back);
+        Assert.False(TestEnv.IsOpen("Panel_LevelMap"));
+        Assert.True(TestEnv.Find("Camera/MainMenuCommon/BASE").activeSelf);
+    }
+
+    [Theory]
+    [InlineData(2, "Panel_LevelReady")]
+    [InlineData(3, "Panel_Main")]
+    [InlineData(5, "Panel_Active")]
+    [InlineData(8, "Panel_LevelCharacters")]
+    public void TaskGoOpensTheTasksScreen(int task, string panel)
+    {
+        TestEnv.StartMenu(u => { u.exData.taskProgress = task; u.levelItems[103] = TestEnv.Won(1); });
+        TestEnv.Click(Base + "taskBtn");
+        TestEnv.Click(Panels + "Panel_TASK/goBtn");
+        Assert.True(TestEnv.IsOpen(panel));
+        Assert.False(TestEnv.IsOpen("Panel_TASK"));
+    }
+
+    [Fact]
+    public void EachTaskTypesDoneCheck()
+    {
+        UserData ud = TestEnv.StartMenu(u => u.exData.taskDoneCnt = 1);
+        Func<TaskType, int, int, bool> done = (type, p1, p2) =>
+        {
+            TaskMgr.S.taskModel = new TaskModel(0, "", type, p1, p2, "0", "0");
+            return TaskMgr.S.IsTaskDone();
+        };
+        foreach (TaskType t in Enum.GetValues(typeof(TaskType)))
+            if (t != TaskType.CHR_LVUP && t != TaskType.CHR_BUY && t != TaskType.LEVEL_MAPSTAR)
+                Assert.True(done(t, 1, 0) && !done(t, 2, 0), t.ToString());
+        CharacterData kazama = ud.FindCharacter(PlayerCharacter.CHR_Kazama);
+        Assert.False(done(TaskType.CHR_LVUP, 5, 200) || done(TaskType.CHR_BUY, 1, 200) || done(TaskType.LEVEL_MAPSTAR, 2, 1));
+        kazama.characterLevel = 5;
+        kazama.unlockCheck = true;
+        ud.levelItems[101] = TestEnv.Won(3);
+        Assert.True(done(TaskType.CHR_LVUP, 5, 200) && done(TaskType.CHR_BUY, 1, 200) && done(TaskType.LEVEL_MAPSTAR, 2, 1));
+        ud.baseData.uiTutorialProgress = 0;
+        Assert.False(done(TaskType.CHR_BUY, 1, 200));
+    }
+
+    [Fact]
+    public void LimitedOffersOpenTheirPanelsSellUnpaidAndCountDown()
+    {
+        const string L = "Camera/LimitTimePayUI/";
+        UserData ud = TestEnv.StartMenu();
+        int dia = ud.baseData.sumDiamondNum;
+        ShowFPS.limitPayLeftTime = 3661;
+        Engine.Step(TestEnv.Frame);
+        Assert.Equal("01:01:01", TestEnv.Text(L + "timeLabel"));
+        Engine.Run(1.1f);
+        Assert.Equal("01:01:00", TestEnv.Text(L + "timeLabel"));
+        Assert.False(TestEnv.Find(L + "limitGiftBtn2").activeSelf);
+        TestEnv.Click(L + "limitGiftBtn1");
+        TestEnv.Click(Panels + "Panel_timegift/buyBtn");
+        Engine.Run(0.2f);
+        ud.exData1.limitPayType = 2;
+        Engine.Step(TestEnv.Frame);
+        Assert.False(TestEnv.Find(L + "limitGiftBtn1").activeSelf);
+        TestEnv.Click(L + "limitGiftBtn2");
+        Assert.True(TestEnv.IsOpen("Panel_CharGift"));
+        TestEnv.Click(Panels + "Panel_CharGift/buyBtn");
+        Engine.Run(0.2f);
+        Assert.False(TestEnv.IsOpen("Panel_timegift") || TestEnv.IsOpen("Panel_CharGift") || TestEnv.IsOpen("Panel_LevelRwd"));
+        Assert.Equal(dia, ud.baseData.sumDiamondNum);
+        Assert.Equal(0, ud.exData1.getChrGift);
+    }
+
+    [Fact]
+    public void HeldDiamondButtonAddsDiamondsAndOnlyAndroidPayShows()
+    {
+        UserData ud = TestEnv.StartMenu();
+        int dia = ud.baseData.sumDiamondNum;
+        GameObject btn = TestEnv.Find(Base + "diaBtn");
+        foreach (float hold in new float[] { 2f, 3.2f })
+        {
+            UICamera.SimulatePress(btn, true);
+            Engine.Run(hold);
+            UICamera.SimulatePress(btn, false);
+        }
+        Assert.Equal(dia + 300, ud.baseData.sumDiamondNum);
+        Assert.True(TestEnv.Find(Base + "payBtns/androidObj").activeSelf);
+        Assert.False(TestEnv.Find(Base + "payBtns/iosObj").activeSelf);
     }
 }

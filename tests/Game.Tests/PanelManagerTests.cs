@@ -6,17 +6,11 @@ public class PanelManagerTests
     [Fact]
     public void LoadReuseRemoveFrontAndUnload()
     {
-        TestEnv.Start(null);
-        GameObject root = new GameObject("Camera");
-        GameObject holder = new GameObject("PanelManager");
-        holder.transform.parent = root.transform;
-        PanelManager pm = holder.AddComponent<PanelManager>();
-        Engine.Step(TestEnv.Frame);
-
+        PanelManager pm = TestEnv.StartPanels();
         GameObject entrance = pm.Load(PanelID.POPUP_STORE_ENTRANCE, 2);
         GameObject store = pm.Load(PanelID.POPUP_STORE_POWER, 20);
         Assert.Equal(-200f, store.transform.localPosition.z);
-        Assert.Same(holder.transform, store.transform.parent);
+        Assert.Same(pm.transform, store.transform.parent);
         Assert.Equal(PanelID.POPUP_STORE_POWER, (string)pm.GetFrontID());
 
         Assert.True(pm.Remove(PanelID.POPUP_STORE_POWER));

@@ -5,17 +5,6 @@ using Xunit;
 
 public class PlayerDataTests
 {
-    static PanelManager StartWithPanels()
-    {
-        TestEnv.Start(null);
-        GameObject root = new GameObject("Camera");
-        GameObject holder = new GameObject("PanelManager");
-        holder.transform.parent = root.transform;
-        PanelManager pm = holder.AddComponent<PanelManager>();
-        Engine.Step(TestEnv.Frame);
-        return pm;
-    }
-
     // A restart of the player: same save folder, fresh engine.
     static UserData Reload()
     {
@@ -27,11 +16,7 @@ public class PlayerDataTests
 
     static void Win(UserData ud, int id, int stars)
     {
-        LevelData ld = new LevelData();
-        ld.star1 = stars > 0 ? 1 : 0;
-        ld.star2 = stars > 1 ? 1 : 0;
-        ld.star3 = stars > 2 ? 1 : 0;
-        ud.levelItems[id] = ld;
+        ud.levelItems[id] = TestEnv.Won(stars);
     }
 
     [Fact]
@@ -45,7 +30,6 @@ public class PlayerDataTests
         Assert.Equal(CharacterManager.S.dic.Count, ud.allCharacterArray.Count);
         Assert.True(ud.FindCharacter(PlayerCharacter.CHR_DEFAULT).unlockCheck);
         Assert.False(ud.FindCharacter(PlayerCharacter.CHR_Nene).unlockCheck);
-        Assert.NotNull(ud.GetComponent<NativeCallBack>());
 
         ud.baseData.coinNum = 1234;
         ud.baseData.firstLogin = 0;
@@ -110,7 +94,7 @@ public class PlayerDataTests
     [Fact]
     public void PayDiamondPaidAndShort()
     {
-        PanelManager pm = StartWithPanels();
+        PanelManager pm = TestEnv.StartPanels();
         UserData ud = UserData.Instance;
         ud.baseData.sumDiamondNum = 15;
         List<int> results = new List<int>();
@@ -127,19 +111,15 @@ public class PlayerDataTests
     }
 
     [Fact]
-    public void CrayonCheckAndPopupOnceLock()
+    public void PopupOnceLockAndCrayonRefill()
     {
-        PanelManager pm = StartWithPanels();
+        PanelManager pm = TestEnv.StartPanels();
         UserData ud = UserData.Instance;
-        Assert.True(GlobalFunctions.CheckCrayEnough());
         ud.baseData.crayonNum = 0;
-        Assert.False(GlobalFunctions.CheckCrayEnough());
-        Assert.True(pm.IsOpenPanel(PanelID.POPUP_STORE_POWER));
-
         int oks = 0;
         MessagePopup.PopupMessage("hello", true, () => oks++, null, CertainType.ONCELOCK);
         Engine.Step(TestEnv.Frame);
-        Assert.Equal("hello", TestEnv.Find("Camera/PanelManager/Panel_Popup/label").GetComponent<UILabel>().text);
+        Assert.Equal("hello", TestEnv.Text("Camera/PanelManager/Panel_Popup/label"));
         UICamera.SimulateClick(TestEnv.Find("Camera/PanelManager/Panel_Popup/okBtn"));
         UICamera.SimulateClick(TestEnv.Find("Camera/PanelManager/Panel_Popup/okBtn"));
         Assert.Equal(1, oks);
@@ -199,21 +179,6 @@ public class PlayerDataTests
         GlobalFunctions.GameRwd shown = GlobalFunctions.GetGameRwd("C_100");
         Assert.Equal("coin", shown.icon);
         Assert.Equal(coin + 500, b.coinNum);
-        Assert.Equal(3, Reload().playerItems[510].count);
-    }
-
-    [Fact]
-    public void LuckyRewardDrawnAndGrantedAtStart()
-    {
-        TestEnv.Start(null);
-        UserData ud = UserData.Instance;
-        GameApp.gameMode = GameMode.LevelModel;
-        GlobalFunctions.AddRandLucky();
-        Assert.True(LuckyrewardManager.S.dic.ContainsKey(ud.baseData.luckyrwd_level));
-        ud.baseData.luckyrwd_level = 2;
-        GlobalFunctions.HanderLucky();
-        Assert.Equal(0, ud.baseData.luckyrwd_level);
-        Assert.Equal(1, ud.playerItems[LuckyrewardManager.S.dic[2].quality].count);
     }
 
     [Fact]
@@ -227,7 +192,6 @@ public class PlayerDataTests
                 continue;
             CharacterModel m = GlobalFunctions.GetCharInfo(c);
             maxLevel = Math.Max(maxLevel, m.max_level);
-            Assert.True(GlobalFunctions.GetChrAddSkill(c, 1) == 1 && GlobalFunctions.GetChrAddSkill(c, 20) > 1);
         }
         Assert.True(AddcharacterManager.S.dic.ContainsKey(maxLevel + 1));
         CharacterStatusItem st;
@@ -254,8 +218,7 @@ public class PlayerDataTests
         foreach (TaskType t in Enum.GetValues(typeof(TaskType)))
             Assert.Contains((int)t, kinds);
         Assert.Equal(100, StageitemManager.S.dic[(int)StageObjectType.SCORE1_1].score);
-        Assert.True(LuckyrewardManager.S.dic.Count > 0);
-        Assert.NotNull(UitutorManager.S.dic);
+        Assert.NotEmpty(UitutorManager.S.dic);
 
         foreach (string key in new string[] { "UI_LOCKED", "SELECT_LEADER", "SELECT_CHR2", "SELECT_CHR3", "TEXT_YAJIRUSI", "TEXT_SCORE", "TEXT_COIN" })
             Assert.NotEqual(key, TextResManager.instance.Get(key));

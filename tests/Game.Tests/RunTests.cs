@@ -1,11 +1,7 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>
-/// The run (scene Main): objects are laid just ahead of the player, who stays at x 250 on the
-/// ground line (y 100) while the stage scrolls. Level 999 has no layout.
-/// </summary>
+// The run (scene Main): objects are laid where the player (TestEnv.StartRun) meets them.
 public class RunTests
 {
     Stage stage;
@@ -38,15 +34,13 @@ public class RunTests
     }
 
     [Fact]
-    public void MagnetPullsCoinOutOfReach()
+    public void MagnetItemTurnsTheMagnetOn()
     {
+        // The pull itself: SkillTests' ShinChan magnet.
         Begin(999);
         Lay(StageObjectType.ITEM_MAGNETIC, 400f, 150f);
         Engine.Run(0.6f);
         Assert.True(GamePlay.stage_buff.buff_mag);
-        Lay(StageObjectType.COIN1, 600f, 420f);
-        Engine.Run(1f);
-        Assert.Equal(1, GlobalObjects.GamePlayer.coin);
         Assert.Equal(1, RunningRecorder.S.get_item_cnt);
     }
 
@@ -132,6 +126,153 @@ public class RunTests
         Engine.Run(3f);
         Assert.Equal("MainMenu", Application.loadedLevelName);
         Assert.True(TestEnv.Find("Camera/PanelManager/Panel_Main").activeSelf);
+    }
+
+    [Fact]
+    public void HammerRoboAndBarrier3Items()
+    {
+        Begin(999);
+        stage.AddHole(-stage.transform.position.x + 600f, 150f);
+        Lay(StageObjectType.ITEM_HAMMER, 330f, 150f);
+        Lay(StageObjectType.ITEM_BARRIER3, 400f, 150f);
+        Lay(StageObjectType.ITEM_ROBO, 470f, 150f);
+        Engine.Run(0.8f);
+        Assert.True(GamePlay.stage_buff.buff_hammer);
+        Assert.True(GamePlay.stage_buff.buff_barrier3);
+        Assert.True(player.super_mode);
+        Assert.Equal(2, RunningRecorder.S.get_item_cnt);
+        Assert.Empty(stage.Active());
+        Engine.Run(1.5f);
+        Assert.Equal(Stage.GROUND_Y, player.transform.position.y);
+    }
+
+    [Fact]
+    public void FlagRestartsAndShowsMissions()
+    {
+        Begin(999);
+        StageObject flag = Lay(StageObjectType.FLAG, 400f, 300f);
+        Engine.Run(0.5f);
+        Assert.Equal(PlayCharacterFSM.PlayState.FadeIN, player.state);
+        Assert.False(GamePlay.scroll);
+        Assert.Equal(flag.transform.position.x, player.init_pos.x);
+        Assert.NotNull(PlayUIManager.S.GetComponentInChildren<GameQuestUI>());
+        Engine.Run(2.6f);
+        Assert.Equal(PlayCharacterFSM.PlayState.Run, player.state);
+        Assert.True(GamePlay.scroll);
+        Assert.Null(PlayUIManager.S.GetComponentInChildren<GameQuestUI>());
+    }
+
+    [Fact]
+    public void SpaceWarpAndBossWarp()
+    {
+        Begin(999);
+        StageObject ship = Lay(StageObjectType.TRAP_FLY_TO_SPACE, 330f, 150f);
+        Engine.Run(0.2f);
+        Assert.Equal(PlayCharacterFSM.PlayState.WarpToSpace, player.state);
+        Assert.False(player.renderer.enabled);
+        Assert.Equal("SPACE_SHIP", ship.name);
+        Engine.Run(3.5f);
+        Assert.True(player.renderer.enabled);
+        Assert.True(player.isLanding);
+        Lay(StageObjectType.TRAP_FLY_TO_SPACE_BOSS, 330f, 150f);
+        Engine.Run(0.2f);
+        Assert.True(GamePlay.boss_mode);
+        Assert.Equal(3, BossAI.S.hp);
+        int score = GlobalObjects.GamePlayer.score;
+        Engine.Run(6f);
+        Assert.False(GamePlay.boss_mode);
+        Assert.Equal(score + 1000, GlobalObjects.GamePlayer.score);
+        Assert.Equal(PlayCharacterFSM.PlayState.Run, player.state);
+    }
+
+    [Fact]
+    public void LetterSetFillsFever()
+    {
+        Begin(102);
+        Assert.Equal(new[] { StageObjectType.LETTERS, StageObjectType.LETTERH }, stage.bonus_letter_status.Keys);
+        Lay(StageObjectType.LETTERH, 300f, 150f);
+        Engine.Run(0.1f);
+        Assert.True(stage.bonus_letter_status[StageObjectType.LETTERH]);
+        Assert.False(GlobalObjects.GameMain.isFeverMode());
+        Lay(StageObjectType.LETTERS, 300f, 150f);
+        Engine.Run(0.1f);
+        Assert.True(GlobalObjects.GameMain.isFeverMode());
+        Assert.Equal(1, RunningRecorder.S.ferver_cnt);
+        Assert.DoesNotContain(true, stage.bonus_letter_status.Values);
+    }
+
+    [Fact]
+    public void Enemy9HitFromBelowBurstsAFlyingCoin()
+    {
+        Begin(999);
+        CharacterModel chr = CharacterManager.S.dic[100];
+        int burst = chr.burst_coin;
+        chr.burst_coin = 100;
+        try
+        {
+            player.OnJumpButton(true);
+            StageObject enemy = Lay(StageObjectType.ENEMY9, 250f, 250f);
+            Engine.Run(0.1f);
+            Assert.Equal(1, RunningRecorder.S.kill_cnt);
+            Assert.True(player.isFall(false));
+            Assert.False(enemy.gameObject.activeSelf);
+            TrapCoinAI ai = Object.FindObjectOfType<TrapCoinAI>();
+            Assert.Equal(StageObjectType.COIN15, ai.GetComponent<StageObject>().objType);
+            Assert.False(ai.collider.enabled);
+            Engine.Run(1.5f);
+            Assert.True(ai.collider.enabled);
+            Assert.InRange(ai.transform.position.y, 540f, 700f);
+            Assert.Equal(3, player.life);
+        }
+        finally
+        {
+            chr.burst_coin = burst;
+        }
+    }
+
+    [Fact]
+    public void KillDuringPlayActionSpraysBonusCoins()
+    {
+        Begin(999);
+        GameObject btn = TestEnv.Find("PlayUI/actionBtn");
+        UICamera.SimulatePress(btn, true);
+        UICamera.SimulatePress(btn, false);
+        StageObject trap = Lay(StageObjectType.TRAP1, 330f, 120f);
+        Engine.Run(0.2f);
+        Assert.Equal(StageObjectType.NONE, trap.objType);
+        int n = GameObject.Find("Bonus Coins").transform.childCount;
+        Assert.True(n == 12 || n == 16);
+        Engine.Run(2f);
+        Assert.Equal(n, GlobalObjects.GamePlayer.coin);
+    }
+
+    [Fact]
+    public void ItemGroupPaysItsBonusOnTheLastItem()
+    {
+        Begin(999);
+        StagePart p = stage.transform.Find("part").GetComponent<StagePart>();
+        p.item_groups[1] = 0;
+        p.item_bonus_groups[1] = 500;
+        for (int i = 0; i < 3; i++)
+            stage.Place(StageObjectType.SCORE1_1, 400f + i * 100f - p.transform.position.x, 150f, 1, p);
+        int s = StageitemManager.S.dic[200].score;
+        Engine.Run(0.65f);
+        Assert.Equal(2 * s, GlobalObjects.GamePlayer.score);
+        Engine.Run(0.4f);
+        Assert.Equal(3 * s + 500, GlobalObjects.GamePlayer.score);
+    }
+
+    [Fact]
+    public void ObjectsOffTheLeftEdgeAreRecycled()
+    {
+        Begin(999);
+        StageObject coin = Lay(StageObjectType.COIN1, 400f, 600f);
+        StageObject trap = Lay(StageObjectType.TRAP1, 450f, 600f);
+        Engine.Run(2f);
+        Assert.False(coin.gameObject.activeSelf);
+        Assert.False(trap.gameObject.activeSelf);
+        Assert.Same(trap.gameObject, GameObjPool.S.GetStageObj());
+        Assert.Same(coin.gameObject, GameObjPool.S.GetStageObj());
     }
 
     [Fact]

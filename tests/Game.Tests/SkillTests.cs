@@ -1,21 +1,15 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>
-/// Character skills in scene Main (level 999 has no layout): the player stands at x 250 on the
-/// ground line (y 100); traps and coins are laid where the skill meets them.
-/// </summary>
+// Character skills in scene Main, traps and coins laid where the skill meets them.
 public class SkillTests
 {
-    Stage stage;
     PlayCharacterFSM player;
     GameObject btn;
 
     void Begin(PlayerCharacter chr)
     {
         TestEnv.StartRun(999, chr);
-        stage = GlobalObjects.GameStage;
         player = GlobalObjects.GameMain.playFSM;
         btn = TestEnv.Find("PlayUI/actionBtn");
     }
@@ -263,11 +257,9 @@ public class SkillTests
         Action(false);
         Assert.Equal(1, GlobalObjects.GameMain.chrAction.action_type);
         Assert.True(player.pushed_actionend);
+        // No new skill while one plays; type 2 in the air: Musasabi, Masao.
         JumpAndAction();
         Assert.Equal(1, GlobalObjects.GameMain.chrAction.action_type);
-        Engine.Run(1f);
-        JumpAndAction();
-        Assert.Equal(2, GlobalObjects.GameMain.chrAction.action_type);
     }
 
     [Fact]

@@ -37,6 +37,53 @@ public static class TestEnv
         part = stage.NewPart(-stage.transform.position.x);
     }
 
+    /// <summary>A player past the UI tutorial, signed today, with the starter gift, prepared, on the menu.</summary>
+    public static UserData StartMenu(Action<UserData> prepare = null)
+    {
+        Start(null);
+        UserData ud = UserData.Instance;
+        ud.baseData.uiTutorialProgress = 1;
+        ud.baseData.hasSigned = 1;
+        ud.exData2.isGetBasicGift = true;
+        if (prepare != null)
+            prepare(ud);
+        ud.RefreshBase();
+        Application.LoadLevel("MainMenu");
+        Engine.Run(0.2f);
+        return ud;
+    }
+
+    /// <summary>An empty world holding only the menu's Camera/PanelManager.</summary>
+    public static PanelManager StartPanels()
+    {
+        Start(null);
+        GameObject holder = new GameObject("PanelManager");
+        holder.transform.parent = new GameObject("Camera").transform;
+        PanelManager pm = holder.AddComponent<PanelManager>();
+        Engine.Step(Frame);
+        return pm;
+    }
+
+    public static LevelData Won(int stars)
+    {
+        LevelData d = new LevelData();
+        d.star1 = stars > 0 ? 1 : 0;
+        d.star2 = stars > 1 ? 1 : 0;
+        d.star3 = stars > 2 ? 1 : 0;
+        return d;
+    }
+
+    public static bool IsOpen(string panel)
+    {
+        GameObject go = Engine.Find("Camera/PanelManager/" + panel);
+        return go != null && go.activeInHierarchy;
+    }
+
+    public static string Text(string path)
+    {
+        return Find(path).GetComponent<UILabel>().text;
+    }
+
     public static StageObject Lay(StageObjectType t, float x, float y)
     {
         return GlobalObjects.GameStage.Place(t, x - part.transform.position.x, y, 0, part);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -8,19 +9,39 @@ public class TitleMailTests
     const string Base = "Camera/MainMenuCommon/BASE/";
     const string Panels = "Camera/PanelManager/";
 
-    // A player past the UI tutorial, signed today and with the starter gift, on the menu.
-    static UserData StartMenu(string server)
+    static UserData StartMenu(string server, int signed = 1)
     {
-        TestEnv.Start(null);
-        File.WriteAllText(Path.Combine(Application.persistentDataPath, "server.json"), server);
-        UserData ud = UserData.Instance;
-        ud.baseData.uiTutorialProgress = 1;
-        ud.baseData.hasSigned = 1;
-        ud.exData2.isGetBasicGift = true;
-        ud.RefreshBase();
-        Application.LoadLevel("MainMenu");
-        Engine.Run(0.2f);
-        return ud;
+        return TestEnv.StartMenu(u => { Server(server); u.baseData.hasSigned = signed; });
+    }
+
+    static void Server(string json)
+    {
+        File.WriteAllText(Path.Combine(Application.persistentDataPath, "server.json"), json);
+    }
+
+    // Two notices whose pictures lie in a fresh www root (WWW reads WWW_ROOT per request).
+    static string Notices()
+    {
+        string root = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(root, "example.com"));
+        Environment.SetEnvironmentVariable("WWW_ROOT", root);
+        string json = "{\"notices\":[";
+        foreach (string id in new string[] { "n1", "n2" })
+        {
+            File.WriteAllBytes(Path.Combine(root, "example.com", id + ".png"), new byte[] { 1 });
+            json += "{\"_id\":\"" + id + "\",\"title\":\"t" + id + "\",\"noticeName\":\"a\",\"url\":\"" + Url(id) + "\",\"time\":0}" + (id == "n1" ? "," : "]}");
+        }
+        return json;
+    }
+
+    static string Url(string id)
+    {
+        return "http://example.com/" + id + ".png";
+    }
+
+    static string Picture()
+    {
+        return TestEnv.Find(Panels + "Panel_Notice/view").GetComponent<HttpImageView>().url;
     }
 
     static string Mail(string id, string type, string items, string amount)
@@ -51,11 +72,70 @@ public class TitleMailTests
     }
 
     [Fact]
+    public void OfflineTitleResetsActivitiesAndRoutesOn()
+    {
+        TestEnv.Start(null);
+        Server("{\"online\":false}");
+        UserData.Instance.baseData.activePara[1] = 3;
+        Application.LoadLevel("Title");
+        Engine.Run(0.5f);
+        Assert.Equal("Opening", Application.loadedLevelName);
+        Assert.Equal(0, UserData.Instance.baseData.activePara[1]);
+    }
+
+    [Fact]
+    public void NoticeTabListsNoticesAndARowOpensIt()
+    {
+        try
+        {
+            StartMenu(Notices());
+            TestEnv.Click(Base + "mailBtn");
+            TestEnv.Click(Panels + "Panel_Mail/tabs2");
+            Engine.Run(0.1f);
+            Transform grid = TestEnv.Find(Panels + "Panel_Mail/grid").transform;
+            Assert.Equal(2, grid.childCount);
+            Assert.Equal("tn2", grid.GetChild(1).Find("titleLabel").GetComponent<UILabel>().text);
+            UICamera.SimulateClick(grid.GetChild(1).gameObject);
+            Engine.Run(0.2f);
+            Assert.True(TestEnv.IsOpen("Panel_Notice"));
+            Assert.Equal(Url("n2"), Picture());
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("WWW_ROOT", null);
+        }
+    }
+
+    [Fact]
+    public void NoticesAfterSigningStepThroughAndClose()
+    {
+        try
+        {
+            NoticeUI.end = false;
+            StartMenu(Notices(), 0);
+            TestEnv.Click(Panels + "Panel_Sign/inBtn");
+            Engine.Run(0.2f);
+            Assert.Equal(Url("n1"), Picture());
+            TestEnv.Click(Panels + "Panel_Notice/collider");
+            Engine.Run(0.2f);
+            Assert.Equal(Url("n2"), Picture());
+            Assert.True(TestEnv.IsOpen("Panel_Notice"));
+            TestEnv.Click(Panels + "Panel_Notice/collider");
+            Assert.False(TestEnv.IsOpen("Panel_Notice"));
+            Assert.True(NoticeUI.end);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("WWW_ROOT", null);
+        }
+    }
+
+    [Fact]
     public void MailRowAndCollectAllGrantAndDelete()
     {
         UserData ud = StartMenu("{\"messages\":[" + Mail("a", "1", "C", "100") + "," + Mail("b", "2", "D;I_507", "5;2")
             + "," + Mail("c", "2", "E", "3") + "]}");
-        Assert.Equal("3", TestEnv.Find("Camera/MainMenuCommon/mailCntObj").GetComponent<UILabel>().text);
+        Assert.Equal("3", TestEnv.Text("Camera/MainMenuCommon/mailCntObj"));
         int coins = ud.baseData.coinNum, dia = ud.baseData.sumDiamondNum, crayons = ud.baseData.crayonNum;
 
         TestEnv.Click(Base + "mailBtn");
@@ -79,9 +159,9 @@ public class TitleMailTests
     }
 
     [Fact]
-    public void SettingsTogglesAndLogin()
+    public void SettingsTogglesLoginIdAndExchangeCode()
     {
-        StartMenu("{}");
+        UserData ud = TestEnv.StartMenu();
         GameApp.enable_bgm = true;
         GameApp.targetFrame = 30;
         TestEnv.Click(Base + "settingBtn");
@@ -99,12 +179,15 @@ public class TitleMailTests
         TestEnv.Click(Panels + "Panel_Setting/bgmToggle");
         Assert.Equal(30, GameApp.targetFrame);
         Assert.True(GameApp.enable_bgm);
+        Assert.Equal("ID:" + ud.baseData.userId, TestEnv.Text(Panels + "Panel_Setting/useridLabel"));
+        TestEnv.Click(Panels + "Panel_Setting/exchangecodeBtn");
+        Assert.True(TestEnv.IsOpen("Panel_ExchangeCode"));
     }
 
     [Fact]
     public void UnpaidSuperGiftGrantsNothing()
     {
-        UserData ud = StartMenu("{}");
+        UserData ud = TestEnv.StartMenu();
         int dia = ud.baseData.sumDiamondNum;
         TestEnv.Click(Base + "giftBtn");
         TestEnv.Click(Panels + "Panel_SuperGift/buyBtn");

@@ -10,29 +10,16 @@ public abstract class UITweener : MonoBehaviour
         Linear,
         EaseIn,
         EaseOut,
-        EaseInOut,
         BounceIn,
-        BounceOut,
-    }
-
-    public enum Style
-    {
-        Once,
-        Loop,
-        PingPong,
     }
 
     public delegate void OnFinished(UITweener tween);
 
     public Method method = Method.Linear;
-    public Style style = Style.Once;
-    public float delay;
     public float duration = 1f;
     [NonSerialized]
     public OnFinished onFinished;
 
-    bool mStarted;
-    float mWait;
     int mLastFrame;
     float mFactor;
     float mSign = 1f;
@@ -57,38 +44,8 @@ public abstract class UITweener : MonoBehaviour
         // Time as NGUI's IgnoreTimeScale counts it: unscaled, once a frame (Play calls this too).
         float delta = mLastFrame != Time.frameCount ? Time.unscaledDeltaTime : 0f;
         mLastFrame = Time.frameCount;
-        if (!mStarted)
-        {
-            mStarted = true;
-            mWait = delay;
-        }
-        if (mWait > 0f)
-        {
-            mWait -= delta;
-            return;
-        }
-
         mFactor += amountPerDelta * delta;
-        if (style == Style.Loop)
-        {
-            if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-        }
-        else if (style == Style.PingPong)
-        {
-            if (mFactor > 1f)
-            {
-                mFactor = 1f - (mFactor - Mathf.Floor(mFactor));
-                mSign = -mSign;
-            }
-            else if (mFactor < 0f)
-            {
-                mFactor = -mFactor;
-                mFactor -= Mathf.Floor(mFactor);
-                mSign = -mSign;
-            }
-        }
-
-        if (style == Style.Once && (mFactor > 1f || mFactor < 0f))
+        if (mFactor > 1f || mFactor < 0f)
         {
             mFactor = Mathf.Clamp01(mFactor);
             Sample(mFactor, true);
@@ -112,17 +69,9 @@ public abstract class UITweener : MonoBehaviour
         {
             val = Mathf.Sin(0.5f * Mathf.PI * val);
         }
-        else if (method == Method.EaseInOut)
-        {
-            val = val - Mathf.Sin(val * 2f * Mathf.PI) / (2f * Mathf.PI);
-        }
         else if (method == Method.BounceIn)
         {
             val = BounceLogic(val);
-        }
-        else if (method == Method.BounceOut)
-        {
-            val = 1f - BounceLogic(1f - val);
         }
         OnUpdate(val, isFinished);
     }
@@ -144,11 +93,6 @@ public abstract class UITweener : MonoBehaviour
         return 7.5625f * val * val + 0.984375f;
     }
 
-    public void Play()
-    {
-        Play(true);
-    }
-
     public void Play(bool forward)
     {
         mSign = forward ? 1f : -1f;
@@ -159,7 +103,6 @@ public abstract class UITweener : MonoBehaviour
 
     public void Reset()
     {
-        mStarted = false;
         mFactor = mSign < 0f ? 1f : 0f;
         Sample(mFactor, false);
     }
@@ -170,11 +113,9 @@ public abstract class UITweener : MonoBehaviour
     {
         T comp = go.GetComponent<T>();
         if (comp == null) comp = go.AddComponent<T>();
-        comp.mStarted = false;
         comp.duration = duration;
         comp.mFactor = 0f;
         comp.mSign = 1f;
-        comp.style = Style.Once;
         comp.onFinished = null;
         comp.enabled = true;
         comp.mLastFrame = Time.frameCount;

@@ -1,12 +1,10 @@
-// Stand-in for NGUI 2.x UIWidget: colour, depth and pixel snapping of a widget; nothing is drawn.
+// Stand-in for NGUI 2.x UIWidget: colour and pixel snapping of a widget; nothing is drawn.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
     [SerializeField]
     protected Color mColor = Color.white;
-    [SerializeField]
-    protected int mDepth;
 
     public Color color
     {
@@ -18,12 +16,6 @@ public class UIWidget : MonoBehaviour
     {
         get { return mColor.a; }
         set { mColor.a = value; }
-    }
-
-    public int depth
-    {
-        get { return mDepth; }
-        set { mDepth = value; }
     }
 
     public virtual void MakePixelPerfect()

@@ -1,6 +1,5 @@
 // Stand-in for 2D Toolkit's tk2dSpriteAnimationClip: a named clip of frameCount frames at fps; a
-// Once clip ends after its last frame, a Loop clip runs on. eventFrame is the frame that raises
-// the clip's event (-1: the last frame).
+// Once clip ends after its last frame, a Loop clip runs on.
 public class tk2dSpriteAnimationClip
 {
     public enum WrapMode
@@ -13,5 +12,4 @@ public class tk2dSpriteAnimationClip
     public float fps = 15f;
     public int frameCount = 8;
     public WrapMode wrapMode = WrapMode.Once;
-    public int eventFrame = -1;
 }

@@ -1,5 +1,5 @@
 // Stand-in for 2D Toolkit's tk2dSpriteAnimator: plays clips of its clip table over time and raises
-// AnimationEventTriggered on the clip's event frame and AnimationCompleted when a Once clip ends.
+// AnimationEventTriggered on the clip's last frame and AnimationCompleted when a Once clip ends.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -22,11 +22,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
     public tk2dSpriteAnimationClip CurrentClip
     {
         get { return currentClip; }
-    }
-
-    public bool Playing
-    {
-        get { return playing; }
     }
 
     public int GetClipIdByName(string name)
@@ -84,7 +79,7 @@ public class tk2dSpriteAnimator : MonoBehaviour
         int frame = (int)clipTime;
         bool done = clip.wrapMode == tk2dSpriteAnimationClip.WrapMode.Once && frame >= clip.frameCount;
         if (done) frame = clip.frameCount - 1;
-        int eventFrame = clip.eventFrame < 0 ? clip.frameCount - 1 : clip.eventFrame;
+        int eventFrame = clip.frameCount - 1;
         for (int f = lastFrame + 1; f <= frame; f++)
         {
             if (f % clip.frameCount == eventFrame && AnimationEventTriggered != null)

@@ -1,7 +1,0 @@
-// Stand-in for Unity's AudioClip: a named sound with no samples.
-namespace UnityEngine
-{
-    public class AudioClip : Object
-    {
-    }
-}
