@@ -47,6 +47,7 @@ public class MainMenu : MonoBehaviour
         readyMenu.GetComponent<TweenPosition>().enabled = false;
         lockAni.transform.parent.gameObject.SetActive(false);
         itemTempObj.SetActive(false);
+        flyLucky.enabled = false;
     }
 
     void Start()

@@ -1,4 +1,4 @@
-// Stand-in for Unity's prefab and scene assets: reads the plain-text .prefab format of DESIGN.md.
+// Stand-in for Unity's prefab and scene assets: reads the plain-text .prefab format (README.md).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -88,7 +88,7 @@ namespace UnityEngine
             return a == "UnityEngine" || a == "Plugins";
         }
 
-        // Fills each serialized field still null, by the names in the tree (see DESIGN.md).
+        // Fills each serialized field still null, by the names in the tree.
         static void Wire(GameObject root)
         {
             List<GameObject> queue = new List<GameObject> { root };

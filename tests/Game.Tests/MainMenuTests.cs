@@ -220,4 +220,126 @@ public class MainMenuTests
         Assert.True(TestEnv.Find(Base + "payBtns/androidObj").activeSelf);
         Assert.False(TestEnv.Find(Base + "payBtns/iosObj").activeSelf);
     }
+
+    const string M = Panels + "Panel_Main/";
+
+    static UserData Endless(Action<UserData> prepare = null)
+    {
+        UserData ud = TestEnv.StartMenu(u =>
+        {
+            u.baseData.endlessUnlock = 1;
+            u.baseData.sumDiamondNum = 200;
+            if (prepare != null)
+                prepare(u);
+        });
+        TestEnv.Click(Base + "endlessBtn");
+        return ud;
+    }
+
+    [Fact]
+    public void ReadyMenuBackSlidesBackAndStartRunsAnEndlessRun()
+    {
+        UserData ud = Endless();
+        TestEnv.Click(M + "nextBtn");
+        Assert.Equal(Vector3.zero, TestEnv.Find(M + "readyMenu").transform.localPosition);
+        TestEnv.Click(M + "readyMenu/backBtn");
+        Engine.Run(1.5f);
+        Assert.Equal(1136f, TestEnv.Find(M + "readyMenu").transform.localPosition.x);
+        Assert.Equal(MainMenu.MenuState.CHR, TestEnv.Find(Panels + "Panel_Main").GetComponent<MainMenu>().menuState);
+        int crayons = ud.baseData.crayonNum;
+        TestEnv.Click(M + "nextBtn");
+        TestEnv.Click(M + "readyMenu/BtnStart");
+        Engine.Run(0.2f);
+        Assert.Equal("Main", Application.loadedLevelName);
+        Assert.Equal(GameMode.EndlessMode, GameApp.gameMode);
+        Assert.Equal(crayons - 1, ud.baseData.crayonNum);
+    }
+
+    [Fact]
+    public void SlotPopupSwapsTheLeaderIntoItsSlot()
+    {
+        Endless(u => GameApp.player_deck.Add(new PlayDeckData(PlayerCharacter.CHR_Kazama)));
+        GameObject pop = TestEnv.Find(M + "slotPopup");
+        GameObject win = pop.transform.Find("win").gameObject;
+        pop.SendMessage("ShowPopup_1");
+        Assert.True(win.activeSelf);
+        pop.SendMessage("HidePopup");
+        Assert.False(win.activeSelf);
+        pop.SendMessage("ShowPopup_Leader");
+        pop.SendMessage("ChangeChr", PlayerCharacter.CHR_DEFAULT);
+        Assert.Equal(PlayerCharacter.CHR_DEFAULT, GameApp.player_deck[0].chr);
+        Assert.Equal(PlayerCharacter.CHR_Kazama, GameApp.player_deck[1].chr);
+        Assert.False(win.activeSelf);
+    }
+
+    [Fact]
+    public void ChrStatusViewShowsTheLeadersNextLevel()
+    {
+        Endless(u => u.FindCharacter(PlayerCharacter.CHR_DEFAULT).SetLv(3));
+        GameObject view = TestEnv.Find(M + "chrStatus");
+        view.SendMessage("UpdateDesc");
+        Assert.StartsWith("LV.3", view.GetComponent<UILabel>().text);
+        Assert.Equal(PopupChrStatusView.lv_coin.ToString(), TestEnv.Text(M + "chrStatus/txtLvCoin"));
+    }
+
+    [Fact]
+    public void SkillAndActionTogglesSwitch()
+    {
+        Endless();
+        GameObject skill = TestEnv.Find(M + "skillToggle");
+        skill.SendMessage("ToogleEquip");
+        Assert.False(skill.GetComponentInChildren<tk2dSpriteAnimator>().renderer.enabled);
+        TestEnv.Find(M + "actionCheck1").SendMessage("TryCheck");
+        Engine.Run(0.1f);
+        Assert.Equal(0f, TestEnv.Find(M + "actionCheck0").GetComponent<UISprite>().alpha);
+        Assert.Equal(1f, TestEnv.Find(M + "actionCheck1").GetComponent<UISprite>().alpha);
+    }
+
+    [Fact]
+    public void LockUIUnlocksASlotForDiamondsOrRefuses()
+    {
+        UserData ud = Endless(u => u.baseData.sumDiamondNum = 10);
+        TestEnv.Click(M + "chrItems1/lockUI/lockBtn");
+        Assert.False(ud.baseData.GetSlotUnlock(1));
+        Assert.True(TestEnv.IsOpen("Popup_Store_Diamond"));
+        ud.baseData.sumDiamondNum = 30;
+        TestEnv.Click(M + "chrItems1/lockUI/lockBtn");
+        Assert.True(ud.baseData.GetSlotUnlock(1));
+        Assert.Equal(10, ud.baseData.sumDiamondNum);
+        Assert.False(TestEnv.Find(M + "chrItems1/lockUI").activeSelf);
+        Assert.True(TestEnv.Find(M + "lockEff").activeSelf);
+    }
+
+    [Fact]
+    public void LuckyPocketDrawsAnUnownedRewardAndFliesIt()
+    {
+        UserData ud = Endless(u =>
+        {
+            u.FindCharacter(PlayerCharacter.CHR_Kazama).unlockCheck = true;
+            u.FindCharacter(PlayerCharacter.CHR_Bochan).unlockCheck = true;
+        });
+        TestEnv.Click(M + "nextBtn");
+        UISprite fly = TestEnv.Find(M + "flyLucky").GetComponent<UISprite>();
+        for (int i = 0; i < 30; i++)
+        {
+            TestEnv.Click(M + "readyMenu/itemsParentObj/item_512/buyBtn");
+            LuckyrewardModel m = LuckyrewardManager.S.dic[ud.baseData.luckyrwd_endless];
+            Assert.NotEqual(3, m.kind);
+            Assert.Equal(m.desc, TestEnv.Text(M + "lucky/label"));
+        }
+        Assert.True(fly.enabled);
+        Engine.Run(0.5f);
+        Assert.False(fly.enabled);
+        Assert.Equal(50, ud.baseData.sumDiamondNum);
+    }
+
+    [Fact]
+    public void EndlessMenuBadgeCountsTheServersMessages()
+    {
+        string m = "{\"_id\":\"T\",\"type\":\"T\",\"username\":\"u\",\"message\":\"m\",\"items\":\"C\",\"amount\":\"1\",\"time\":0}";
+        Endless(u => System.IO.File.WriteAllText(System.IO.Path.Combine(Application.persistentDataPath, "server.json"),
+            "{\"messages\":[" + m.Replace("T", "1") + "," + m.Replace("T", "2") + "]}"));
+        Assert.Equal("2", TestEnv.Text(M + "mailCntLabel"));
+        Assert.True(TestEnv.Find(M + "mailCntLabel").GetComponent<UILabel>().enabled);
+    }
 }
