@@ -26,7 +26,6 @@ namespace UnityEngine
         public static void SetString(string key, string value)
         {
             Data[key] = JsonSerializer.SerializeToElement(value);
-            Save();
         }
 
         public static string GetString(string key)
@@ -36,7 +35,7 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Data.ContainsKey(key); }
 
-        // Every change is written at once, so progress survives the player being closed.
+        // Writes the changes to the file, as Unity's PlayerPrefs.Save does.
         public static void Save()
         {
             Directory.CreateDirectory(Application.persistentDataPath);
