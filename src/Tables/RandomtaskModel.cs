@@ -1,10 +1,4 @@
-public class RandomtaskModel
+// The random tasks have the single tasks' columns.
+public class RandomtaskModel : SingletaskModel
 {
-    public int id;
-    public string description;
-    public int kind;
-    public int para1;
-    public int para2;
-    public string reward1;
-    public string reward2;
 }
