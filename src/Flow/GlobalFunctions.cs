@@ -138,7 +138,8 @@ public static class GlobalFunctions
             case "D": ud.baseData.sumDiamondNum += r.count; break;
             case "E": ud.baseData.crayonNum += r.count; break;
             case "T": ud.baseData.entrainceNum += r.count; break;
-            case "I": ud.AddItemCnt(int.Parse(p[1]), r.count); break;
+            // AddItemCnt saves.
+            case "I": ud.AddItemCnt(int.Parse(p[1]), r.count); return r;
         }
         ud.RefreshBase();
         return r;
