@@ -46,7 +46,6 @@ public abstract class ChrAction : MonoBehaviour
         if (this != main.chrAction)
             main.chrAction.action_type = 0;
         action_type = type;
-        GlobalFunctions.Log(GetType().Name + " type " + type);
         if (type == 1)
             ExcutePersonalAction_Type1();
         else if (type == 2)

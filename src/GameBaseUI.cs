@@ -89,7 +89,6 @@ public class GameBaseUI : MonoBehaviour
     {
         if (UserData.Instance.baseData.endlessUnlock == 0)
         {
-            GameAlert.Show("通过第一张地图第6关后解锁无尽模式");
             return;
         }
         GameApp.gameMode = GameMode.EndlessMode;

@@ -116,7 +116,6 @@ public class GameMainFSM : MonoBehaviour
             {
                 ld = new LevelData();
                 ud.levelItems.Add(id, ld);
-                GameApp.firToTerminal = true;
             }
             int before = ld.star1 + ld.star2 + ld.star3;
             ld.star1 = 1;
@@ -128,8 +127,6 @@ public class GameMainFSM : MonoBehaviour
             GameApp.addStar = ld.star1 + ld.star2 + ld.star3 > before;
             if (three && before < 3)
                 ud.baseData.AddActivePara(ActivePara.STAR3);
-            if (id == 106)
-                ud.baseData.endlessUnlock = 1;
         }
         TaskModel t = TaskMgr.S.taskModel;
         int add = 0;

@@ -95,7 +95,7 @@ public static class GamePlay
 
     public static bool IsActionMask()
     {
-        return GlobalObjects.GameMain != null && GlobalObjects.GameMain.isActionMask();
+        return GlobalObjects.GameMain.isActionMask();
     }
 
     public static void StopScroll()

@@ -9,13 +9,10 @@ public class HttpImageView : MonoBehaviour
     public delegate void HttpRepond(int para);
     public HttpRepond httpRepond;
 
-    string _url;
     public string url
     {
-        get { return _url; }
         set
         {
-            _url = value;
             StartCoroutine(Download(value));
         }
     }

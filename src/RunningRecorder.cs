@@ -8,7 +8,6 @@ public class RunningRecorder : MonoBehaviour
     public static RunningRecorder S;
 
     public int ferver_cnt, get_item_cnt, get_score_item_cnt, shin_cloth, kill_cnt;
-    public int candy, skill;
 
     void Awake()
     {
@@ -25,7 +24,6 @@ public class RunningRecorder : MonoBehaviour
 
     public void AddCandy(PlayerCharacter chr, int n)
     {
-        candy += n;
     }
 
     public void AddChocolate(PlayerCharacter chr, int n)
@@ -46,7 +44,6 @@ public class RunningRecorder : MonoBehaviour
 
     public void AddSkill(PlayerCharacter chr)
     {
-        skill++;
     }
 
     public void AddStrawberry(PlayerCharacter chr, int n)

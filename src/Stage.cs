@@ -41,8 +41,6 @@ public class Stage : MonoBehaviour
         TextAsset ta = Load(tutor ? "tutor" : endless ? "0" : GameApp.levelId.ToString());
         if (ta == null)
             ta = Load((GameApp.levelId / 100).ToString());
-        if (ta == null)
-            return;
         foreach (string line in ta.text.Split('\n'))
         {
             string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);

@@ -1,12 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Character voices: no sound here, it keeps what it was asked to play.
+/// Character voices: no sound here.
 /// </summary>
 public class ChrSoundManager : MonoBehaviour
 {
     static ChrSoundManager s;
-    public string lastPlayed;
 
     public static ChrSoundManager S
     {
@@ -25,6 +24,5 @@ public class ChrSoundManager : MonoBehaviour
 
     public void Play(PlayerCharacter chr, ChrSndType type)
     {
-        lastPlayed = chr + ":" + type;
     }
 }

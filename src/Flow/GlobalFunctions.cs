@@ -87,7 +87,6 @@ public static class GlobalFunctions
     // Real-money payment: handed to the billing SDK, whose answer comes back later.
     public static void DKPay(int price, int id, string desc, int para, Action<bool> ios = null)
     {
-        Log("DKPay " + id + " " + desc + " price " + price);
         BillingSdk.Pay(price, id, desc, para, ios);
     }
 
@@ -204,7 +203,6 @@ public static class GlobalFunctions
         if (id <= 0)
             return;
         LuckyrewardModel m = LuckyrewardManager.S.dic[id];
-        Log("lucky reward: " + m.desc);
         if (m.kind == 2)
             UserData.Instance.AddItemCnt(m.quality, 1);
         else if (m.kind == 3)

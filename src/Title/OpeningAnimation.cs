@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The opening shown once to a new player: its pages one after another (a tap skips one), then
-/// the main menu, where the UI tutorial takes over.
+/// The opening shown once to a new player: its pages one after another, then the main menu,
+/// where the UI tutorial takes over.
 /// </summary>
 public class OpeningAnimation : MonoBehaviour
 {
@@ -23,11 +23,6 @@ public class OpeningAnimation : MonoBehaviour
         left -= Time.deltaTime;
         if (left <= 0)
             ShowPage(index + 1);
-    }
-
-    void OnClick()
-    {
-        ShowPage(index + 1);
     }
 
     void ShowPage(int i)

@@ -7,15 +7,13 @@ namespace UnityEngine
 {
     public static class Application
     {
-        static string dataPath;
         public static string loadedLevelName = "";
         public static int targetFrameRate = -1;
 
-        // Set by tests; else env PERSISTENT_DATA_PATH, else ./save.
+        // The setting PERSISTENT_DATA_PATH, else ./save.
         public static string persistentDataPath
         {
-            get { return dataPath ?? Path.GetFullPath(Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? "save"); }
-            set { dataPath = value; }
+            get { return Path.GetFullPath(Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? "save"); }
         }
 
         // Takes effect at the end of the current frame, or at once outside a frame.

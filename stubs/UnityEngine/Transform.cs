@@ -27,12 +27,6 @@ namespace UnityEngine
             set { m_LocalPosition = up == null ? value : Div(value - up.position, up.lossyScale); }
         }
 
-        public Quaternion rotation
-        {
-            get { return up == null ? m_LocalRotation : up.rotation * m_LocalRotation; }
-            set { m_LocalRotation = up == null ? value : Quaternion.Inverse(up.rotation) * value; }
-        }
-
         static Vector3 Div(Vector3 a, Vector3 b)
         {
             return new Vector3(b.x == 0f ? 0f : a.x / b.x, b.y == 0f ? 0f : a.y / b.y, b.z == 0f ? 0f : a.z / b.z);
@@ -41,14 +35,12 @@ namespace UnityEngine
         public void SetParent(Transform p, bool worldPositionStays)
         {
             Vector3 pos = position, scale = lossyScale;
-            Quaternion rot = rotation;
             if (up != null) up.children.Remove(this);
             up = p;
             if (p != null) p.children.Add(this);
             if (worldPositionStays)
             {
                 position = pos;
-                rotation = rot;
                 m_LocalScale = Div(scale, p == null ? Vector3.one : p.lossyScale);
             }
             Engine.Activate(gameObject, null);
@@ -72,7 +64,7 @@ namespace UnityEngine
 
         public Transform FindChild(string name) { return Find(name); }
 
-        public void Translate(Vector3 translation) { position += rotation * translation; }
+        public void Translate(Vector3 translation) { position += translation; }
 
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
     }

@@ -1,6 +1,5 @@
-// Stand-in for this game's copy of NGUI 2.x UISpriteAnimation: steps the sprite through its frames
-// (namePrefix + 0 .. frameCount - 1, as there is no atlas); PlaySingle plays them once and then
-// calls playComeEnd.
+// Stand-in for this game's copy of NGUI 2.x UISpriteAnimation: counts frameCount frames at 30 a
+// second (nothing is drawn); PlaySingle plays them once and then calls playComeEnd.
 using System;
 using UnityEngine;
 
@@ -9,22 +8,14 @@ public class UISpriteAnimation : MonoBehaviour
 {
     public delegate void PlayComeEnd();
 
-    public int framesPerSecond = 30;
-    public string namePrefix = "";
     public int frameCount = 10;
     public bool loop = true;
     [NonSerialized]
     public PlayComeEnd playComeEnd;
 
-    UISprite mSprite;
     float mDelta;
     int mIndex;
     bool mActive = true;
-
-    void Start()
-    {
-        mSprite = GetComponent<UISprite>();
-    }
 
     public void PlaySingle()
     {
@@ -36,9 +27,9 @@ public class UISpriteAnimation : MonoBehaviour
 
     void Update()
     {
-        if (!mActive || framesPerSecond <= 0) return;
+        if (!mActive) return;
         mDelta += Time.deltaTime;
-        float rate = 1f / framesPerSecond;
+        float rate = 1f / 30f;
         if (mDelta < rate) return;
         mDelta -= rate;
         if (++mIndex >= frameCount)
@@ -46,11 +37,7 @@ public class UISpriteAnimation : MonoBehaviour
             mIndex = 0;
             mActive = loop;
         }
-        if (mActive)
-        {
-            if (namePrefix.Length > 0) mSprite.spriteName = namePrefix + mIndex;
-        }
-        else if (playComeEnd != null)
+        if (!mActive && playComeEnd != null)
         {
             playComeEnd();
         }

@@ -19,11 +19,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
     int lastFrame;
     bool playing;
 
-    public tk2dSpriteAnimationClip CurrentClip
-    {
-        get { return currentClip; }
-    }
-
     public int GetClipIdByName(string name)
     {
         for (int i = 0; i < clips.Count; i++)
