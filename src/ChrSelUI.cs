@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Character list: picking an owned character puts it on the ready panel (level mode) or in the
-/// endless menu's selected slot; each card's info button opens the character's picture.
+/// Character list, filled whenever it opens: picking an owned character puts it on the ready panel
+/// (level mode) or in the endless menu's selected slot, or hands it to the slot popup while that is
+/// shown; each card's info button opens the character's picture.
 /// </summary>
 public class ChrSelUI : MonoBehaviour
 {
@@ -22,6 +23,11 @@ public class ChrSelUI : MonoBehaviour
         {
             PanelManager.S.Remove(PanelID.PANEL_LEVEL_CHAR);
         };
+    }
+
+    void OnEnable()
+    {
+        Refresh();
     }
 
     public void Refresh()
@@ -58,15 +64,28 @@ public class ChrSelUI : MonoBehaviour
             GameAlert.Show("角色尚未解锁");
             return;
         }
-        if (GameApp.gameMode == GameMode.LevelModel)
+        MainMenu menu = FindObjectOfType<MainMenu>();
+        if (GameApp.gameMode == GameMode.LevelModel || menu == null)
         {
-            FindObjectOfType<LevelReadyUI>().SelPlayer(chr);
+            LevelReadyUI ready = FindObjectOfType<LevelReadyUI>();
+            // With no ready panel or endless menu open (a character task's list) the pick waits
+            // for the next ready panel.
+            if (ready != null)
+                ready.SelPlayer(chr);
+            else
+                LevelReadyUI.selectChr = chr;
         }
         else
         {
-            MainMenu menu = FindObjectOfType<MainMenu>();
-            GameApp.player_deck[menu.GetSelPos()] = new PlayDeckData(chr);
+            PopupDlg popup = menu.GetComponentInChildren<PopupDlg>();
+            // While the slot popup is shown it places the pick; an edit pass keeps the list open.
+            if (popup.IsShown())
+                popup.GetComponent<PopupChangeSlotChr>().ChangeChr(chr);
+            else
+                GameApp.player_deck[menu.GetSelPos()] = new PlayDeckData(chr);
             menu.Refresh();
+            if (popup.IsShown())
+                return;
         }
         PanelManager.S.Remove(PanelID.PANEL_LEVEL_CHAR);
     }

@@ -68,7 +68,7 @@ public class LevelReadyUI : MonoBehaviour
     /// Static, so the chosen character survives this panel being destroyed and reloaded. It starts
     /// as CHR_DEFAULT until SelPlayer or SetSelPlayer sets it.
     /// </summary>
-    static PlayerCharacter selectChr = PlayerCharacter.CHR_DEFAULT;
+    public static PlayerCharacter selectChr = PlayerCharacter.CHR_DEFAULT;
     void Start()
     {
         // Handlers are attached once in Start, so Refresh can run many times without stacking

@@ -95,6 +95,7 @@ public class MainMenu : MonoBehaviour
         readyMenu.transform.localPosition = menuState == MenuState.ITEM ? Vector3.zero : new Vector3(1136, 0, 0);
         RefreshItems();
         HanderLuckyEff();
+        GetComponentInChildren<PopupChrStatusView>().UpdateDesc();
     }
 
     void RefreshItems()

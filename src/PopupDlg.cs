@@ -22,4 +22,9 @@ public class PopupDlg : MonoBehaviour
     {
         win.SetActive(false);
     }
+
+    public bool IsShown()
+    {
+        return win.activeSelf;
+    }
 }

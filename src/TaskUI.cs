@@ -116,7 +116,7 @@ public class TaskUI : MonoBehaviour
         }
         else if(model.type == TaskType.CHR_BUY)
         {
-            if (ud.FindCharacter((PlayerCharacter)model.para2) != null)
+            if (ud.FindCharacter((PlayerCharacter)model.para2).unlockCheck)
                 ud.exData.taskDoneCnt = 1;
             else
                 ud.exData.taskDoneCnt = 0;

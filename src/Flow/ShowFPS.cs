@@ -19,6 +19,11 @@ public class ShowFPS : MonoBehaviour
             acc -= 1;
             Tick();
         }
+        if (MainMenuCommon.S != null)
+        {
+            string time = string.Format("{0:00}:{1:00}", leftTime / 60, leftTime % 60);
+            MainMenuCommon.S.timeLabel.text = UserData.Instance.baseData.crayonNum < CRAYON_MAX ? time : "";
+        }
     }
 
     void Tick()

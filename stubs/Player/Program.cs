@@ -117,7 +117,10 @@ public static class Program
             text += " \"" + label.text + "\"" + (label.enabled ? "" : " (off)");
         UISprite sprite = t.GetComponent<UISprite>();
         if (sprite != null)
-            text += " [" + sprite.spriteName + "]" + (sprite.enabled ? "" : " (off)");
+            text += " [" + sprite.spriteName + "]" + (sprite.enabled && sprite.alpha > 0 ? "" : " (off)");
+        Renderer renderer = t.GetComponent<Renderer>();
+        if (renderer != null && !renderer.enabled)
+            text += " (off)";
         Console.WriteLine(text);
         for (int i = 0; i < t.childCount; i++)
             Show(t.GetChild(i), depth + 1);

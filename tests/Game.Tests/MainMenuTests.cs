@@ -156,6 +156,18 @@ public class MainMenuTests
     }
 
     [Fact]
+    public void CharacterTaskCountsOwnershipAndItsListKeepsAPick()
+    {
+        TestEnv.StartMenu(u => { u.exData.taskProgress = 7; u.FindCharacter(PlayerCharacter.CHR_Bochan).unlockCheck = true; });
+        TestEnv.Click(Base + "taskBtn");
+        Assert.Equal("0/1", TestEnv.Text(Panels + "Panel_TASK/taskslider"));
+        TestEnv.Click(Panels + "Panel_TASK/goBtn");
+        TestEnv.Click(Panels + "Panel_LevelCharacters/itemsParent/chr_500");
+        Assert.False(TestEnv.IsOpen("Panel_LevelCharacters"));
+        Assert.Equal(PlayerCharacter.CHR_Bochan, LevelReadyUI.selectChr);
+    }
+
+    [Fact]
     public void EachTaskTypesDoneCheck()
     {
         UserData ud = TestEnv.StartMenu(u => u.exData.taskDoneCnt = 1);
@@ -183,11 +195,16 @@ public class MainMenuTests
         const string L = "Camera/LimitTimePayUI/";
         UserData ud = TestEnv.StartMenu();
         int dia = ud.baseData.sumDiamondNum;
+        Assert.Equal("", TestEnv.Text("Camera/MainMenuCommon/timeLabel"));
+        ud.baseData.crayonNum = 4;
+        ShowFPS.leftTime = 61;
         ShowFPS.limitPayLeftTime = 3661;
         Engine.Step(TestEnv.Frame);
         Assert.Equal("01:01:01", TestEnv.Text(L + "timeLabel"));
+        Assert.Equal("01:01", TestEnv.Text("Camera/MainMenuCommon/timeLabel"));
         Engine.Run(1.1f);
         Assert.Equal("01:01:00", TestEnv.Text(L + "timeLabel"));
+        Assert.Equal("01:00", TestEnv.Text("Camera/MainMenuCommon/timeLabel"));
         Assert.False(TestEnv.Find(L + "limitGiftBtn2").activeSelf);
         TestEnv.Click(L + "limitGiftBtn1");
         TestEnv.Click(Panels + "Panel_timegift/buyBtn");
@@ -256,29 +273,36 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void SlotPopupSwapsTheLeaderIntoItsSlot()
+    public void SlotPopupEditsTheDeckThenSwapsTheLeader()
     {
-        Endless(u => GameApp.player_deck.Add(new PlayDeckData(PlayerCharacter.CHR_Kazama)));
-        GameObject pop = TestEnv.Find(M + "slotPopup");
-        GameObject win = pop.transform.Find("win").gameObject;
-        pop.SendMessage("ShowPopup_1");
-        Assert.True(win.activeSelf);
-        pop.SendMessage("HidePopup");
-        Assert.False(win.activeSelf);
-        pop.SendMessage("ShowPopup_Leader");
-        pop.SendMessage("ChangeChr", PlayerCharacter.CHR_DEFAULT);
-        Assert.Equal(PlayerCharacter.CHR_DEFAULT, GameApp.player_deck[0].chr);
+        Endless(u =>
+        {
+            u.FindCharacter(PlayerCharacter.CHR_Kazama).unlockCheck = true;
+            u.FindCharacter(PlayerCharacter.CHR_Bochan).unlockCheck = true;
+            u.FindCharacter(PlayerCharacter.CHR_Bochan).SetLv(3);
+        });
+        const string list = Panels + "Panel_LevelCharacters/itemsParent/chr_";
+        TestEnv.Click(M + "editBtn");
+        TestEnv.Click(M + "chrItems0");
+        foreach (int chr in new int[] { 200, 500, 100 })
+            TestEnv.Click(list + chr);
+        Assert.Equal(new PlayerCharacter[] { PlayerCharacter.CHR_Kazama, PlayerCharacter.CHR_Bochan, PlayerCharacter.CHR_DEFAULT },
+            GameApp.player_deck.ConvertAll(d => d.chr));
+        Assert.False(TestEnv.IsOpen("Panel_LevelCharacters"));
+        TestEnv.Click(M + "leaderBtn");
+        TestEnv.Click(M + "chrItems0");
+        TestEnv.Click(list + 500);
+        Assert.Equal(PlayerCharacter.CHR_Bochan, GameApp.player_deck[0].chr);
         Assert.Equal(PlayerCharacter.CHR_Kazama, GameApp.player_deck[1].chr);
-        Assert.False(win.activeSelf);
+        Assert.False(TestEnv.Find(M + "slotPopup/win").activeSelf);
+        Assert.StartsWith("LV.3", TestEnv.Text(M + "chrStatus"));
     }
 
     [Fact]
     public void ChrStatusViewShowsTheLeadersNextLevel()
     {
         Endless(u => u.FindCharacter(PlayerCharacter.CHR_DEFAULT).SetLv(3));
-        GameObject view = TestEnv.Find(M + "chrStatus");
-        view.SendMessage("UpdateDesc");
-        Assert.StartsWith("LV.3", view.GetComponent<UILabel>().text);
+        Assert.StartsWith("LV.3", TestEnv.Text(M + "chrStatus"));
         Assert.Equal(PopupChrStatusView.lv_coin.ToString(), TestEnv.Text(M + "chrStatus/txtLvCoin"));
     }
 
@@ -286,10 +310,9 @@ public class MainMenuTests
     public void SkillAndActionTogglesSwitch()
     {
         Endless();
-        GameObject skill = TestEnv.Find(M + "skillToggle");
-        skill.SendMessage("ToogleEquip");
-        Assert.False(skill.GetComponentInChildren<tk2dSpriteAnimator>().renderer.enabled);
-        TestEnv.Find(M + "actionCheck1").SendMessage("TryCheck");
+        TestEnv.Click(M + "skillToggle");
+        Assert.False(TestEnv.Find(M + "skillToggle/ani").GetComponent<tk2dSpriteAnimator>().renderer.enabled);
+        TestEnv.Click(M + "actionCheck1");
         Engine.Run(0.1f);
         Assert.Equal(0f, TestEnv.Find(M + "actionCheck0").GetComponent<UISprite>().alpha);
         Assert.Equal(1f, TestEnv.Find(M + "actionCheck1").GetComponent<UISprite>().alpha);

@@ -96,6 +96,7 @@ public static class TestEnv
         GameApp.addStar = GameApp.isTutor = false;
         GameApp.gameMode = GameMode.LevelModel;
         GameApp.player_deck = new List<PlayDeckData>();
+        LevelReadyUI.selectChr = PlayerCharacter.CHR_DEFAULT;
         GameState.S.mainmuenuState = MainMenuState.BASE;
     }
 
