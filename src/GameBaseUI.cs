@@ -42,11 +42,11 @@ public class GameBaseUI : MonoBehaviour
         UIEventListener.Get(endlessBtn).onClick += (g) => OpenEndless();
         UIEventListener.Get(mailBtn).onClick += (g) =>
         {
-            PanelManager.S.Load(PanelID.PANEL_MAIL, (int)UIDepth.DEPTH_DIALOG).GetComponent<UIMailUI>().Refresh();
+            PanelManager.S.Load(PanelID.PANEL_MAIL, 16).GetComponent<UIMailUI>().Refresh();
         };
         UIEventListener.Get(settingBtn).onClick += (g) =>
         {
-            PanelManager.S.Load(PanelID.PANEL_SETTING, (int)UIDepth.DEPTH_DIALOG);
+            PanelManager.S.Load(PanelID.PANEL_SETTING, 16);
         };
         UIEventListener.Get(taskBtn).onClick += (g) =>
         {

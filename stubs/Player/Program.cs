@@ -56,13 +56,6 @@ public static class Program
             case "drag":
                 UICamera.SimulateDrag(Target(a[1]), new Vector2(Num(a[2]), Num(a[3])));
                 break;
-            case "call":
-                GameObject go = Target(a[1]);
-                if (a.Length > 3)
-                    go.SendMessage(a[2], Arg(a[3]));
-                else
-                    go.SendMessage(a[2]);
-                break;
             case "show":
                 if (a.Length > 1)
                     Show(Target(a[1]).transform, 0);
@@ -99,14 +92,6 @@ public static class Program
         return float.Parse(s, CultureInfo.InvariantCulture);
     }
 
-    static object Arg(string s)
-    {
-        int i;
-        if (int.TryParse(s, out i))
-            return i;
-        return s;
-    }
-
     static void Show(Transform t, int depth)
     {
         if (!t.gameObject.activeSelf)
@@ -118,6 +103,11 @@ public static class Program
         UISprite sprite = t.GetComponent<UISprite>();
         if (sprite != null)
             text += " [" + sprite.spriteName + "]" + (sprite.enabled ? "" : " (off)");
+        AudioSource audio = t.GetComponent<AudioSource>();
+        if (audio != null)
+            text += audio.isPlaying ? " (playing)" : " (not playing)";
+        if (t.localPosition.z != 0)
+            text += " z " + t.localPosition.z.ToString(CultureInfo.InvariantCulture);
         Console.WriteLine(text);
         for (int i = 0; i < t.childCount; i++)
             Show(t.GetChild(i), depth + 1);

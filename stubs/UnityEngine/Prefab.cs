@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     internal static class Prefab
     {
-        // The root objects of a file ("name [Component ...] [field=value ...] [*N]", two spaces a level), as templates out of the scene.
+        // The root objects of a file ("name [Component ...] [field=value ...] [active=false] [*N]", two spaces a level), as templates out of the scene.
         internal static List<GameObject> Load(string file)
         {
             List<GameObject> roots = new List<GameObject>(), all = new List<GameObject>();
@@ -44,6 +44,11 @@ namespace UnityEngine
                     GameObject go = new GameObject(many ? p[0] + k : p[0], false);
                     for (int c = 1; c < p.Length - (many ? 1 : 0); c++)
                     {
+                        if (p[c] == "active=false")
+                        {
+                            go.SetActive(false);
+                            continue;
+                        }
                         if (p[c].IndexOf('=') > 0)
                         {
                             sets.Add(new KeyValuePair<GameObject, string>(go, p[c]));

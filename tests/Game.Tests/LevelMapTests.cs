@@ -250,6 +250,7 @@ public class LevelMapTests
         Assert.Equal("star", TestEnv.Find(Ready + "starSprs2").GetComponent<UISprite>().spriteName);
         List<ItemSlot> slots = new List<ItemSlot>(TestEnv.Find(Ready + "itemsParentObj").transform.GetComponentsInChildren<ItemSlot>());
         Assert.Equal(4, slots.Count);
+        Assert.False(TestEnv.Find(Ready + "temps/itemTempObj").activeInHierarchy);
         Click(slots.Find(s => s.itemId == 507).transform.Find("buyBtn").gameObject);
         Assert.Equal(200, ud.baseData.coinNum);
         Assert.Equal(1, ud.playerItems[507].count);
@@ -257,7 +258,7 @@ public class LevelMapTests
         Click(slots.Find(s => s.itemId == 514).transform.Find("buyBtn").gameObject);
         Assert.Equal(12, ud.baseData.sumDiamondNum);
         Assert.Equal(1, ud.playerItems[514].count);
-        Click(slots.Find(s => s.itemId == 510).transform.Find("buyBtn").gameObject);
+        TestEnv.Click(Ready + "itemsParentObj/itemTempObj(Clone)#2/buyBtn");
         Assert.True(Open("Popup_Store_Coin"));
         Click(slots.Find(s => s.itemId == 512).transform.Find("buyBtn").gameObject);
         Assert.Equal(7, ud.baseData.sumDiamondNum);

@@ -115,6 +115,7 @@ public class MainMenuTests
         Engine.Run(3f);
         Assert.False(tip.activeSelf);
         const string back = "Camera/MainMenuCommon/closeBtn";
+        Assert.False(TestEnv.Find(back).activeSelf);
         TestEnv.Click(Base + "endlessBtn");
         Assert.True(TestEnv.IsOpen("Panel_Main"));
         TestEnv.Click(back);

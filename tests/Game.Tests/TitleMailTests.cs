@@ -81,6 +81,8 @@ public class TitleMailTests
         Engine.Run(0.5f);
         Assert.Equal("Opening", Application.loadedLevelName);
         Assert.Equal(0, UserData.Instance.baseData.activePara[1]);
+        StartMenu("{\"online\":false}");
+        Assert.False(TestEnv.Find("Camera/MainMenuCommon/mailCntObj").activeSelf);
     }
 
     [Fact]
@@ -98,6 +100,7 @@ public class TitleMailTests
             UICamera.SimulateClick(grid.GetChild(1).gameObject);
             Engine.Run(0.2f);
             Assert.True(TestEnv.IsOpen("Panel_Notice"));
+            Assert.Equal(PanelID.PANEL_NOTICEUI, PanelManager.S.GetFrontID());
             Assert.Equal(Url("n2"), Picture());
         }
         finally
@@ -161,15 +164,19 @@ public class TitleMailTests
     [Fact]
     public void SettingsTogglesLoginIdAndExchangeCode()
     {
-        UserData ud = TestEnv.StartMenu();
+        // A run's start leaves enable_play off; the menu's music plays again.
+        UserData ud = TestEnv.StartMenu(u => MusicPlayer.enable_play = false);
         GameApp.enable_bgm = true;
         GameApp.targetFrame = 30;
         TestEnv.Click(Base + "settingBtn");
         Engine.Step(TestEnv.Frame);
+        AudioSource music = TestEnv.Find("MusicPlayer").GetComponent<AudioSource>();
+        Assert.True(music.isPlaying);
         Assert.True(TestEnv.Find(Panels + "Panel_Setting/loginBtn").activeSelf);
         TestEnv.Click(Panels + "Panel_Setting/bgmToggle");
         TestEnv.Click(Panels + "Panel_Setting/smoothToggle");
         Assert.False(GameApp.enable_bgm);
+        Assert.False(music.isPlaying);
         Assert.Equal(60, Application.targetFrameRate);
         TestEnv.Click(Panels + "Panel_Setting/loginBtn");
         Engine.Step(TestEnv.Frame);
@@ -179,9 +186,10 @@ public class TitleMailTests
         TestEnv.Click(Panels + "Panel_Setting/bgmToggle");
         Assert.Equal(30, GameApp.targetFrame);
         Assert.True(GameApp.enable_bgm);
+        Assert.True(music.isPlaying);
         Assert.Equal("ID:" + ud.baseData.userId, TestEnv.Text(Panels + "Panel_Setting/useridLabel"));
         TestEnv.Click(Panels + "Panel_Setting/exchangecodeBtn");
-        Assert.True(TestEnv.IsOpen("Panel_ExchangeCode"));
+        Assert.Equal(PanelID.PANEL_EXCHANGE_CODE, PanelManager.S.GetFrontID());
     }
 
     [Fact]
