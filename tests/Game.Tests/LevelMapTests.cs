@@ -76,7 +76,7 @@ public class LevelMapTests
         Assert.Equal("star", won.transform.Find("starSpr1").GetComponent<UISprite>().spriteName);
         Assert.Equal("star2", won.transform.Find("starSpr2").GetComponent<UISprite>().spriteName);
         Assert.Equal("level_general", Item(103).transform.Find("iconSpr").GetComponent<UISprite>().spriteName);
-        Assert.True(Vector3.Distance(Item(103).transform.localPosition, TestEnv.Find(Map + "rotateBall/levelParent/chrObj").transform.localPosition) < 46);
+        Assert.True((Item(103).transform.localPosition - TestEnv.Find(Map + "rotateBall/levelParent/chrObj").transform.localPosition).magnitude < 46);
         Assert.Equal("level_empty", Item(104).transform.Find("iconSpr").GetComponent<UISprite>().spriteName);
         Assert.True(Item(109).transform.Find("freeSpr").GetComponent<UISprite>().enabled);
         Assert.Null(Item(212));

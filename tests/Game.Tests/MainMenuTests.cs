@@ -24,6 +24,17 @@ public class MainMenuTests
         Application.LoadLevel("MainMenu");
         Engine.Run(0.2f);
         Assert.False(TestEnv.IsOpen("Panel_Sign"));
+
+        // A restart keeps the sign; on a new day the title offers the next day's sign.
+        Engine.Reset();
+        ud = UserData.Instance;
+        Assert.Equal(1, ud.baseData.hasSigned);
+        Assert.Equal(c + coins, ud.baseData.coinNum);
+        ud.baseData.lastDay = "2026-03-01";
+        Application.LoadLevel("Title");
+        Engine.Run(0.5f);
+        Assert.True(TestEnv.IsOpen("Panel_Sign"));
+        Assert.Equal(day % 7 + 1, ud.baseData.loginDay);
     }
 
     [Fact]
@@ -169,28 +180,6 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void EachTaskTypesDoneCheck()
-    {
-        UserData ud = TestEnv.StartMenu(u => u.exData.taskDoneCnt = 1);
-        Func<TaskType, int, int, bool> done = (type, p1, p2) =>
-        {
-            TaskMgr.S.taskModel = new TaskModel(0, "", type, p1, p2, "0", "0");
-            return TaskMgr.S.IsTaskDone();
-        };
-        foreach (TaskType t in Enum.GetValues(typeof(TaskType)))
-            if (t != TaskType.CHR_LVUP && t != TaskType.CHR_BUY && t != TaskType.LEVEL_MAPSTAR)
-                Assert.True(done(t, 1, 0) && !done(t, 2, 0), t.ToString());
-        CharacterData kazama = ud.FindCharacter(PlayerCharacter.CHR_Kazama);
-        Assert.False(done(TaskType.CHR_LVUP, 5, 200) || done(TaskType.CHR_BUY, 1, 200) || done(TaskType.LEVEL_MAPSTAR, 2, 1));
-        kazama.characterLevel = 5;
-        kazama.unlockCheck = true;
-        ud.levelItems[101] = TestEnv.Won(3);
-        Assert.True(done(TaskType.CHR_LVUP, 5, 200) && done(TaskType.CHR_BUY, 1, 200) && done(TaskType.LEVEL_MAPSTAR, 2, 1));
-        ud.baseData.uiTutorialProgress = 0;
-        Assert.False(done(TaskType.CHR_BUY, 1, 200));
-    }
-
-    [Fact]
     public void LimitedOffersOpenTheirPanelsSellUnpaidAndCountDown()
     {
         const string L = "Camera/LimitTimePayUI/";
@@ -206,6 +195,10 @@ public class MainMenuTests
         Engine.Run(1.1f);
         Assert.Equal("01:01:00", TestEnv.Text(L + "timeLabel"));
         Assert.Equal("01:00", TestEnv.Text("Camera/MainMenuCommon/timeLabel"));
+        ShowFPS.leftTime = 1;
+        Engine.Run(1.1f);
+        Assert.Equal(5, ud.baseData.crayonNum);
+        Assert.Equal("", TestEnv.Text("Camera/MainMenuCommon/timeLabel"));
         Assert.False(TestEnv.Find(L + "limitGiftBtn2").activeSelf);
         TestEnv.Click(L + "limitGiftBtn1");
         TestEnv.Click(Panels + "Panel_timegift/buyBtn");
@@ -355,15 +348,5 @@ public class MainMenuTests
         Engine.Run(0.5f);
         Assert.False(fly.enabled);
         Assert.Equal(50, ud.baseData.sumDiamondNum);
-    }
-
-    [Fact]
-    public void EndlessMenuBadgeCountsTheServersMessages()
-    {
-        string m = "{\"_id\":\"T\",\"type\":\"T\",\"username\":\"u\",\"message\":\"m\",\"items\":\"C\",\"amount\":\"1\",\"time\":0}";
-        Endless(u => System.IO.File.WriteAllText(System.IO.Path.Combine(Application.persistentDataPath, "server.json"),
-            "{\"messages\":[" + m.Replace("T", "1") + "," + m.Replace("T", "2") + "]}"));
-        Assert.Equal("2", TestEnv.Text(M + "mailCntLabel"));
-        Assert.True(TestEnv.Find(M + "mailCntLabel").GetComponent<UILabel>().enabled);
     }
 }

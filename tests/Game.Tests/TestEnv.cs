@@ -105,7 +105,7 @@ public static class TestEnv
         Engine.Reset();
         string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
-        Application.persistentDataPath = dir;
+        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
         if (scene == null)
             return;
         Application.LoadLevel(scene);

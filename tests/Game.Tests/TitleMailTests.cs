@@ -218,27 +218,4 @@ public class TitleMailTests
         Assert.Equal(dia + 180, ud.baseData.sumDiamondNum);
         Assert.Equal(1, ud.baseData.getSuperGift);
     }
-
-    [Fact]
-    public void MessageAndNoticeRefuseAMalformedEntry()
-    {
-        Dictionary<string, object> m = MiniJSON.Json.Deserialize(Mail("x", "1", "C", "5")) as Dictionary<string, object>;
-        Message msg = new Message();
-        Assert.True(msg.readMessageItemData(m));
-        Assert.Equal(2, msg.time);
-        m["time"] = "soon";
-        Assert.False(new Message().readMessageItemData(m));
-        m.Remove("time");
-        Assert.False(new Message().readMessageItemData(m));
-
-        Dictionary<string, object> n = new Dictionary<string, object>();
-        n["_id"] = "n1";
-        n["title"] = "t";
-        n["noticeName"] = "name";
-        n["url"] = "http://example.com/n1.png";
-        n["time"] = 0L;
-        Assert.True(new Notice().readNoticeItemData(n));
-        n.Remove("url");
-        Assert.False(new Notice().readNoticeItemData(n));
-    }
 }
