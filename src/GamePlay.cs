@@ -7,7 +7,22 @@ public static class GamePlay
 {
     public class StageBuff
     {
-        public bool buff_barrier, buff_barrier3, buff_hammer, buff_mag, buff_to_coin;
+        public bool buff_hammer, buff_mag, buff_to_coin;
+        // Barriers left: the barrier gives one, the triple barrier three; a hit breaks one
+        // (buff_barrier = false).
+        public int barrier_cnt;
+
+        public bool buff_barrier
+        {
+            get { return barrier_cnt > 0; }
+            set { barrier_cnt = value ? Mathf.Max(barrier_cnt, 1) : barrier_cnt - 1; }
+        }
+
+        public bool buff_barrier3
+        {
+            get { return barrier_cnt > 1; }
+            set { barrier_cnt = value ? 3 : Mathf.Min(barrier_cnt, 1); }
+        }
     }
 
     public static StageBuff stage_buff = new StageBuff();

@@ -144,6 +144,15 @@ public class RunTests
         Assert.Empty(stage.Active());
         Engine.Run(1.5f);
         Assert.Equal(Stage.GROUND_Y, player.transform.position.y);
+        // Past the robo's super mode the triple barrier takes three hits; the fourth costs a life.
+        Engine.Run(4f);
+        for (int i = 0; i < 4; i++)
+        {
+            Assert.Equal(i < 3, GamePlay.stage_buff.buff_barrier);
+            Lay(StageObjectType.TRAP1, 400f, 120f);
+            Engine.Run(3.5f);
+        }
+        Assert.Equal(2, player.life);
     }
 
     [Fact]
