@@ -1,15 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// The space boss: it takes a hit a second while the player is in space; beaten, it pays a bonus.
+/// Stand-in for the space boss: its art and fight are a part of the game not rebuilt here, so Init
+/// sets nothing up and the boss warp is a plain warp.
 /// </summary>
 public class BossAI
 {
     public static readonly BossAI S = new BossAI();
-    public int hp;
 
     public void Init()
     {
-        hp = 3;
     }
 }

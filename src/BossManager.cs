@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The space boss's assets (art is blank: nothing to load).
+/// Stand-in for the space boss's asset loader: the boss is not rebuilt here (art is blank), so
+/// nothing is loaded.
 /// </summary>
 public class BossManager
 {

@@ -283,17 +283,12 @@ public class PlayCharacterFSM : MonoBehaviour
         chrCore.collider.enabled = false;
     }
 
-    // In space the stage races by (Stage counts its 50 steps a second); the boss takes a hit a second.
+    // In space the stage races by for three seconds (Stage counts its 50 steps a second).
     void Warp()
     {
         cachedRigibody.velocity = Vector3.zero;
-        int cnt = GlobalObjects.GameStage.stage_space_cnt;
-        if (GamePlay.boss_mode && cnt % 50 == 0 && BossAI.S.hp > 0)
-            BossAI.S.hp--;
-        if (cnt < (GamePlay.boss_mode ? 250 : 150))
+        if (GlobalObjects.GameStage.stage_space_cnt < 150)
             return;
-        if (GamePlay.boss_mode && BossAI.S.hp == 0)
-            GlobalObjects.GamePlayer.GetBonus(1000);
         GamePlay.boss_mode = false;
         GlobalObjects.GameStage.FillStageHoles();
         transform.position = new Vector3(GlobalObjects.GameMain.player_front_x, 400f, 0f);

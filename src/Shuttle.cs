@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The shuttle that carries the player through the boss part.
+/// Stand-in for the shuttle of the space boss part, which is not rebuilt here: Init does nothing.
 /// </summary>
 public class Shuttle
 {

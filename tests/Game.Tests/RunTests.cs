@@ -186,11 +186,8 @@ public class RunTests
         Lay(StageObjectType.TRAP_FLY_TO_SPACE_BOSS, 330f, 150f);
         Engine.Run(0.2f);
         Assert.True(GamePlay.boss_mode);
-        Assert.Equal(3, BossAI.S.hp);
-        int score = GlobalObjects.GamePlayer.score;
-        Engine.Run(6f);
+        Engine.Run(3.5f);
         Assert.False(GamePlay.boss_mode);
-        Assert.Equal(score + 1000, GlobalObjects.GamePlayer.score);
         Assert.Equal(PlayCharacterFSM.PlayState.Run, player.state);
     }
 
