@@ -102,7 +102,7 @@ public class PlayCharacterFSM : MonoBehaviour
         {
             transform.position = new Vector3(pos.x, Stage.GROUND_Y, pos.z);
             v.y = 0f;
-            if (!isLanding)
+            if (!isLanding || state == PlayState.InAir)
                 Land();
         }
         else

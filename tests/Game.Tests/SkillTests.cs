@@ -171,6 +171,7 @@ public class SkillTests
         Engine.Run(2f);
         Assert.InRange(player.transform.position.x, 240f, 260f);
         Assert.True(player.isLanding);
+        Assert.Equal(PlayCharacterFSM.PlayState.Run, player.state);
         Assert.False(player.chrInfo.control_lock);
         Assert.Equal(1, RunningRecorder.S.skill);
     }
