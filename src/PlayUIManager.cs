@@ -22,13 +22,27 @@ public class PlayUIManager : MonoBehaviour
 
     void Start()
     {
-        UIEventListener.Get(jumpBtn).onPress += (g, down) => GlobalObjects.GameMain.playFSM.OnJumpButton(down);
+        UIEventListener.Get(jumpBtn).onPress += OnJump;
         UIEventListener.Get(actionBtn).onPress += OnAction;
         ShowTimer(false);
     }
 
+    // In the tutorial run a press goes through unless the shown step waits for another button.
+    static bool Tutor(TutorialButtonType btn, bool down)
+    {
+        return !down || TutorialTexts.Instance == null || TutorialTexts.Instance.Press(btn);
+    }
+
+    void OnJump(GameObject go, bool down)
+    {
+        if (Tutor(TutorialButtonType.btnJump, down))
+            GlobalObjects.GameMain.playFSM.OnJumpButton(down);
+    }
+
     void OnAction(GameObject go, bool down)
     {
+        if (!Tutor(TutorialButtonType.btnAction, down))
+            return;
         PlayCharacterFSM fsm = GlobalObjects.GameMain.playFSM;
         ChrAction act = GlobalObjects.GameMain.chrAction;
         fsm.pushed_action = down;

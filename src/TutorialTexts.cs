@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The tutorial run's texts: Instance is set only in that run. A TutorialPoint stops the run and
-/// GoNextStep shows the next step's text; a tap on it hides it and the run goes on.
+/// GoNextStep shows the next step's text; the press of the step's button (btnNone: a tap on the
+/// text) hides it and the run goes on.
 /// </summary>
 public class TutorialTexts : MonoBehaviour
 {
@@ -15,8 +16,17 @@ public class TutorialTexts : MonoBehaviour
         "按下技能按钮使用角色技能",
         "跑到终点就通关了",
     };
+    static readonly TutorialButtonType[] buttons =
+    {
+        TutorialButtonType.btnJump,
+        TutorialButtonType.btnJump,
+        TutorialButtonType.btnJump,
+        TutorialButtonType.btnAction,
+        TutorialButtonType.btnNone,
+    };
     public UILabel text;
     int step;
+    TutorialButtonType button;
 
     void Awake()
     {
@@ -34,16 +44,26 @@ public class TutorialTexts : MonoBehaviour
     public void GoNextStep()
     {
         text.text = steps[Mathf.Min(step, steps.Length - 1)];
+        button = buttons[Mathf.Min(step, buttons.Length - 1)];
         text.enabled = true;
         step++;
     }
 
-    void OnClick()
+    // False while the shown step waits for another button; its own button goes on.
+    public bool Press(TutorialButtonType btn)
     {
         if (!text.enabled)
-            return;
+            return true;
+        if (btn != button)
+            return false;
         text.enabled = false;
         GameApp.Resume();
         GamePlay.StartScroll();
+        return true;
+    }
+
+    void OnClick()
+    {
+        Press(TutorialButtonType.btnNone);
     }
 }

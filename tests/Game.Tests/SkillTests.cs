@@ -271,6 +271,10 @@ public class SkillTests
         Application.LoadLevel("Main");
         Engine.Step(TestEnv.Frame);
         UILabel text = TestEnv.Find("PlayUI/TutorialTexts/text").GetComponent<UILabel>();
+        PlayCharacterFSM fsm = GlobalObjects.GameMain.playFSM;
+        // The button each step asks for (null: a tap on the text); neither the other button nor a
+        // tap on a button's step goes on.
+        string[] asked = { "jumpBtn", "jumpBtn", "jumpBtn", "actionBtn", null };
         int stops = 0;
         for (int i = 0; i < 1800 && Application.loadedLevelName == "Main"; i++)
         {
@@ -280,14 +284,22 @@ public class SkillTests
                 Assert.False(GamePlay.scroll);
                 Assert.True(text.enabled);
                 Engine.Run(1f);
+                string other = asked[stops] == "jumpBtn" ? "actionBtn" : "jumpBtn";
+                UICamera.SimulatePress(TestEnv.Find("PlayUI/" + other), true);
+                if (asked[stops] != null)
+                    TestEnv.Click("PlayUI/TutorialTexts");
                 Assert.True(GameApp.isPaused());
-                TestEnv.Click("PlayUI/TutorialTexts");
+                if (asked[stops] != null)
+                    UICamera.SimulatePress(TestEnv.Find("PlayUI/" + asked[stops]), true);
+                else
+                    TestEnv.Click("PlayUI/TutorialTexts");
                 Assert.False(text.enabled);
                 Assert.True(GamePlay.scroll);
                 stops++;
             }
         }
         Assert.Equal(5, stops);
+        Assert.Equal(3, fsm.life);
         Assert.Equal("MainMenu", Application.loadedLevelName);
         // The UI tutorial goes on over the level map.
         Assert.Equal(MainMenuState.MAP, GameState.S.mainmuenuState);
