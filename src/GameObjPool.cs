@@ -72,6 +72,7 @@ public class GameObjPool : MonoBehaviour
             if (m is BlinkSprite || m is MoveUp || m is TrapCoinAI || m is UITweener)
                 Destroy(m);
         }
+        GlobalObjects.GameMain.playFSM.centerG.RemoveTarget(go);
         go.GetComponent<tk2dSpriteAnimator>().Stop();
         go.SetActive(false);
         go.transform.parent = transform;

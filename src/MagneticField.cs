@@ -21,6 +21,11 @@ public class MagneticField : MonoBehaviour
             targets.Add(go);
     }
 
+    public void RemoveTarget(GameObject go)
+    {
+        targets.Remove(go);
+    }
+
     public void Clear()
     {
         targets.Clear();
