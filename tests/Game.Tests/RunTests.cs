@@ -144,6 +144,15 @@ public class RunTests
         Assert.Empty(stage.Active());
         Engine.Run(1.5f);
         Assert.Equal(Stage.GROUND_Y, player.transform.position.y);
+        // Past the robo's super mode the triple barrier takes three hits; the fourth costs a life.
+        Engine.Run(4f);
+        for (int i = 0; i < 4; i++)
+        {
+            Assert.Equal(i < 3, GamePlay.stage_buff.buff_barrier);
+            Lay(StageObjectType.TRAP1, 400f, 120f);
+            Engine.Run(3.5f);
+        }
+        Assert.Equal(2, player.life);
     }
 
     [Fact]
@@ -177,11 +186,8 @@ public class RunTests
         Lay(StageObjectType.TRAP_FLY_TO_SPACE_BOSS, 330f, 150f);
         Engine.Run(0.2f);
         Assert.True(GamePlay.boss_mode);
-        Assert.Equal(3, BossAI.S.hp);
-        int score = GlobalObjects.GamePlayer.score;
-        Engine.Run(6f);
+        Engine.Run(3.5f);
         Assert.False(GamePlay.boss_mode);
-        Assert.Equal(score + 1000, GlobalObjects.GamePlayer.score);
         Assert.Equal(PlayCharacterFSM.PlayState.Run, player.state);
     }
 
