@@ -149,7 +149,7 @@ public class Stage : MonoBehaviour
     }
 
     // A new empty part at stage x.
-    public StagePart NewPart(float at)
+    StagePart NewPart(float at)
     {
         GameObject go = new GameObject("part");
         go.transform.parent = transform;
@@ -160,7 +160,7 @@ public class Stage : MonoBehaviour
     }
 
     // Lays one object at (x, y) in the part.
-    public StageObject Place(StageObjectType type, float x, float y, int group, StagePart part)
+    StageObject Place(StageObjectType type, float x, float y, int group, StagePart part)
     {
         GameObject go;
         if (type == StageObjectType.TUTORIAL_POINT)
@@ -198,7 +198,7 @@ public class Stage : MonoBehaviour
     }
 
     // A hole from stage x.
-    public void AddHole(float x, float width)
+    void AddHole(float x, float width)
     {
         holes.Add(new Vector2(x, x + width));
     }

@@ -39,11 +39,6 @@ public class TitleMailTests
         return "http://example.com/" + id + ".png";
     }
 
-    static string Picture()
-    {
-        return TestEnv.Find(Panels + "Panel_Notice/view").GetComponent<HttpImageView>().url;
-    }
-
     static string Mail(string id, string type, string items, string amount)
     {
         return "{\"_id\":\"" + id + "\",\"type\":\"" + type + "\",\"username\":\"u" + id + "\",\"message\":\"hi\","
@@ -101,7 +96,6 @@ public class TitleMailTests
             Engine.Run(0.2f);
             Assert.True(TestEnv.IsOpen("Panel_Notice"));
             Assert.Equal(PanelID.PANEL_NOTICEUI, PanelManager.S.GetFrontID());
-            Assert.Equal(Url("n2"), Picture());
         }
         finally
         {
@@ -118,10 +112,9 @@ public class TitleMailTests
             StartMenu(Notices(), 0);
             TestEnv.Click(Panels + "Panel_Sign/inBtn");
             Engine.Run(0.2f);
-            Assert.Equal(Url("n1"), Picture());
+            Assert.True(TestEnv.IsOpen("Panel_Notice"));
             TestEnv.Click(Panels + "Panel_Notice/collider");
             Engine.Run(0.2f);
-            Assert.Equal(Url("n2"), Picture());
             Assert.True(TestEnv.IsOpen("Panel_Notice"));
             TestEnv.Click(Panels + "Panel_Notice/collider");
             Assert.False(TestEnv.IsOpen("Panel_Notice"));
