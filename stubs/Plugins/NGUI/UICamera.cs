@@ -22,19 +22,22 @@ public class UICamera : MonoBehaviour
     public static void SimulateClick(GameObject go)
     {
         if (!Reach(go)) return;
-        Notify(go, "OnPress", true);
-        Notify(go, "OnPress", false);
-        Notify(go, "OnClick", null);
+        Engine.InFrame(() =>
+        {
+            Notify(go, "OnPress", true);
+            Notify(go, "OnPress", false);
+            Notify(go, "OnClick", null);
+        });
     }
 
     public static void SimulatePress(GameObject go, bool pressed)
     {
-        if (Reach(go)) Notify(go, "OnPress", pressed);
+        if (Reach(go)) Engine.InFrame(() => Notify(go, "OnPress", pressed));
     }
 
     public static void SimulateDrag(GameObject go, Vector2 delta)
     {
-        if (Reach(go)) Notify(go, "OnDrag", delta);
+        if (Reach(go)) Engine.InFrame(() => Notify(go, "OnDrag", delta));
     }
 
     // As NGUI's raycast: an inactive object or a disabled collider takes no touch.
