@@ -33,12 +33,16 @@ public class ActiveUI : MonoBehaviour
     void OnPayCall(int result, object state)
     {
         if (result != 0)
+        {
             return;
+        }
         GlobalFunctions.AddRandLucky();
         BaseData b = UserData.Instance.baseData;
         int id = GameApp.gameMode == GameMode.EndlessMode ? b.luckyrwd_endless : b.luckyrwd_level;
         rwdLabel.text = LuckyrewardManager.S.dic[id].desc;
         if (TaskMgr.S.taskModel.type == TaskType.LOTTERY_ACTIVE)
+        {
             UserData.Instance.exData.AddTaskCnt();
+        }
     }
 }

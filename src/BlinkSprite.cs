@@ -13,7 +13,9 @@ public class BlinkSprite : MonoBehaviour
     void Update()
     {
         if (!start_blink || Time.time < next)
+        {
             return;
+        }
         next = Time.time + blink_delay;
         renderer.enabled = !renderer.enabled;
     }

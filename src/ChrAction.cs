@@ -13,8 +13,14 @@ public abstract class ChrAction : MonoBehaviour
 
     public bool play_action
     {
-        get { return chr_info.play_action; }
-        set { chr_info.play_action = value; }
+        get
+        {
+            return chr_info.play_action;
+        }
+        set
+        {
+            chr_info.play_action = value;
+        }
     }
 
     void Awake()
@@ -37,20 +43,34 @@ public abstract class ChrAction : MonoBehaviour
         PlayCharacterFSM fsm = main.playFSM;
         if (play_action || chr_info.control_lock || fsm.attack_mode || fsm.super_attack_mode
             || fsm.state == PlayCharacterFSM.PlayState.FadeIN || fsm.state == PlayCharacterFSM.PlayState.WarpToSpace)
+        {
             return;
+        }
         if (type == 0)
+        {
             type = GlobalFunctions.GetCharInfo(main.playerChar).skilltype;
+        }
         if (type == 0)
+        {
             type = fsm.isLanding ? 1 : 2;
+        }
         // The mask item: a kill during it must not cancel the character's own last skill.
         if (this != main.chrAction)
+        {
             main.chrAction.action_type = 0;
+        }
         action_type = type;
         if (type == 1)
+        {
             ExcutePersonalAction_Type1();
+        }
         else if (type == 2)
+        {
             ExcutePersonalAction_Type2();
+        }
         else
+        {
             ExcutePersonalAction_Type3();
+        }
     }
 }

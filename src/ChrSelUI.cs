@@ -34,7 +34,9 @@ public class ChrSelUI : MonoBehaviour
     {
         itemTemp.SetActive(false);
         for (int i = 0; i < items.Count; i++)
+        {
             Destroy(items[i]);
+        }
         items.Clear();
         List<CharacterData> list = UserData.Instance.allCharacterArray;
         for (int i = 0; i < list.Count; i++)
@@ -71,21 +73,31 @@ public class ChrSelUI : MonoBehaviour
             // With no ready panel or endless menu open (a character task's list) the pick waits
             // for the next ready panel.
             if (ready != null)
+            {
                 ready.SelPlayer(chr);
+            }
             else
+            {
                 LevelReadyUI.selectChr = chr;
+            }
         }
         else
         {
             PopupDlg popup = menu.GetComponentInChildren<PopupDlg>();
             // While the slot popup is shown it places the pick; an edit pass keeps the list open.
             if (popup.IsShown())
+            {
                 popup.GetComponent<PopupChangeSlotChr>().ChangeChr(chr);
+            }
             else
+            {
                 GameApp.player_deck[menu.GetSelPos()] = new PlayDeckData(chr);
+            }
             menu.Refresh();
             if (popup.IsShown())
+            {
                 return;
+            }
         }
         PanelManager.S.Remove(PanelID.PANEL_LEVEL_CHAR);
     }

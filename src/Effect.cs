@@ -11,7 +11,9 @@ public class Effect : MonoBehaviour
     {
         life -= Time.deltaTime;
         if (life <= 0f)
+        {
             Destroy(gameObject);
+        }
     }
 
     static Effect Make(string name, Vector3 pos, Transform parent, float life)
@@ -79,6 +81,8 @@ public class Effect : MonoBehaviour
     {
         Transform e = t.Find("eff_twinkle");
         if (e != null)
+        {
             Destroy(e.gameObject);
+        }
     }
 }

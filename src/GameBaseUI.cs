@@ -33,7 +33,9 @@ public class GameBaseUI : MonoBehaviour
         TaskMgr t = TaskMgr.S;
         if (t.taskModel == null || t.taskMode == TaskMgr.TaskMode.SINGLE
             || UserData.Instance.exData.taskProgress <= SingletaskManager.S.dic.Count)
+        {
             t.RefreshTask();
+        }
     }
 
     void Start()
@@ -60,11 +62,17 @@ public class GameBaseUI : MonoBehaviour
 
         UserData ud = UserData.Instance;
         if (GameState.S.mainmuenuState == MainMenuState.MAP)
+        {
             OpenMap();
+        }
         else if (GameState.S.mainmuenuState == MainMenuState.READY_ENDLESS)
+        {
             OpenEndless();
+        }
         else if (ud.baseData.uiTutorialProgress >= 1 && ud.baseData.hasSigned == 0)
+        {
             PanelManager.S.Load(PanelID.PANEL_SIGN, (int)UIDepth.DEPTH_DIALOG);
+        }
     }
 
     void Update()

@@ -28,14 +28,18 @@ public class GameMainFSM : MonoBehaviour
         GameApp.Resume();
         tutor_run = GameApp.isTutor && UserData.Instance.baseData.tutorialProgress < 1;
         if (GameApp.player_deck.Count > 0)
+        {
             playerChar = GameApp.player_deck[0].chr;
+        }
         playFSM = GameObject.Find("Player").GetComponent<PlayCharacterFSM>();
     }
 
     void Start()
     {
         if (TaskMgr.S.taskModel == null)
+        {
             TaskMgr.S.RefreshTask();
+        }
         chrAction = (ChrAction)playFSM.gameObject.AddComponent(ActionOf(playerChar));
         GlobalObjects.GameStage.Build();
     }
@@ -44,13 +48,20 @@ public class GameMainFSM : MonoBehaviour
     {
         switch (chr)
         {
-            case PlayerCharacter.CHR_Shin_Musasabi: return typeof(Action_Musasabi);
-            case PlayerCharacter.CHR_Shin_Action: return typeof(Action_ShinChan_ActionMask);
-            case PlayerCharacter.CHR_Kazama: return typeof(Action_Kazama);
-            case PlayerCharacter.CHR_Nene: return typeof(Action_Nene);
-            case PlayerCharacter.CHR_Himawari: return typeof(Action_Himawari);
-            case PlayerCharacter.CHR_Bochan: return typeof(Action_Bochan);
-            case PlayerCharacter.CHR_Masao: return typeof(Action_Masao);
+            case PlayerCharacter.CHR_Shin_Musasabi:
+                return typeof(Action_Musasabi);
+            case PlayerCharacter.CHR_Shin_Action:
+                return typeof(Action_ShinChan_ActionMask);
+            case PlayerCharacter.CHR_Kazama:
+                return typeof(Action_Kazama);
+            case PlayerCharacter.CHR_Nene:
+                return typeof(Action_Nene);
+            case PlayerCharacter.CHR_Himawari:
+                return typeof(Action_Himawari);
+            case PlayerCharacter.CHR_Bochan:
+                return typeof(Action_Bochan);
+            case PlayerCharacter.CHR_Masao:
+                return typeof(Action_Masao);
         }
         return typeof(Action_ShinChan);
     }
@@ -64,7 +75,9 @@ public class GameMainFSM : MonoBehaviour
             chrAction.enabled = true;
         }
         if (GamePlay.isLevelEnd && playFSM.transform.position.x > GameCamera.S.right)
+        {
             EndRun(true);
+        }
     }
 
     public bool isActionMask()
@@ -86,7 +99,9 @@ public class GameMainFSM : MonoBehaviour
     public void EndRun(bool won)
     {
         if (ended)
+        {
             return;
+        }
         ended = true;
         GamePlay.StopScroll();
         StartCoroutine(End(won));
@@ -120,24 +135,42 @@ public class GameMainFSM : MonoBehaviour
             int before = ld.star1 + ld.star2 + ld.star3;
             ld.star1 = 1;
             if (!playFSM.damaged)
+            {
                 ld.star2 = 1;
+            }
             if (gp.coin >= GameQuestUI.CoinGoal(id))
+            {
                 ld.star3 = 1;
+            }
             three = ld.star1 + ld.star2 + ld.star3 == 3;
             GameApp.addStar = ld.star1 + ld.star2 + ld.star3 > before;
             if (three && before < 3)
+            {
                 ud.baseData.AddActivePara(ActivePara.STAR3);
+            }
         }
         TaskModel t = TaskMgr.S.taskModel;
         int add = 0;
         switch (t.type)
         {
-            case TaskType.LEVEL_PASS: add = level && won && t.para2 == id ? 1 : 0; break;
-            case TaskType.LEVEL_STAR: add = level && three && t.para2 == id ? 1 : 0; break;
-            case TaskType.ENDLESS_PASS: add = level ? 0 : 1; break;
-            case TaskType.ENDLESS_MONSTER: add = level ? 0 : rr.kill_cnt; break;
-            case TaskType.ENDLESS_FEVER: add = level ? 0 : rr.ferver_cnt; break;
-            case TaskType.SCORE_ACC: add = gp.score; break;
+            case TaskType.LEVEL_PASS:
+                add = level && won && t.para2 == id ? 1 : 0;
+                break;
+            case TaskType.LEVEL_STAR:
+                add = level && three && t.para2 == id ? 1 : 0;
+                break;
+            case TaskType.ENDLESS_PASS:
+                add = level ? 0 : 1;
+                break;
+            case TaskType.ENDLESS_MONSTER:
+                add = level ? 0 : rr.kill_cnt;
+                break;
+            case TaskType.ENDLESS_FEVER:
+                add = level ? 0 : rr.ferver_cnt;
+                break;
+            case TaskType.SCORE_ACC:
+                add = gp.score;
+                break;
         }
         ud.exData.taskDoneCnt += add;
         ud.exData.CommitMemoryTaskCnt();

@@ -65,12 +65,16 @@ public class GameObjPool : MonoBehaviour
     void Recycle(GameObject go)
     {
         if (!go.activeSelf)
+        {
             return;
+        }
         // Drops what the run added to the object in its last use.
         foreach (MonoBehaviour m in go.GetComponents<MonoBehaviour>())
         {
             if (m is BlinkSprite || m is MoveUp || m is TrapCoinAI || m is UITweener)
+            {
                 Destroy(m);
+            }
         }
         GlobalObjects.GameMain.playFSM.centerG.RemoveTarget(go);
         go.GetComponent<tk2dSpriteAnimator>().Stop();

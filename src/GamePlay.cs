@@ -14,14 +14,26 @@ public static class GamePlay
 
         public bool buff_barrier
         {
-            get { return barrier_cnt > 0; }
-            set { barrier_cnt = value ? Mathf.Max(barrier_cnt, 1) : barrier_cnt - 1; }
+            get
+            {
+                return barrier_cnt > 0;
+            }
+            set
+            {
+                barrier_cnt = value ? Mathf.Max(barrier_cnt, 1) : barrier_cnt - 1;
+            }
         }
 
         public bool buff_barrier3
         {
-            get { return barrier_cnt > 1; }
-            set { barrier_cnt = value ? 3 : Mathf.Min(barrier_cnt, 1); }
+            get
+            {
+                return barrier_cnt > 1;
+            }
+            set
+            {
+                barrier_cnt = value ? 3 : Mathf.Min(barrier_cnt, 1);
+            }
         }
     }
 

@@ -23,6 +23,8 @@ public class HttpImageView : MonoBehaviour
         yield return www;
         int result = string.IsNullOrEmpty(www.error) ? 1 : 0;
         if (httpRepond != null)
+        {
             httpRepond(result);
+        }
     }
 }

@@ -18,7 +18,9 @@ public class MagneticField : MonoBehaviour
     public void AddTarget(GameObject go, bool bonus, bool fast)
     {
         if (!targets.Contains(go))
+        {
             targets.Add(go);
+        }
     }
 
     public void RemoveTarget(GameObject go)
@@ -55,7 +57,9 @@ public class MagneticField : MonoBehaviour
                 Vector3 d = so.transform.position - c;
                 if ((GamePlay.isCoinItem(so.objType) || GamePlay.isScoreItem(so.objType)) && !GamePlay.CheckNotDestroy(so.objType)
                     && d.magnitude <= radius)
+                {
                     AddTarget(so.gameObject, false, false);
+                }
             }
         }
         targets.RemoveAll(t => t == null || !t.activeInHierarchy);

@@ -59,7 +59,9 @@ public class MainMenu : MonoBehaviour
             UIEventListener.Get(chrItems[i].gameObject).onPress += (g, down) =>
             {
                 if (down)
+                {
                     selPos = pos;
+                }
             };
         }
         UIEventListener.Get(nextBtn).onClick += (g) =>
@@ -73,7 +75,9 @@ public class MainMenu : MonoBehaviour
             bool start = UserData.Instance.baseData.crayonNum > 0;
             readyMenu.OnStartBtnClick();
             if (start)
+            {
                 GlobalFunctions.HanderLucky();
+            }
         };
         UIEventListener.Get(backBtn).onClick += (g) =>
         {
@@ -88,9 +92,13 @@ public class MainMenu : MonoBehaviour
         List<PlayDeckData> deck = GameApp.player_deck;
         // Empty slots hold CHR_DEFAULT, which the cards show as the card back.
         while (deck.Count < chrItems.Length)
+        {
             deck.Add(new PlayDeckData(PlayerCharacter.CHR_DEFAULT));
+        }
         for (int i = 0; i < chrItems.Length; i++)
+        {
             chrItems[i].Refresh(deck[i].chr, UserData.Instance.baseData.GetSlotUnlock(i));
+        }
 
         readyMenu.transform.localPosition = menuState == MenuState.ITEM ? Vector3.zero : new Vector3(1136, 0, 0);
         RefreshItems();
@@ -101,13 +109,17 @@ public class MainMenu : MonoBehaviour
     void RefreshItems()
     {
         for (int i = 0; i < itemList.Count; i++)
+        {
             Destroy(itemList[i]);
+        }
         itemList.Clear();
         foreach (KeyValuePair<int, ItemModel> kv in ItemManager.S.dic)
         {
             // Place 1 is the endless menu's, 2 both ready panels'.
             if (kv.Value.place != 1 && kv.Value.place != 2)
+            {
                 continue;
+            }
             GameObject go = NGUITools.AddChild(itemsParentObj, itemTempObj);
             go.SetActive(true);
             go.name = "item_" + kv.Key;
@@ -127,7 +139,9 @@ public class MainMenu : MonoBehaviour
         int id = UserData.Instance.baseData.luckyrwd_endless;
         lucky.gameObject.SetActive(id > 0);
         if (id > 0)
+        {
             lucky.Refresh(LuckyrewardManager.S.dic[id]);
+        }
     }
 
     public void PlayFlyLuck()
@@ -150,7 +164,9 @@ public class MainMenu : MonoBehaviour
         UserData ud = UserData.Instance;
         LuckyrewardModel m = LuckyrewardManager.S.dic[ud.baseData.luckyrwd_endless];
         while (m.kind == 3 && ud.FindCharacter((PlayerCharacter)m.quality).unlockCheck)
+        {
             m = LuckyrewardManager.S.dic[GlobalFunctions.GetRandLuckyRwd()];
+        }
         ud.baseData.luckyrwd_endless = m.id;
         ud.RefreshBase();
         HanderLuckyEff();

@@ -13,7 +13,9 @@ public class MoveUp : MonoBehaviour
     void Update()
     {
         if (!start || moved >= distacne)
+        {
             return;
+        }
         transform.Translate(0f, movePerFrame, 0f);
         moved += movePerFrame;
     }

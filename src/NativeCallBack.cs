@@ -31,11 +31,15 @@ public class NativeCallBack : MonoBehaviour
         {
             LevelReadyUI ready = FindObjectOfType<LevelReadyUI>();
             if (ready != null)
+            {
                 ready.OnMaxPayCall(result, para);
+            }
             return;
         }
         if (result != 0)
+        {
             return;
+        }
         if (id == 2161)
         {
             DKOnPaySupergiftSuccess(PayWay.ANDROID, para.ToString(), string.Empty, string.Empty);
@@ -44,7 +48,9 @@ public class NativeCallBack : MonoBehaviour
         UserData ud = UserData.Instance;
         ud.baseData.sumDiamondNum += para;
         if (id == LimitTimeGiftUI.PAY_IDS[(int)LimitTimeGiftUI.LimitTimeType.CHR])
+        {
             ud.exData1.getChrGift = 1;
+        }
         else if (id == LimitTimeGiftUI.PAY_IDS[(int)LimitTimeGiftUI.LimitTimeType.ITEM])
         {
             ud.baseData.getItemGift = 1;

@@ -47,7 +47,10 @@ public class PlayCharacterFSM : MonoBehaviour
 
     public bool in_personal_action
     {
-        get { return chrInfo.play_action; }
+        get
+        {
+            return chrInfo.play_action;
+        }
     }
 
     void Awake()
@@ -93,29 +96,43 @@ public class PlayCharacterFSM : MonoBehaviour
         float tx = GamePlay.isLevelEnd ? init_pos.x : GlobalObjects.GameMain.player_front_x;
         v.x = 0f;
         if (chrInfo.control_lock)
+        {
             tx = pos.x;
+        }
         if (Mathf.Abs(tx - pos.x) <= RUN_SPEED * Time.fixedDeltaTime)
+        {
             transform.position = pos = new Vector3(tx, pos.y, pos.z);
+        }
         else
+        {
             v.x = tx > pos.x ? RUN_SPEED : -RUN_SPEED;
+        }
         if (v.y <= 0f && pos.y <= Stage.GROUND_Y && pos.y > Stage.GROUND_Y - 60f && !GlobalObjects.GameStage.IsHole(pos.x))
         {
             transform.position = new Vector3(pos.x, Stage.GROUND_Y, pos.z);
             v.y = 0f;
             if (!isLanding || state == PlayState.InAir)
+            {
                 Land();
+            }
         }
         else
         {
             isLanding = false;
             if (use_gravity)
+            {
                 v.y -= GRAVITY * Time.fixedDeltaTime;
+            }
             if (state == PlayState.Run)
+            {
                 state = PlayState.InAir;
+            }
         }
         cachedRigibody.velocity = v;
         if (pos.y < -200f)
+        {
             GlobalObjects.GameMain.EndRun(false);
+        }
     }
 
     void Land()
@@ -132,7 +149,9 @@ public class PlayCharacterFSM : MonoBehaviour
     void Update()
     {
         if (super_mode && Time.time >= super_end)
+        {
             DeactiveSuperMode();
+        }
         if (state == PlayState.FadeIN && Time.time >= fadein_end)
         {
             state = PlayState.Run;
@@ -141,7 +160,9 @@ public class PlayCharacterFSM : MonoBehaviour
             PlayAni("Run");
         }
         if (state != PlayState.WarpToSpace)
+        {
             body.enabled = CanGetItems();
+        }
     }
 
     // Himawari and the mask take nothing on their dash out.
@@ -156,7 +177,9 @@ public class PlayCharacterFSM : MonoBehaviour
     void PlayAni(string name)
     {
         if (!chrInfo.play_action && !chrInfo.control_lock && !attack_mode)
+        {
             ani.Play(name);
+        }
     }
 
     public void OnJumpButton(bool down)
@@ -164,7 +187,9 @@ public class PlayCharacterFSM : MonoBehaviour
         pushed_jumping = down;
         if (!down || chrInfo.control_lock || GamePlay.interupt_jump || jump_cnt >= 2
             || state == PlayState.FadeIN || state == PlayState.WarpToSpace)
+        {
             return;
+        }
         Jump(JUMP_SPEED, true);
     }
 
@@ -174,9 +199,13 @@ public class PlayCharacterFSM : MonoBehaviour
         cachedRigibody.velocity = new Vector3(cachedRigibody.velocity.x, speed, 0f);
         isLanding = false;
         if (by_user)
+        {
             jump_cnt++;
+        }
         if (state == PlayState.Run)
+        {
             state = PlayState.InAir;
+        }
         PlayAni("JumpUp");
     }
 
@@ -209,14 +238,20 @@ public class PlayCharacterFSM : MonoBehaviour
     public void SetDamaged()
     {
         if (super_mode)
+        {
             return;
+        }
         damaged = true;
         life--;
         ChrSoundManager.S.Play(GlobalObjects.GameMain.playerChar, ChrSndType.SND_DAMAGE);
         if (life <= 0)
+        {
             GlobalObjects.GameMain.EndRun(false);
+        }
         else
+        {
             ActiveSuperMode(true, false, 2f);
+        }
     }
 
     public void ResetPos(Transform t)
@@ -231,7 +266,9 @@ public class PlayCharacterFSM : MonoBehaviour
         super_end = Time.time + duration;
         this.blink.start_blink = blink;
         if (effect)
+        {
             Effect.PlayEffect_FeverLight(gameObject);
+        }
     }
 
     public void DeactiveSuperMode()
@@ -239,7 +276,9 @@ public class PlayCharacterFSM : MonoBehaviour
         super_mode = false;
         blink.start_blink = false;
         if (state != PlayState.WarpToSpace)
+        {
             renderer.enabled = true;
+        }
     }
 
     // The start pose: the scroll waits a second.
@@ -258,7 +297,9 @@ public class PlayCharacterFSM : MonoBehaviour
     {
         Action_ShinChan_ActionMask mask = GetComponent<Action_ShinChan_ActionMask>();
         if (mask == null)
+        {
             mask = gameObject.AddComponent<Action_ShinChan_ActionMask>();
+        }
         GlobalObjects.GameMain.chrAction.enabled = false;
         mask.enabled = true;
         GlobalObjects.GameMain.mask_on = true;
@@ -288,7 +329,9 @@ public class PlayCharacterFSM : MonoBehaviour
     {
         cachedRigibody.velocity = Vector3.zero;
         if (GlobalObjects.GameStage.stage_space_cnt < 150)
+        {
             return;
+        }
         GamePlay.boss_mode = false;
         GlobalObjects.GameStage.FillStageHoles();
         transform.position = new Vector3(GlobalObjects.GameMain.player_front_x, 400f, 0f);

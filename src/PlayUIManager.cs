@@ -36,21 +36,29 @@ public class PlayUIManager : MonoBehaviour
     void OnJump(GameObject go, bool down)
     {
         if (Tutor(TutorialButtonType.btnJump, down))
+        {
             GlobalObjects.GameMain.playFSM.OnJumpButton(down);
+        }
     }
 
     void OnAction(GameObject go, bool down)
     {
         if (!Tutor(TutorialButtonType.btnAction, down))
+        {
             return;
+        }
         PlayCharacterFSM fsm = GlobalObjects.GameMain.playFSM;
         ChrAction act = GlobalObjects.GameMain.chrAction;
         fsm.pushed_action = down;
         fsm.pushed_actionend = !down;
         if (down)
+        {
             act.DoAction(0);
+        }
         else if (act.enabled && act.play_action)
+        {
             act.Cancel();
+        }
     }
 
     void Update()

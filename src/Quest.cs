@@ -9,7 +9,9 @@ public class Quest : MonoBehaviour
     public void QuestMisson(float delay)
     {
         if (GameApp.gameMode != GameMode.LevelModel || GlobalObjects.GameMain.tutor_run)
+        {
             return;
+        }
         GameObject go = NGUITools.AddChild(PlayUIManager.S.gameObject, Resources.Load("Prefabs/" + PanelID.GAME_QUEST) as GameObject);
         go.GetComponent<GameQuestUI>().Refresh(GameApp.levelId, true);
         StartCoroutine(Close(go, delay));

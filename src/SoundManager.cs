@@ -22,6 +22,8 @@ public class SoundManager : MonoBehaviour
     public void PlaySnd(string name, bool loop, float volume, float pitch)
     {
         if (GameApp.enable_sound)
+        {
             played.Add(name);
+        }
     }
 }

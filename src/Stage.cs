@@ -40,18 +40,26 @@ public class Stage : MonoBehaviour
         mid_cnt = tutor ? 1 : GameApp.levelId % 100 / 2 + 2;
         TextAsset ta = Load(tutor ? "tutor" : endless ? "0" : GameApp.levelId.ToString());
         if (ta == null)
+        {
             ta = Load((GameApp.levelId / 100).ToString());
+        }
         foreach (string line in ta.text.Split('\n'))
         {
             string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             if (w.Length == 0 || w[0].StartsWith("#"))
+            {
                 continue;
+            }
             if (w[0] == "part")
+            {
                 parts.Add(new List<string[]>());
+            }
             parts[parts.Count - 1].Add(w);
             StageObjectType t;
             if (Enum.TryParse(w[0], out t) && GamePlay.isLetterItem(t))
+            {
                 bonus_letter_status[t] = false;
+            }
         }
     }
 
@@ -70,14 +78,22 @@ public class Stage : MonoBehaviour
     {
         int n = parts.Count;
         if (n == 0 || (k > 0 && n == 1))
+        {
             return k == 0 && n > 0 ? 0 : -1;
+        }
         if (k == 0)
+        {
             return 0;
+        }
         if (endless)
+        {
             return 1 + (k - 1) % (n - 1);
+        }
         int cnt = n > 2 ? mid_cnt : 0;
         if (k <= cnt)
+        {
             return 1 + (k - 1) % (n - 2);
+        }
         return k == cnt + 1 ? n - 1 : -1;
     }
 
@@ -85,7 +101,9 @@ public class Stage : MonoBehaviour
     {
         bool warp = GlobalObjects.GameMain.playFSM.state == PlayCharacterFSM.PlayState.WarpToSpace;
         if (warp)
+        {
             stage_space_cnt++;
+        }
         if (GamePlay.scroll)
         {
             Vector3 dx = new Vector3(speed * Time.fixedDeltaTime * (warp ? 3f : 1f), 0f, 0f);
@@ -96,16 +114,22 @@ public class Stage : MonoBehaviour
             {
                 Transform p = so.transform.parent;
                 if (so.GetComponent<TrapCoinAI>() != null && !so.collider.enabled)
+                {
                     so.transform.position += dx;
+                }
                 else if (p != null && p.parent == null && p.GetComponent<StagePart>() == null && !loose.Contains(p))
+                {
                     loose.Add(p);
+                }
             }
             loose.RemoveAll(t => t == null);
             foreach (Transform t in loose)
             {
                 t.position -= dx;
                 if (t.childCount == 0)
+                {
                     Destroy(t.gameObject);
+                }
             }
         }
         while (PartIndex(part_no) >= 0 && next_x + transform.position.x < GameCamera.S.right + 300f)
@@ -177,23 +201,33 @@ public class Stage : MonoBehaviour
         go.transform.localPosition = new Vector3(x, y, 0f);
         StageObject so = go.GetComponent<StageObject>();
         if (so == null)
+        {
             return null;
+        }
         if (GamePlay.isDestroyableItem(type))
+        {
             go.tag = Tags.ITEM;
+        }
         ((BoxCollider)go.collider).size = Size(type);
         so.objType = type;
         so.group_id = group;
         if (group > 0)
+        {
             part.item_groups[group]++;
+        }
         return so;
     }
 
     static Vector3 Size(StageObjectType t)
     {
         if (t == StageObjectType.FLAG || t == StageObjectType.TERMINAL)
+        {
             return new Vector3(60f, 2000f, 1f);
+        }
         if (GamePlay.isEnemy(t) || GamePlay.isSkillItem(t) || (int)t >= 600)
+        {
             return new Vector3(60f, 60f, 1f);
+        }
         return new Vector3(40f, 40f, 1f);
     }
 
@@ -209,7 +243,9 @@ public class Stage : MonoBehaviour
         foreach (Vector2 h in holes)
         {
             if (x >= h.x && x <= h.y)
+            {
                 return true;
+            }
         }
         return false;
     }
@@ -233,7 +269,9 @@ public class Stage : MonoBehaviour
             Vector3 d = so.transform.position - pos;
             d.z = 0f;
             if ((GamePlay.isTrap(so.objType) || GamePlay.isEnemy(so.objType)) && d.magnitude <= radius)
+            {
                 return so.gameObject;
+            }
         }
         return null;
     }
@@ -246,7 +284,9 @@ public class Stage : MonoBehaviour
         {
             float x = so.transform.position.x;
             if (x >= x0 && x <= x0 + range && so.objType != StageObjectType.NONE && !GamePlay.isCoinItem(so.objType))
+            {
                 so.ChangeCoin();
+            }
         }
     }
 
@@ -256,7 +296,9 @@ public class Stage : MonoBehaviour
         foreach (StageObject so in Active())
         {
             if ((GamePlay.isTrap(so.objType) || GamePlay.isEnemy(so.objType)) && so.transform.position.x <= GameCamera.S.right)
+            {
                 so.DestroySelf(by_attack);
+            }
         }
     }
 
@@ -264,6 +306,8 @@ public class Stage : MonoBehaviour
     public void DeactiveMagneticField(bool keep)
     {
         if (!keep)
+        {
             GlobalObjects.GameMain.playFSM.centerG.Clear();
+        }
     }
 }

@@ -31,14 +31,18 @@ public class TutorialTexts : MonoBehaviour
     void Awake()
     {
         if (GlobalObjects.GameMain.tutor_run)
+        {
             Instance = this;
+        }
         text.enabled = false;
     }
 
     void OnDestroy()
     {
         if (Instance == this)
+        {
             Instance = null;
+        }
     }
 
     public void GoNextStep()
@@ -53,9 +57,13 @@ public class TutorialTexts : MonoBehaviour
     public bool Press(TutorialButtonType btn)
     {
         if (!text.enabled)
+        {
             return true;
+        }
         if (btn != button)
+        {
             return false;
+        }
         text.enabled = false;
         GameApp.Resume();
         GamePlay.StartScroll();

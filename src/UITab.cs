@@ -12,11 +12,15 @@ public class UITab : MonoBehaviour
     {
         spr.spriteName = on ? "tab_on" : "tab_off";
         if (!on)
+        {
             return;
+        }
         foreach (UITab tab in transform.parent.GetComponentsInChildren<UITab>())
         {
             if (tab != this)
+            {
                 tab.Set(false);
+            }
         }
     }
 

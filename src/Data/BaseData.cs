@@ -55,7 +55,9 @@ public class BaseData
     {
         slotUnlock.Remove(index);
         if (v == 1)
+        {
             slotUnlock.Add(index);
+        }
         UserData.Instance.RefreshBase();
     }
 
@@ -67,7 +69,9 @@ public class BaseData
     public void AddUnlimitedLevel(int id)
     {
         if (!unlimitedLevels.Contains(id))
+        {
             unlimitedLevels.Add(id);
+        }
         UserData.Instance.RefreshBase();
     }
 }

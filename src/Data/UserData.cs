@@ -26,13 +26,19 @@ public class UserData : MonoBehaviour
             {
                 GameObject go = GameObject.Find("UserData");
                 if (go == null)
+                {
                     go = new GameObject("UserData");
+                }
                 instance = go.GetComponent<UserData>();
                 if (instance == null)
+                {
                     instance = go.AddComponent<UserData>();
+                }
             }
             if (!instance.loaded)
+            {
                 instance.Load();
+            }
             return instance;
         }
     }
@@ -47,9 +53,13 @@ public class UserData : MonoBehaviour
         instance = this;
         DontDestroyOnLoad(gameObject);
         if (GetComponent<NativeCallBack>() == null)
+        {
             gameObject.AddComponent<NativeCallBack>();
+        }
         if (GetComponent<ShowFPS>() == null)
+        {
             gameObject.AddComponent<ShowFPS>();
+        }
     }
 
     void Load()
@@ -101,21 +111,27 @@ public class UserData : MonoBehaviour
         {
             LevelData ld = Read<LevelData>("level_" + id);
             if (ld != null)
+            {
                 levelItems.Add(id, ld);
+            }
         }
         playerItems = new Dictionary<int, PlayerItem>();
         foreach (int id in ItemManager.S.dic.Keys)
         {
             PlayerItem pi = Read<PlayerItem>("item_" + id);
             if (pi != null)
+            {
                 playerItems.Add(id, pi);
+            }
         }
     }
 
     static T Read<T>(string key) where T : class
     {
         if (!PlayerPrefs.HasKey(key))
+        {
             return null;
+        }
         return JsonUtility.FromJson<T>(PlayerPrefs.GetString(key));
     }
 
@@ -126,14 +142,22 @@ public class UserData : MonoBehaviour
         PlayerPrefs.SetString("ex1", JsonUtility.ToJson(exData1));
         PlayerPrefs.SetString("ex2", JsonUtility.ToJson(exData2));
         foreach (CharacterData cd in allCharacterArray)
+        {
             PlayerPrefs.SetString("chr_" + (int)cd.characterID, JsonUtility.ToJson(cd));
+        }
         foreach (KeyValuePair<int, LevelData> kv in levelItems)
+        {
             PlayerPrefs.SetString("level_" + kv.Key, JsonUtility.ToJson(kv.Value));
+        }
         foreach (KeyValuePair<int, PlayerItem> kv in playerItems)
+        {
             PlayerPrefs.SetString("item_" + kv.Key, JsonUtility.ToJson(kv.Value));
+        }
         PlayerPrefs.Save();
         if (MainMenuCommon.S != null)
+        {
             MainMenuCommon.S.RefreshTitle();
+        }
     }
 
     public void RefreshBase()
@@ -156,7 +180,9 @@ public class UserData : MonoBehaviour
         foreach (CharacterData cd in allCharacterArray)
         {
             if (cd.characterID == chr)
+            {
                 return cd;
+            }
         }
         return null;
     }
@@ -164,9 +190,13 @@ public class UserData : MonoBehaviour
     public void AddItemCnt(int id, int n)
     {
         if (playerItems.ContainsKey(id))
+        {
             playerItems[id].count += n;
+        }
         else
+        {
             playerItems.Add(id, new PlayerItem(id, n));
+        }
         RefreshItem();
     }
 
@@ -176,7 +206,9 @@ public class UserData : MonoBehaviour
         foreach (KeyValuePair<int, LevelData> kv in levelItems)
         {
             if (kv.Key / 100 == map)
+            {
                 cnt += kv.Value.star1 + kv.Value.star2 + kv.Value.star3;
+            }
         }
         return cnt;
     }
@@ -190,7 +222,9 @@ public class UserData : MonoBehaviour
     {
         baseData.mapRwd.Remove(map);
         if (v == 1)
+        {
             baseData.mapRwd.Add(map);
+        }
         RefreshBase();
     }
 }

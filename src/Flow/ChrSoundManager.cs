@@ -12,7 +12,9 @@ public class ChrSoundManager : MonoBehaviour
         get
         {
             if (s == null)
+            {
                 s = new GameObject("ChrSoundManager").AddComponent<ChrSoundManager>();
+            }
             return s;
         }
     }

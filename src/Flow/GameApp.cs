@@ -56,7 +56,9 @@ public static class GameApp
     {
         UserData ud = UserData.Instance;
         if (ud.baseData.lastDay == now)
+        {
             return;
+        }
         ud.baseData.lastDay = now;
         ud.baseData.loginDay = ud.baseData.loginDay % 7 + 1;
         ud.baseData.hasSigned = 0;

@@ -10,7 +10,9 @@ public class GameState
         get
         {
             if (s == null)
+            {
                 s = new GameState();
+            }
             return s;
         }
     }

@@ -46,10 +46,14 @@ public static class GlobalFunctions
         foreach (KeyValuePair<int, LevelModel> kv in LevelManager.S.dic)
         {
             if (kv.Value.type == 3 || kv.Value.type == 4)
+            {
                 continue;
+            }
             level = kv.Key;
             if (!UserData.Instance.levelItems.ContainsKey(kv.Key))
+            {
                 break;
+            }
         }
         map = level / 100;
     }
@@ -57,7 +61,9 @@ public static class GlobalFunctions
     public static bool CheckCrayEnough()
     {
         if (UserData.Instance.baseData.crayonNum > 0)
+        {
             return true;
+        }
         GameAlert.Show("没有饼干，跑不动了！");
         PanelManager.S.Load(PanelID.POPUP_STORE_POWER, 20);
         return false;
@@ -109,16 +115,30 @@ public static class GlobalFunctions
         int.TryParse(p[p.Length - 1], out r.count);
         switch (p[0])
         {
-            case "C": r.icon = "coin"; r.name = "金币"; break;
-            case "D": r.icon = "dia"; r.name = "钻石"; break;
-            case "E": r.icon = "crayon"; r.name = "饼干"; break;
-            case "T": r.icon = "ticket"; r.name = "入场券"; break;
+            case "C":
+                r.icon = "coin";
+                r.name = "金币";
+                break;
+            case "D":
+                r.icon = "dia";
+                r.name = "钻石";
+                break;
+            case "E":
+                r.icon = "crayon";
+                r.name = "饼干";
+                break;
+            case "T":
+                r.icon = "ticket";
+                r.name = "入场券";
+                break;
             case "I":
                 ItemModel m = ItemManager.S.dic[int.Parse(p[1])];
                 r.icon = m.icon;
                 r.name = m.name;
                 break;
-            default: r.count = 0; break;
+            default:
+                r.count = 0;
+                break;
         }
         return r;
     }
@@ -128,17 +148,29 @@ public static class GlobalFunctions
     {
         GameRwd r = GetGameRwd(s);
         if (r.count <= 0)
+        {
             return r;
+        }
         UserData ud = UserData.Instance;
         string[] p = s.Split('_');
         switch (p[0])
         {
-            case "C": ud.baseData.coinNum += r.count; break;
-            case "D": ud.baseData.sumDiamondNum += r.count; break;
-            case "E": ud.baseData.crayonNum += r.count; break;
-            case "T": ud.baseData.entrainceNum += r.count; break;
+            case "C":
+                ud.baseData.coinNum += r.count;
+                break;
+            case "D":
+                ud.baseData.sumDiamondNum += r.count;
+                break;
+            case "E":
+                ud.baseData.crayonNum += r.count;
+                break;
+            case "T":
+                ud.baseData.entrainceNum += r.count;
+                break;
             // AddItemCnt saves.
-            case "I": ud.AddItemCnt(int.Parse(p[1]), r.count); return r;
+            case "I":
+                ud.AddItemCnt(int.Parse(p[1]), r.count);
+                return r;
         }
         ud.RefreshBase();
         return r;
@@ -166,7 +198,9 @@ public static class GlobalFunctions
         foreach (LuckyrewardModel m in LuckyrewardManager.S.dic.Values)
         {
             if (skipOwned && m.kind == 3 && UserData.Instance.FindCharacter((PlayerCharacter)m.quality).unlockCheck)
+            {
                 continue;
+            }
             rows.Add(m);
             sum += m.chance;
         }
@@ -175,7 +209,9 @@ public static class GlobalFunctions
         {
             roll -= m.chance;
             if (roll < 0)
+            {
                 return m.id;
+            }
         }
         return rows[0].id;
     }
@@ -185,9 +221,13 @@ public static class GlobalFunctions
     {
         int id = GetRandLuckyRwd();
         if (GameApp.gameMode == GameMode.EndlessMode)
+        {
             UserData.Instance.baseData.luckyrwd_endless = id;
+        }
         else
+        {
             UserData.Instance.baseData.luckyrwd_level = id;
+        }
         UserData.Instance.RefreshBase();
     }
 
@@ -201,16 +241,26 @@ public static class GlobalFunctions
         bool endless = GameApp.gameMode == GameMode.EndlessMode;
         int id = endless ? b.luckyrwd_endless : b.luckyrwd_level;
         if (id <= 0)
+        {
             return;
+        }
         LuckyrewardModel m = LuckyrewardManager.S.dic[id];
         if (m.kind == 2)
+        {
             UserData.Instance.AddItemCnt(m.quality, 1);
+        }
         else if (m.kind == 3)
+        {
             UserData.Instance.FindCharacter((PlayerCharacter)m.quality).unlockCheck = true;
+        }
         if (endless)
+        {
             b.luckyrwd_endless = 0;
+        }
         else
+        {
             b.luckyrwd_level = 0;
+        }
         UserData.Instance.RefreshBase();
     }
 

@@ -37,19 +37,27 @@ public class MessagePopup : MonoBehaviour
         UIEventListener.Get(okBtn).onClick += (g) =>
         {
             if (locked)
+            {
                 return;
+            }
             locked = type == CertainType.ONCELOCK;
             PanelManager.S.Remove(PanelID.PANEL_POPUP);
             if (ok != null)
+            {
                 ok();
+            }
             if (!hasCancel && cancel != null)
+            {
                 cancel();
+            }
         };
         UIEventListener.Get(cancelBtn).onClick += (g) =>
         {
             PanelManager.S.Remove(PanelID.PANEL_POPUP);
             if (cancel != null)
+            {
                 cancel();
+            }
         };
     }
 }

@@ -29,7 +29,9 @@ public class ShowFPS : MonoBehaviour
     void Tick()
     {
         if (limitPayLeftTime > 0)
+        {
             limitPayLeftTime--;
+        }
         UserData ud = UserData.Instance;
         if (ud.baseData.crayonNum >= CRAYON_MAX)
         {

@@ -10,7 +10,9 @@ public class CharacterMasterData
         get
         {
             if (instance == null)
+            {
                 instance = new CharacterMasterData();
+            }
             return instance;
         }
     }
@@ -20,7 +22,9 @@ public class CharacterMasterData
         item = null;
         AddcharacterModel m;
         if (!AddcharacterManager.S.dic.TryGetValue(level, out m))
+        {
             return false;
+        }
         item = new CharacterStatusItem();
         item.level = level;
         item.scorePercent = m.score / 1000f;

@@ -14,7 +14,9 @@ public static class ConfigReader
         string[] lines = ta.text.Replace("\r", "").Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         string[][] rows = new string[lines.Length][];
         for (int i = 0; i < lines.Length; i++)
+        {
             rows[i] = lines[i].Split('\t');
+        }
         return rows;
     }
 
@@ -22,7 +24,9 @@ public static class ConfigReader
     public static object Parse(Type t, string v)
     {
         if (t.IsEnum)
+        {
             return Enum.Parse(t, v);
+        }
         return Convert.ChangeType(v, t, CultureInfo.InvariantCulture);
     }
 }

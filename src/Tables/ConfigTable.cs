@@ -26,7 +26,9 @@ public class ConfigTable<M, T> where M : ConfigTable<M, T>, new() where T : new(
                     {
                         FieldInfo f = typeof(T).GetField(head[c]);
                         if (f != null)
+                        {
                             f.SetValue(row, ConfigReader.Parse(f.FieldType, rows[r][c]));
+                        }
                     }
                     m.dic.Add(int.Parse(rows[r][0]), row);
                 }

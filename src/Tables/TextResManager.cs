@@ -17,7 +17,9 @@ public class TextResManager
                 s = new TextResManager();
                 string[][] rows = ConfigReader.Read("texts");
                 for (int i = 1; i < rows.Length; i++)
+                {
                     s.texts[rows[i][0]] = rows[i][1];
+                }
             }
             return s;
         }

@@ -22,7 +22,9 @@ public class OpeningAnimation : MonoBehaviour
     {
         left -= Time.deltaTime;
         if (left <= 0)
+        {
             ShowPage(index + 1);
+        }
     }
 
     void ShowPage(int i)
@@ -30,7 +32,9 @@ public class OpeningAnimation : MonoBehaviour
         index = i;
         left = PAGE_TIME;
         for (int k = 0; k < pages.Length; k++)
+        {
             pages[k].SetActive(k == i);
+        }
         if (i == pages.Length)
         {
             enabled = false;

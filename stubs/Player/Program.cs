@@ -22,12 +22,16 @@ public static class Program
         {
             string[] a = line.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             if (a.Length == 0 || a[0].StartsWith("#"))
+            {
                 continue;
+            }
             Console.WriteLine("> " + line.Trim());
             try
             {
                 if (a[0] == "quit")
+                {
                     break;
+                }
                 Run(a);
             }
             catch (Exception e)
@@ -47,7 +51,9 @@ public static class Program
                 return;
             case "click":
                 if (a.Length > 3)
+                {
                     Input.mousePosition = new Vector3(Num(a[2]), Num(a[3]), 0);
+                }
                 UICamera.SimulateClick(Target(a[1]));
                 break;
             case "press":
@@ -58,19 +64,33 @@ public static class Program
                 break;
             case "show":
                 if (a.Length > 1)
+                {
                     Show(Target(a[1]).transform, 0);
+                }
                 else
+                {
                     foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+                    {
                         if (t.parent == null)
+                        {
                             Show(t, 0);
+                        }
+                    }
+                }
                 return;
             case "data":
                 string file = Path.Combine(Application.persistentDataPath, "prefs.json");
                 if (!File.Exists(file))
+                {
                     Console.WriteLine("(nothing saved)");
+                }
                 else
+                {
                     foreach (var kv in System.Text.Json.JsonDocument.Parse(File.ReadAllText(file)).RootElement.EnumerateObject())
+                    {
                         Console.WriteLine(kv.Name + ": " + kv.Value);
+                    }
+                }
                 return;
             default:
                 Console.WriteLine("! unknown command " + a[0]);
@@ -83,7 +103,9 @@ public static class Program
     {
         GameObject go = Engine.Find(path);
         if (go == null)
+        {
             throw new ArgumentException("no active object at " + path);
+        }
         return go;
     }
 
@@ -95,24 +117,38 @@ public static class Program
     static void Show(Transform t, int depth)
     {
         if (!t.gameObject.activeSelf)
+        {
             return;
+        }
         string text = new string(' ', depth * 2) + t.name;
         UILabel label = t.GetComponent<UILabel>();
         if (label != null)
+        {
             text += " \"" + label.text + "\"" + (label.enabled ? "" : " (off)");
+        }
         UISprite sprite = t.GetComponent<UISprite>();
         if (sprite != null)
+        {
             text += " [" + sprite.spriteName + "]" + (sprite.enabled && sprite.alpha > 0 ? "" : " (off)");
+        }
         Renderer renderer = t.GetComponent<Renderer>();
         if (renderer != null && !renderer.enabled)
+        {
             text += " (off)";
+        }
         AudioSource audio = t.GetComponent<AudioSource>();
         if (audio != null)
+        {
             text += audio.isPlaying ? " (playing)" : " (not playing)";
+        }
         if (t.localPosition.z != 0)
+        {
             text += " z " + t.localPosition.z.ToString(CultureInfo.InvariantCulture);
+        }
         Console.WriteLine(text);
         for (int i = 0; i < t.childCount; i++)
+        {
             Show(t.GetChild(i), depth + 1);
+        }
     }
 }

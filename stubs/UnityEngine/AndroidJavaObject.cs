@@ -7,14 +7,20 @@ namespace UnityEngine
     {
         string className;
 
-        public AndroidJavaObject(string className) { this.className = className; }
+        public AndroidJavaObject(string className)
+        {
+            this.className = className;
+        }
 
         public void Call(string methodName, params object[] args)
         {
             Console.WriteLine("[Android] " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
         }
 
-        public T GetStatic<T>(string fieldName) { return (T)(object)new AndroidJavaObject(className + "." + fieldName); }
+        public T GetStatic<T>(string fieldName)
+        {
+            return (T)(object)new AndroidJavaObject(className + "." + fieldName);
+        }
 
         public void Dispose()
         {

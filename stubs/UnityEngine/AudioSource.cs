@@ -7,7 +7,10 @@ namespace UnityEngine
 
         public bool isPlaying
         {
-            get { return playing; }
+            get
+            {
+                return playing;
+            }
         }
 
         public void Play()

@@ -7,7 +7,10 @@ namespace UnityEngine
 
         public bool enabled
         {
-            get { return m_Enabled; }
+            get
+            {
+                return m_Enabled;
+            }
             set
             {
                 m_Enabled = value;

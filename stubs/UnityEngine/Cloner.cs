@@ -14,13 +14,19 @@ namespace UnityEngine
         internal static List<FieldInfo> Fields(Type type)
         {
             List<FieldInfo> list;
-            if (cache.TryGetValue(type, out list)) return list;
+            if (cache.TryGetValue(type, out list))
+            {
+                return list;
+            }
             list = new List<FieldInfo>();
             for (Type t = type; t != null; t = t.BaseType)
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && Kept(f.FieldType)) list.Add(f);
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && Kept(f.FieldType))
+                    {
+                        list.Add(f);
+                    }
                 }
             }
             return cache[type] = list;
@@ -29,9 +35,18 @@ namespace UnityEngine
         // Whether Unity would serialize a field of this type.
         internal static bool Kept(Type t)
         {
-            if (t.IsArray) return Kept(t.GetElementType());
-            if (t.IsGenericType) return t.GetGenericTypeDefinition() == typeof(List<>) && Kept(t.GetGenericArguments()[0]);
-            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsArray)
+            {
+                return Kept(t.GetElementType());
+            }
+            if (t.IsGenericType)
+            {
+                return t.GetGenericTypeDefinition() == typeof(List<>) && Kept(t.GetGenericArguments()[0]);
+            }
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t))
+            {
+                return true;
+            }
             return t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly;
         }
 
@@ -60,8 +75,14 @@ namespace UnityEngine
             foreach (KeyValuePair<object, object> kv in map)
             {
                 GameObject g = kv.Value as GameObject;
-                if (kv.Key is Component) Copy(kv.Key, kv.Value, map);
-                if (g == null) continue;
+                if (kv.Key is Component)
+                {
+                    Copy(kv.Key, kv.Value, map);
+                }
+                if (g == null)
+                {
+                    continue;
+                }
                 g.inScene = true;
                 Engine.objects.Add(g);
             }
@@ -78,32 +99,59 @@ namespace UnityEngine
             map[src.transform] = go.transform;
             foreach (Component c in src.components)
             {
-                if (!(c is Transform)) map[c] = Create(c.GetType(), go);
+                if (!(c is Transform))
+                {
+                    map[c] = Create(c.GetType(), go);
+                }
             }
-            if (parent != null) go.transform.SetParent(parent, false);
-            foreach (Transform t in src.transform) Build(t.gameObject, go.transform, map);
+            if (parent != null)
+            {
+                go.transform.SetParent(parent, false);
+            }
+            foreach (Transform t in src.transform)
+            {
+                Build(t.gameObject, go.transform, map);
+            }
             return go;
         }
 
         static void Copy(object src, object dst, Dictionary<object, object> map)
         {
-            foreach (FieldInfo f in Fields(src.GetType())) f.SetValue(dst, Value(f.GetValue(src), f.FieldType, map));
+            foreach (FieldInfo f in Fields(src.GetType()))
+            {
+                f.SetValue(dst, Value(f.GetValue(src), f.FieldType, map));
+            }
         }
 
         static object Value(object v, Type type, Dictionary<object, object> map)
         {
             object m;
-            if (v == null || v is string || type.IsValueType) return v;
-            if (v is Object) return map.TryGetValue(v, out m) ? m : v;
+            if (v == null || v is string || type.IsValueType)
+            {
+                return v;
+            }
+            if (v is Object)
+            {
+                return map.TryGetValue(v, out m) ? m : v;
+            }
             if (type.IsArray)
             {
                 Array a = (Array)v, b = Array.CreateInstance(type.GetElementType(), a.Length);
-                for (int i = 0; i < a.Length; i++) b.SetValue(Value(a.GetValue(i), type.GetElementType(), map), i);
+                for (int i = 0; i < a.Length; i++)
+                {
+                    b.SetValue(Value(a.GetValue(i), type.GetElementType(), map), i);
+                }
                 return b;
             }
             object n = Activator.CreateInstance(v.GetType(), true);
-            if (!(v is IList)) Copy(v, n, map);
-            foreach (object e in v as IList ?? new object[0]) ((IList)n).Add(Value(e, type.GetGenericArguments()[0], map));
+            if (!(v is IList))
+            {
+                Copy(v, n, map);
+            }
+            foreach (object e in v as IList ?? new object[0])
+            {
+                ((IList)n).Add(Value(e, type.GetGenericArguments()[0], map));
+            }
             return n;
         }
     }

@@ -4,6 +4,8 @@ namespace UnityEngine
     [System.AttributeUsage(System.AttributeTargets.Method)]
     public sealed class ContextMenu : System.Attribute
     {
-        public ContextMenu(string name) { }
+        public ContextMenu(string name)
+        {
+        }
     }
 }

@@ -21,7 +21,10 @@ namespace UnityEngine
 
         internal bool Ready(bool atEndOfFrame)
         {
-            if (done || endOfFrame != atEndOfFrame || wait is Coroutine && !((Coroutine)wait).done || wait is WWW && !((WWW)wait).isDone) return false;
+            if (done || endOfFrame != atEndOfFrame || wait is Coroutine && !((Coroutine)wait).done || wait is WWW && !((WWW)wait).isDone)
+            {
+                return false;
+            }
             return Time.frameCount > frame && Time.time >= until;
         }
 
@@ -43,7 +46,10 @@ namespace UnityEngine
                 }
                 if (!more)
                 {
-                    if (stack.Count > 0) stack.RemoveAt(stack.Count - 1);
+                    if (stack.Count > 0)
+                    {
+                        stack.RemoveAt(stack.Count - 1);
+                    }
                     done = stack.Count == 0;
                     continue;
                 }

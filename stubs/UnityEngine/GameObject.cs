@@ -19,21 +19,79 @@ namespace UnityEngine
             this.name = name;
             AddComponent(typeof(Transform));
             inScene = scene;
-            if (scene) Engine.objects.Add(this);
+            if (scene)
+            {
+                Engine.objects.Add(this);
+            }
         }
 
-        public Transform transform { get { return (Transform)components[0]; } }
-        public GameObject gameObject { get { return this; } }
-        public bool activeSelf { get { return self; } }
-        public bool activeInHierarchy { get { return self && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
-        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+        public Transform transform
+        {
+            get
+            {
+                return (Transform)components[0];
+            }
+        }
+        public GameObject gameObject
+        {
+            get
+            {
+                return this;
+            }
+        }
+        public bool activeSelf
+        {
+            get
+            {
+                return self;
+            }
+        }
+        public bool activeInHierarchy
+        {
+            get
+            {
+                return self && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+            }
+        }
+        public bool active
+        {
+            get
+            {
+                return activeInHierarchy;
+            }
+            set
+            {
+                SetActive(value);
+            }
+        }
+        public Renderer renderer
+        {
+            get
+            {
+                return GetComponent<Renderer>();
+            }
+        }
+        public Collider collider
+        {
+            get
+            {
+                return GetComponent<Collider>();
+            }
+        }
+        public Rigidbody rigidbody
+        {
+            get
+            {
+                return GetComponent<Rigidbody>();
+            }
+        }
 
         public void SetActive(bool value)
         {
-            if (self == value) return;
+            if (self == value)
+            {
+                return;
+            }
             self = value;
             Engine.Activate(this, null);
         }
@@ -45,7 +103,10 @@ namespace UnityEngine
             {
                 foreach (Type need in r.types)
                 {
-                    if (GetComponent(need) == null) AddComponent(need);
+                    if (GetComponent(need) == null)
+                    {
+                        AddComponent(need);
+                    }
                 }
             }
             Component c = Cloner.Create(type, this);
@@ -53,15 +114,30 @@ namespace UnityEngine
             return c;
         }
 
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+        public T AddComponent<T>() where T : Component
+        {
+            return (T)AddComponent(typeof(T));
+        }
 
-        public Component GetComponent(Type type) { return components.Find(c => type.IsInstanceOfType(c) && !c.destroyed); }
+        public Component GetComponent(Type type)
+        {
+            return components.Find(c => type.IsInstanceOfType(c) && !c.destroyed);
+        }
 
-        public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
+        public T GetComponent<T>() where T : Component
+        {
+            return (T)GetComponent(typeof(T));
+        }
 
-        public Component[] GetComponents(Type type) { return components.FindAll(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
+        public Component[] GetComponents(Type type)
+        {
+            return components.FindAll(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray();
+        }
 
-        public T[] GetComponents<T>() where T : Component { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)c); }
+        public T[] GetComponents<T>() where T : Component
+        {
+            return Array.ConvertAll(GetComponents(typeof(T)), c => (T)c);
+        }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
         {
@@ -69,7 +145,10 @@ namespace UnityEngine
             if (includeInactive || activeInHierarchy)
             {
                 list.AddRange(GetComponents<T>());
-                foreach (Transform t in transform) list.AddRange(t.gameObject.GetComponentsInChildren<T>(includeInactive));
+                foreach (Transform t in transform)
+                {
+                    list.AddRange(t.gameObject.GetComponentsInChildren<T>(includeInactive));
+                }
             }
             return list.ToArray();
         }
@@ -80,9 +159,15 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : null;
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName)
+        {
+            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+        }
 
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, object value)
+        {
+            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+        }
 
         // Calls the method (public or not) on every component of an active object.
         public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -96,7 +181,10 @@ namespace UnityEngine
                     Engine.Invoke(c, methodName, value);
                 }
             }
-            if (!got && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            if (!got && options == SendMessageOptions.RequireReceiver)
+            {
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            }
         }
 
         // An active object by name, or by path from a root when the name has a '/'.
@@ -105,9 +193,18 @@ namespace UnityEngine
             foreach (GameObject go in Engine.objects)
             {
                 Transform t = go.transform;
-                if (name.Contains("/")) t = t.parent == null && name.StartsWith(go.name + "/") ? t.Find(name.Substring(go.name.Length + 1)) : null;
-                else if (go.name != name) t = null;
-                if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                if (name.Contains("/"))
+                {
+                    t = t.parent == null && name.StartsWith(go.name + "/") ? t.Find(name.Substring(go.name.Length + 1)) : null;
+                }
+                else if (go.name != name)
+                {
+                    t = null;
+                }
+                if (t != null && t.gameObject.activeInHierarchy)
+                {
+                    return t.gameObject;
+                }
             }
             return null;
         }

@@ -17,7 +17,10 @@ namespace UnityEngine
         // Unity writes public and [SerializeField] fields, never properties.
         static void OnlyFields(JsonTypeInfo info)
         {
-            if (info.Kind != JsonTypeInfoKind.Object || info.Type.Namespace != null && info.Type.Namespace.StartsWith("System")) return;
+            if (info.Kind != JsonTypeInfoKind.Object || info.Type.Namespace != null && info.Type.Namespace.StartsWith("System"))
+            {
+                return;
+            }
             info.Properties.Clear();
             foreach (FieldInfo f in Cloner.Fields(info.Type))
             {
@@ -31,7 +34,10 @@ namespace UnityEngine
 
         public static string ToJson(object obj)
         {
-            if (obj == null) return "";
+            if (obj == null)
+            {
+                return "";
+            }
             return JsonSerializer.Serialize(obj, obj.GetType(), options);
         }
 
@@ -50,7 +56,10 @@ namespace UnityEngine
                 foreach (FieldInfo f in Cloner.Fields(objectToOverwrite.GetType()))
                 {
                     JsonElement e;
-                    if (doc.RootElement.TryGetProperty(f.Name, out e)) f.SetValue(objectToOverwrite, e.Deserialize(f.FieldType, options));
+                    if (doc.RootElement.TryGetProperty(f.Name, out e))
+                    {
+                        f.SetValue(objectToOverwrite, e.Deserialize(f.FieldType, options));
+                    }
                 }
             }
         }

@@ -7,7 +7,10 @@ namespace UnityEngine
     {
         internal bool awoken, started, onState;
 
-        public static void print(object message) { Debug.Log(message); }
+        public static void print(object message)
+        {
+            Debug.Log(message);
+        }
 
         // Runs to the first yield at once; an inactive object starts none.
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -18,7 +21,10 @@ namespace UnityEngine
                 Engine.coroutines.Add(co);
                 co.Advance();
             }
-            else Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+            else
+            {
+                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+            }
             return co;
         }
 
@@ -26,7 +32,10 @@ namespace UnityEngine
         {
             foreach (Coroutine co in Engine.coroutines)
             {
-                if (co.owner == this) co.done = true;
+                if (co.owner == this)
+                {
+                    co.done = true;
+                }
             }
         }
 
@@ -35,10 +44,19 @@ namespace UnityEngine
             Engine.timers.Add(new Engine.Timer { owner = this, method = methodName, at = Time.time + time });
         }
 
-        public bool IsInvoking(string methodName) { return Engine.timers.Exists(t => t.owner == this && t.method == methodName); }
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.timers.Exists(t => t.owner == this && t.method == methodName);
+        }
 
-        public void CancelInvoke() { CancelInvoke(null); }
+        public void CancelInvoke()
+        {
+            CancelInvoke(null);
+        }
 
-        public void CancelInvoke(string methodName) { Engine.timers.RemoveAll(t => t.owner == this && (methodName == null || t.method == methodName)); }
+        public void CancelInvoke(string methodName)
+        {
+            Engine.timers.RemoveAll(t => t.owner == this && (methodName == null || t.method == methodName));
+        }
     }
 }

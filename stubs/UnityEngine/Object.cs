@@ -9,7 +9,17 @@ namespace UnityEngine
         internal bool destroyed;
         string objName;
 
-        public virtual string name { get { return objName; } set { objName = value; } }
+        public virtual string name
+        {
+            get
+            {
+                return objName;
+            }
+            set
+            {
+                objName = value;
+            }
+        }
 
         public static bool operator ==(Object a, Object b)
         {
@@ -17,19 +27,37 @@ namespace UnityEngine
             return da || db ? da && db : ReferenceEquals(a, b);
         }
 
-        public static bool operator !=(Object a, Object b) { return !(a == b); }
+        public static bool operator !=(Object a, Object b)
+        {
+            return !(a == b);
+        }
 
-        public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
+        public static implicit operator bool(Object o)
+        {
+            return !ReferenceEquals(o, null) && !o.destroyed;
+        }
 
-        public override bool Equals(object o) { return ReferenceEquals(this, o) || o == null && destroyed; }
+        public override bool Equals(object o)
+        {
+            return ReferenceEquals(this, o) || o == null && destroyed;
+        }
 
-        public override int GetHashCode() { return base.GetHashCode(); }
+        public override int GetHashCode()
+        {
+            return base.GetHashCode();
+        }
 
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
+        public static void Destroy(Object obj)
+        {
+            Destroy(obj, 0f);
+        }
 
         public static void Destroy(Object obj, float t)
         {
-            if (obj) Engine.doomed.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+            if (obj)
+            {
+                Engine.doomed.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+            }
         }
 
         public static void DontDestroyOnLoad(Object obj)
@@ -38,7 +66,10 @@ namespace UnityEngine
             go.transform.root.gameObject.keep = true;
         }
 
-        public static Object Instantiate(Object original) { return Cloner.Instantiate((GameObject)original); }
+        public static Object Instantiate(Object original)
+        {
+            return Cloner.Instantiate((GameObject)original);
+        }
 
         public static Object FindObjectOfType(Type type)
         {
@@ -46,7 +77,10 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : null;
         }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            return (T)FindObjectOfType(typeof(T));
+        }
 
         // Components (or GameObjects) of active objects in the scene.
         public static Object[] FindObjectsOfType(Type type)
@@ -54,15 +88,27 @@ namespace UnityEngine
             List<Object> list = new List<Object>();
             foreach (GameObject go in Engine.objects)
             {
-                if (!go.activeInHierarchy) continue;
-                if (type.IsInstanceOfType(go)) list.Add(go);
+                if (!go.activeInHierarchy)
+                {
+                    continue;
+                }
+                if (type.IsInstanceOfType(go))
+                {
+                    list.Add(go);
+                }
                 list.AddRange(go.GetComponents(type));
             }
             return list.ToArray();
         }
 
-        public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
+        }
 
-        public override string ToString() { return name + " (" + GetType().Name + ")"; }
+        public override string ToString()
+        {
+            return name + " (" + GetType().Name + ")";
+        }
     }
 }

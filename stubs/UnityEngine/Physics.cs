@@ -14,10 +14,16 @@ namespace UnityEngine
             foreach (GameObject go in Engine.objects.ToArray())
             {
                 Rigidbody r = go.rigidbody;
-                if (!go.activeInHierarchy) continue;
+                if (!go.activeInHierarchy)
+                {
+                    continue;
+                }
                 if (r != null && !r.isKinematic)
                 {
-                    if (r.useGravity) r.velocity += gravity * dt;
+                    if (r.useGravity)
+                    {
+                        r.velocity += gravity * dt;
+                    }
                     go.transform.position += r.velocity * dt;
                 }
                 cols.AddRange(System.Array.FindAll(go.GetComponents<Collider>(), c => c.enabled));
@@ -30,8 +36,14 @@ namespace UnityEngine
                 {
                     Collider x = cols[i], y = cols[j];
                     long key = ((long)x.GetHashCode() << 32) ^ (uint)y.GetHashCode();
-                    if (x.gameObject == y.gameObject || !b[i].Intersects(b[j]) || x.attachedRigidbody != null && x.attachedRigidbody == y.attachedRigidbody) continue;
-                    if (!now.Add(key) || touching.Contains(key)) continue;
+                    if (x.gameObject == y.gameObject || !b[i].Intersects(b[j]) || x.attachedRigidbody != null && x.attachedRigidbody == y.attachedRigidbody)
+                    {
+                        continue;
+                    }
+                    if (!now.Add(key) || touching.Contains(key))
+                    {
+                        continue;
+                    }
                     x.gameObject.SendMessage("OnTriggerEnter", y, SendMessageOptions.DontRequireReceiver);
                     y.gameObject.SendMessage("OnTriggerEnter", x, SendMessageOptions.DontRequireReceiver);
                 }

@@ -10,14 +10,23 @@ namespace UnityEngine
         static Dictionary<string, JsonElement> data;
         static string loadedFrom;
 
-        static string FilePath { get { return Path.Combine(Application.persistentDataPath, "prefs.json"); } }
+        static string FilePath
+        {
+            get
+            {
+                return Path.Combine(Application.persistentDataPath, "prefs.json");
+            }
+        }
 
         // Read again whenever persistentDataPath changes.
         static Dictionary<string, JsonElement> Data
         {
             get
             {
-                if (data != null && loadedFrom == FilePath) return data;
+                if (data != null && loadedFrom == FilePath)
+                {
+                    return data;
+                }
                 loadedFrom = FilePath;
                 return data = File.Exists(loadedFrom) ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(loadedFrom)) : new Dictionary<string, JsonElement>();
             }
@@ -33,7 +42,10 @@ namespace UnityEngine
             return HasKey(key) && Data[key].ValueKind == JsonValueKind.String ? Data[key].GetString() : "";
         }
 
-        public static bool HasKey(string key) { return Data.ContainsKey(key); }
+        public static bool HasKey(string key)
+        {
+            return Data.ContainsKey(key);
+        }
 
         // Writes the changes to the file, as Unity's PlayerPrefs.Save does.
         public static void Save()
@@ -42,6 +54,9 @@ namespace UnityEngine
             File.WriteAllText(FilePath, JsonSerializer.Serialize(Data, new JsonSerializerOptions { WriteIndented = true }));
         }
 
-        internal static void Forget() { data = null; }
+        internal static void Forget()
+        {
+            data = null;
+        }
     }
 }

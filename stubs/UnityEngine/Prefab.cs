@@ -18,14 +18,23 @@ namespace UnityEngine
             foreach (string raw in File.ReadAllLines(file))
             {
                 string text = raw.Trim();
-                if (text.Length == 0 || text.StartsWith("#")) continue;
+                if (text.Length == 0 || text.StartsWith("#"))
+                {
+                    continue;
+                }
                 depths.Add((raw.Length - raw.TrimStart().Length) / 2);
                 lines.Add(text.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries));
             }
             sets.Clear();
             Build(lines, depths, 0, lines.Count, null, roots);
-            foreach (KeyValuePair<GameObject, string> kv in sets) Set(kv.Key, kv.Value);
-            foreach (GameObject go in roots) Wire(go);
+            foreach (KeyValuePair<GameObject, string> kv in sets)
+            {
+                Set(kv.Key, kv.Value);
+            }
+            foreach (GameObject go in roots)
+            {
+                Wire(go);
+            }
             return roots;
         }
 
@@ -34,9 +43,15 @@ namespace UnityEngine
         {
             for (int i = from; i < to; i++)
             {
-                if (depths[i] != depths[from]) continue;
+                if (depths[i] != depths[from])
+                {
+                    continue;
+                }
                 int end = i + 1;
-                while (end < to && depths[end] > depths[i]) end++;
+                while (end < to && depths[end] > depths[i])
+                {
+                    end++;
+                }
                 string[] p = lines[i];
                 bool many = p[p.Length - 1].StartsWith("*");
                 for (int k = 0; k < (many ? int.Parse(p[p.Length - 1].Substring(1)) : 1); k++)
@@ -55,10 +70,19 @@ namespace UnityEngine
                             continue;
                         }
                         Type t = Engine.FindType(p[c]);
-                        if (go.GetComponent(t) == null) go.AddComponent(t);
+                        if (go.GetComponent(t) == null)
+                        {
+                            go.AddComponent(t);
+                        }
                     }
-                    if (parent != null) go.transform.SetParent(parent, false);
-                    else roots.Add(go);
+                    if (parent != null)
+                    {
+                        go.transform.SetParent(parent, false);
+                    }
+                    else
+                    {
+                        roots.Add(go);
+                    }
                     Build(lines, depths, i + 1, end, go.transform, roots);
                 }
             }
@@ -72,15 +96,27 @@ namespace UnityEngine
         {
             string name = part.Substring(0, part.IndexOf('=')), value = part.Substring(part.IndexOf('=') + 1);
             Transform top = go.transform;
-            while (top.parent != null) top = top.parent;
+            while (top.parent != null)
+            {
+                top = top.parent;
+            }
             foreach (Component c in go.components)
             {
                 foreach (FieldInfo f in Cloner.Fields(c.GetType()))
                 {
-                    if (f.Name != name) continue;
+                    if (f.Name != name)
+                    {
+                        continue;
+                    }
                     Type t = f.FieldType;
-                    if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)) f.SetValue(c, Take(Named(top.gameObject, value), t));
-                    else f.SetValue(c, t.IsEnum ? Enum.Parse(t, value) : Convert.ChangeType(value, t, System.Globalization.CultureInfo.InvariantCulture));
+                    if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
+                    {
+                        f.SetValue(c, Take(Named(top.gameObject, value), t));
+                    }
+                    else
+                    {
+                        f.SetValue(c, t.IsEnum ? Enum.Parse(t, value) : Convert.ChangeType(value, t, System.Globalization.CultureInfo.InvariantCulture));
+                    }
                     return;
                 }
             }
@@ -99,7 +135,10 @@ namespace UnityEngine
             List<GameObject> queue = new List<GameObject> { root };
             for (int i = 0; i < queue.Count; i++)
             {
-                foreach (Transform t in queue[i].transform) queue.Add(t.gameObject);
+                foreach (Transform t in queue[i].transform)
+                {
+                    queue.Add(t.gameObject);
+                }
             }
             for (int i = 0; i < queue.Count; i++)
             {
@@ -107,7 +146,10 @@ namespace UnityEngine
                 {
                     foreach (FieldInfo f in Cloner.Fields(c.GetType()))
                     {
-                        if (f.GetValue(c) == null && !f.IsDefined(typeof(HideInInspector), true)) Fill(c, f, queue);
+                        if (f.GetValue(c) == null && !f.IsDefined(typeof(HideInInspector), true))
+                        {
+                            Fill(c, f, queue);
+                        }
                     }
                 }
             }
@@ -129,15 +171,24 @@ namespace UnityEngine
             if (!many)
             {
                 GameObject g = Named(go, f.Name) ?? (make ? Make(go, f.Name, queue) : null);
-                if (g != null) f.SetValue(c, Take(g, t));
+                if (g != null)
+                {
+                    f.SetValue(c, Take(g, t));
+                }
                 return;
             }
             IList items = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(e));
-            for (GameObject g = Named(go, f.Name + 0); g != null; g = Named(go, f.Name + items.Count)) items.Add(Take(g, e));
+            for (GameObject g = Named(go, f.Name + 0); g != null; g = Named(go, f.Name + items.Count))
+            {
+                items.Add(Take(g, e));
+            }
             if (items.Count == 0)
             {
                 GameObject g = Named(go, f.Name) ?? (make ? Make(go, f.Name + 0, queue) : null);
-                if (g != null) items.Add(Take(g, e));
+                if (g != null)
+                {
+                    items.Add(Take(g, e));
+                }
             }
             Array a = Array.CreateInstance(e, items.Count);
             items.CopyTo(a, 0);
@@ -150,7 +201,10 @@ namespace UnityEngine
             List<Transform> queue = new List<Transform> { go.transform };
             for (int i = 0; i < queue.Count; i++)
             {
-                if (queue[i].name == name) return queue[i].gameObject;
+                if (queue[i].name == name)
+                {
+                    return queue[i].gameObject;
+                }
                 queue.AddRange(queue[i].children);
             }
             return null;

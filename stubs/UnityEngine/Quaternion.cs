@@ -16,7 +16,13 @@ namespace UnityEngine
             this.w = w;
         }
 
-        public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
+        public static Quaternion identity
+        {
+            get
+            {
+                return new Quaternion(0f, 0f, 0f, 1f);
+            }
+        }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
         {
@@ -24,7 +30,10 @@ namespace UnityEngine
                 a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x, a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
         }
 
-        public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
+        public static Quaternion Euler(Vector3 e)
+        {
+            return Euler(e.x, e.y, e.z);
+        }
 
         public static Quaternion Euler(float x, float y, float z)
         {
@@ -37,12 +46,18 @@ namespace UnityEngine
             get
             {
                 float m12 = 2f * (y * z - w * x), ex = (float)Math.Asin(Mathf.Clamp(-m12, -1f, 1f));
-                if (Math.Abs(m12) > 0.99999f) return Wrap(ex, Mathf.Atan2(2f * (w * y - x * z), 1f - 2f * (y * y + z * z)), 0f);
+                if (Math.Abs(m12) > 0.99999f)
+                {
+                    return Wrap(ex, Mathf.Atan2(2f * (w * y - x * z), 1f - 2f * (y * y + z * z)), 0f);
+                }
                 return Wrap(ex, Mathf.Atan2(2f * (x * z + w * y), 1f - 2f * (x * x + y * y)), Mathf.Atan2(2f * (x * y + w * z), 1f - 2f * (x * x + z * z)));
             }
         }
 
-        static Vector3 Wrap(float x, float y, float z) { return new Vector3(Deg(x), Deg(y), Deg(z)); }
+        static Vector3 Wrap(float x, float y, float z)
+        {
+            return new Vector3(Deg(x), Deg(y), Deg(z));
+        }
 
         static float Deg(float a)
         {

@@ -5,6 +5,9 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random();
 
-        public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+        public static int Range(int min, int max)
+        {
+            return max <= min ? min : rng.Next(min, max);
+        }
     }
 }

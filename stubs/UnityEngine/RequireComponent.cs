@@ -8,6 +8,9 @@ namespace UnityEngine
     {
         internal Type[] types;
 
-        public RequireComponent(Type t) { types = new Type[] { t }; }
+        public RequireComponent(Type t)
+        {
+            types = new Type[] { t };
+        }
     }
 }

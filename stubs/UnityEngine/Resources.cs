@@ -9,16 +9,25 @@ namespace UnityEngine
     {
         static Dictionary<string, List<GameObject>> prefabs = new Dictionary<string, List<GameObject>>();
 
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static Object Load(string path)
+        {
+            return Load(path, typeof(Object));
+        }
 
         public static Object Load(string path, Type type)
         {
             string file = Path.Combine(Engine.ResourcesRoot, path);
-            if (type.IsAssignableFrom(typeof(GameObject)) && File.Exists(file + ".prefab")) return Roots(path)[0];
+            if (type.IsAssignableFrom(typeof(GameObject)) && File.Exists(file + ".prefab"))
+            {
+                return Roots(path)[0];
+            }
             string[] found = Directory.Exists(Path.GetDirectoryName(file)) ? Directory.GetFiles(Path.GetDirectoryName(file), Path.GetFileName(file) + ".*") : new string[0];
             foreach (string f in found)
             {
-                if (type.IsAssignableFrom(typeof(TextAsset)) && !f.EndsWith(".prefab") && Path.GetFileNameWithoutExtension(f) == Path.GetFileName(file)) return ((TextAsset)Blank(typeof(TextAsset), path)).Read(f);
+                if (type.IsAssignableFrom(typeof(TextAsset)) && !f.EndsWith(".prefab") && Path.GetFileNameWithoutExtension(f) == Path.GetFileName(file))
+                {
+                    return ((TextAsset)Blank(typeof(TextAsset), path)).Read(f);
+                }
             }
             return null;
         }
@@ -35,7 +44,10 @@ namespace UnityEngine
         {
             List<GameObject> roots;
             string file = Path.Combine(Engine.ResourcesRoot, path + ".prefab");
-            if (!prefabs.TryGetValue(path, out roots)) prefabs[path] = roots = File.Exists(file) ? Prefab.Load(file) : null;
+            if (!prefabs.TryGetValue(path, out roots))
+            {
+                prefabs[path] = roots = File.Exists(file) ? Prefab.Load(file) : null;
+            }
             return roots;
         }
 
@@ -43,6 +55,9 @@ namespace UnityEngine
         {
         }
 
-        internal static void Forget() { prefabs.Clear(); }
+        internal static void Forget()
+        {
+            prefabs.Clear();
+        }
     }
 }

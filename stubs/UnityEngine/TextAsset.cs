@@ -5,7 +5,13 @@ namespace UnityEngine
     {
         byte[] data = new byte[0];
 
-        public string text { get { return new System.Text.UTF8Encoding(false).GetString(data).TrimStart('\uFEFF'); } }
+        public string text
+        {
+            get
+            {
+                return new System.Text.UTF8Encoding(false).GetString(data).TrimStart('\uFEFF');
+            }
+        }
 
         internal TextAsset Read(string file)
         {

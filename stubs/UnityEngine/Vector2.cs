@@ -14,6 +14,9 @@ namespace UnityEngine
             this.y = y;
         }
 
-        public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
+        public static implicit operator Vector2(Vector3 v)
+        {
+            return new Vector2(v.x, v.y);
+        }
     }
 }

@@ -10,21 +10,63 @@ namespace UnityEngine
         string err;
         int frame = Time.frameCount;
 
-        public string url { get; private set; }
-        public bool isDone { get { return Time.frameCount > frame; } }
-        public string error { get { return isDone ? err : null; } }
-        public byte[] bytes { get { return isDone ? data : new byte[0]; } }
-        public string text { get { return new System.Text.UTF8Encoding(false).GetString(bytes).TrimStart('\uFEFF'); } }
-        public AssetBundle assetBundle { get { return isDone && err == null ? new AssetBundle { name = url } : null; } }
+        public string url
+        {
+            get; private set;
+        }
+        public bool isDone
+        {
+            get
+            {
+                return Time.frameCount > frame;
+            }
+        }
+        public string error
+        {
+            get
+            {
+                return isDone ? err : null;
+            }
+        }
+        public byte[] bytes
+        {
+            get
+            {
+                return isDone ? data : new byte[0];
+            }
+        }
+        public string text
+        {
+            get
+            {
+                return new System.Text.UTF8Encoding(false).GetString(bytes).TrimStart('\uFEFF');
+            }
+        }
+        public AssetBundle assetBundle
+        {
+            get
+            {
+                return isDone && err == null ? new AssetBundle { name = url } : null;
+            }
+        }
 
         // Done after the next frame; a missing file answers like a 404.
         public WWW(string url)
         {
             string path = url.StartsWith("file://") ? url.Substring(7) : url;
             this.url = url;
-            if (url.StartsWith("http://") || url.StartsWith("https://")) path = Path.Combine(Root, url.Substring(url.IndexOf("//") + 2).Split('?')[0]);
-            if (File.Exists(path)) data = File.ReadAllBytes(path);
-            else err = "404 Not Found";
+            if (url.StartsWith("http://") || url.StartsWith("https://"))
+            {
+                path = Path.Combine(Root, url.Substring(url.IndexOf("//") + 2).Split('?')[0]);
+            }
+            if (File.Exists(path))
+            {
+                data = File.ReadAllBytes(path);
+            }
+            else
+            {
+                err = "404 Not Found";
+            }
         }
 
         // An answer with the given text and error, as a server stand-in gives it.
@@ -47,7 +89,10 @@ namespace UnityEngine
                 {
                     for (DirectoryInfo d = new DirectoryInfo(start); string.IsNullOrEmpty(root) && d != null; d = d.Parent)
                     {
-                        if (Directory.Exists(Path.Combine(d.FullName, "stubs", "www"))) root = Path.Combine(d.FullName, "stubs", "www");
+                        if (Directory.Exists(Path.Combine(d.FullName, "stubs", "www")))
+                        {
+                            root = Path.Combine(d.FullName, "stubs", "www");
+                        }
                     }
                 }
                 return string.IsNullOrEmpty(root) ? Path.GetFullPath(Path.Combine("stubs", "www")) : root;

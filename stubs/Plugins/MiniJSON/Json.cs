@@ -13,7 +13,10 @@ namespace MiniJSON
         // Returns null for text that is no JSON, as MiniJSON does.
         public static object Deserialize(string json)
         {
-            if (json == null) return null;
+            if (json == null)
+            {
+                return null;
+            }
             try
             {
                 using (JsonDocument doc = JsonDocument.Parse(json))
@@ -54,7 +57,10 @@ namespace MiniJSON
                     return e.GetString();
                 case JsonValueKind.Number:
                     long l;
-                    if (e.TryGetInt64(out l)) return l;
+                    if (e.TryGetInt64(out l))
+                    {
+                        return l;
+                    }
                     return e.GetDouble();
                 case JsonValueKind.True:
                     return true;

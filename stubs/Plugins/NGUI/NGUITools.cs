@@ -20,7 +20,10 @@ public static class NGUITools
 
     public static T FindInParents<T>(GameObject go) where T : Component
     {
-        if (go == null) return null;
+        if (go == null)
+        {
+            return null;
+        }
         T comp = go.GetComponent<T>();
         Transform t = go.transform.parent;
         while (t != null && comp == null)

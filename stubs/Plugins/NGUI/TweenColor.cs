@@ -12,11 +12,17 @@ public class TweenColor : UITweener
     void Awake()
     {
         mWidget = GetComponent<UIWidget>();
-        if (mWidget != null) from = to = mWidget.color;
+        if (mWidget != null)
+        {
+            from = to = mWidget.color;
+        }
     }
 
     protected override void OnUpdate(float factor, bool isFinished)
     {
-        if (mWidget != null) mWidget.color = from * (1f - factor) + to * factor;
+        if (mWidget != null)
+        {
+            mWidget.color = from * (1f - factor) + to * factor;
+        }
     }
 }

@@ -21,7 +21,10 @@ public class UICamera : MonoBehaviour
 
     public static void SimulateClick(GameObject go)
     {
-        if (!Reach(go)) return;
+        if (!Reach(go))
+        {
+            return;
+        }
         Engine.InFrame(() =>
         {
             Notify(go, "OnPress", true);
@@ -32,12 +35,18 @@ public class UICamera : MonoBehaviour
 
     public static void SimulatePress(GameObject go, bool pressed)
     {
-        if (Reach(go)) Engine.InFrame(() => Notify(go, "OnPress", pressed));
+        if (Reach(go))
+        {
+            Engine.InFrame(() => Notify(go, "OnPress", pressed));
+        }
     }
 
     public static void SimulateDrag(GameObject go, Vector2 delta)
     {
-        if (Reach(go)) Engine.InFrame(() => Notify(go, "OnDrag", delta));
+        if (Reach(go))
+        {
+            Engine.InFrame(() => Notify(go, "OnDrag", delta));
+        }
     }
 
     // As NGUI's raycast: an inactive object or a disabled collider takes no touch.
@@ -50,8 +59,14 @@ public class UICamera : MonoBehaviour
             return false;
         }
         UICamera cam = NGUITools.FindInParents<UICamera>(go);
-        if (cam == null) cam = FindObjectOfType<UICamera>();
-        if (cam != null) currentCamera = cam.GetComponent<Camera>();
+        if (cam == null)
+        {
+            cam = FindObjectOfType<UICamera>();
+        }
+        if (cam != null)
+        {
+            currentCamera = cam.GetComponent<Camera>();
+        }
         return true;
     }
 }

@@ -17,23 +17,35 @@ public class UIEventListener : MonoBehaviour
 
     void OnClick()
     {
-        if (onClick != null) onClick(gameObject);
+        if (onClick != null)
+        {
+            onClick(gameObject);
+        }
     }
 
     void OnPress(bool isPressed)
     {
-        if (onPress != null) onPress(gameObject, isPressed);
+        if (onPress != null)
+        {
+            onPress(gameObject, isPressed);
+        }
     }
 
     void OnDrag(Vector2 delta)
     {
-        if (onDrag != null) onDrag(gameObject, delta);
+        if (onDrag != null)
+        {
+            onDrag(gameObject, delta);
+        }
     }
 
     public static UIEventListener Get(GameObject go)
     {
         UIEventListener listener = go.GetComponent<UIEventListener>();
-        if (listener == null) listener = go.AddComponent<UIEventListener>();
+        if (listener == null)
+        {
+            listener = go.AddComponent<UIEventListener>();
+        }
         return listener;
     }
 }

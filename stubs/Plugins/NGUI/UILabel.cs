@@ -8,7 +8,13 @@ public class UILabel : UIWidget
 
     public string text
     {
-        get { return mText; }
-        set { mText = value; }
+        get
+        {
+            return mText;
+        }
+        set
+        {
+            mText = value;
+        }
     }
 }

@@ -8,7 +8,13 @@ public class UIPanel : MonoBehaviour
 
     public Vector4 clipRange
     {
-        get { return mClipRange; }
-        set { mClipRange = value; }
+        get
+        {
+            return mClipRange;
+        }
+        set
+        {
+            mClipRange = value;
+        }
     }
 }

@@ -8,7 +8,13 @@ public class UISlider : MonoBehaviour
 
     public float sliderValue
     {
-        get { return rawValue; }
-        set { rawValue = Mathf.Clamp01(value); }
+        get
+        {
+            return rawValue;
+        }
+        set
+        {
+            rawValue = Mathf.Clamp01(value);
+        }
     }
 }

@@ -8,7 +8,13 @@ public class UISprite : UIWidget
 
     public string spriteName
     {
-        get { return mSpriteName; }
-        set { mSpriteName = value; }
+        get
+        {
+            return mSpriteName;
+        }
+        set
+        {
+            mSpriteName = value;
+        }
     }
 }

@@ -27,10 +27,16 @@ public class UISpriteAnimation : MonoBehaviour
 
     void Update()
     {
-        if (!mActive) return;
+        if (!mActive)
+        {
+            return;
+        }
         mDelta += Time.deltaTime;
         float rate = 1f / 30f;
-        if (mDelta < rate) return;
+        if (mDelta < rate)
+        {
+            return;
+        }
         mDelta -= rate;
         if (++mIndex >= frameCount)
         {

@@ -26,7 +26,10 @@ public abstract class UITweener : MonoBehaviour
 
     float amountPerDelta
     {
-        get { return (duration > 0f ? 1f / duration : 1000f) * mSign; }
+        get
+        {
+            return (duration > 0f ? 1f / duration : 1000f) * mSign;
+        }
     }
 
     protected void OnEnable()
@@ -49,8 +52,14 @@ public abstract class UITweener : MonoBehaviour
         {
             mFactor = Mathf.Clamp01(mFactor);
             Sample(mFactor, true);
-            if (onFinished != null) onFinished(this);
-            if ((mFactor == 1f && mSign > 0f) || (mFactor == 0f && mSign < 0f)) enabled = false;
+            if (onFinished != null)
+            {
+                onFinished(this);
+            }
+            if ((mFactor == 1f && mSign > 0f) || (mFactor == 0f && mSign < 0f))
+            {
+                enabled = false;
+            }
         }
         else
         {
@@ -78,7 +87,10 @@ public abstract class UITweener : MonoBehaviour
 
     static float BounceLogic(float val)
     {
-        if (val < 0.363636f) return 7.5685f * val * val;
+        if (val < 0.363636f)
+        {
+            return 7.5685f * val * val;
+        }
         if (val < 0.727272f)
         {
             val -= 0.545454f;
@@ -112,7 +124,10 @@ public abstract class UITweener : MonoBehaviour
     public static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
         T comp = go.GetComponent<T>();
-        if (comp == null) comp = go.AddComponent<T>();
+        if (comp == null)
+        {
+            comp = go.AddComponent<T>();
+        }
         comp.duration = duration;
         comp.mFactor = 0f;
         comp.mSign = 1f;

@@ -8,14 +8,26 @@ public class UIWidget : MonoBehaviour
 
     public Color color
     {
-        get { return mColor; }
-        set { mColor = value; }
+        get
+        {
+            return mColor;
+        }
+        set
+        {
+            mColor = value;
+        }
     }
 
     public float alpha
     {
-        get { return mColor.a; }
-        set { mColor.a = value; }
+        get
+        {
+            return mColor.a;
+        }
+        set
+        {
+            mColor.a = value;
+        }
     }
 
     public virtual void MakePixelPerfect()

@@ -15,22 +15,34 @@ public class GameServer
     {
         get
         {
-            if (instance == null) instance = new GameServer();
+            if (instance == null)
+            {
+                instance = new GameServer();
+            }
             return instance;
         }
     }
 
     static string FilePath
     {
-        get { return Path.Combine(Application.persistentDataPath, "server.json"); }
+        get
+        {
+            return Path.Combine(Application.persistentDataPath, "server.json");
+        }
     }
 
     // The file's content, missing keys at their defaults (the SDK stand-ins read their settings here).
     public static Dictionary<string, object> Load()
     {
         Dictionary<string, object> data = null;
-        if (File.Exists(FilePath)) data = Json.Deserialize(File.ReadAllText(FilePath)) as Dictionary<string, object>;
-        if (data == null) data = new Dictionary<string, object>();
+        if (File.Exists(FilePath))
+        {
+            data = Json.Deserialize(File.ReadAllText(FilePath)) as Dictionary<string, object>;
+        }
+        if (data == null)
+        {
+            data = new Dictionary<string, object>();
+        }
         Default(data, "online", true);
         Default(data, "registered", false);
         Default(data, "weibo", false);
@@ -42,7 +54,10 @@ public class GameServer
 
     static void Default(Dictionary<string, object> data, string key, object value)
     {
-        if (!data.ContainsKey(key)) data[key] = value;
+        if (!data.ContainsKey(key))
+        {
+            data[key] = value;
+        }
     }
 
     public static void Save(Dictionary<string, object> data)
@@ -68,22 +83,34 @@ public class GameServer
 
     public void deleteOneMessage(string id)
     {
-        Delete(delegate(Dictionary<string, object> m) { return Convert.ToString(m["_id"]) == id; });
+        Delete(delegate (Dictionary<string, object> m)
+        {
+            return Convert.ToString(m["_id"]) == id;
+        });
     }
 
     // Type 1 takes the friend messages (type "1"), type 2 all others.
     public void deleteAllMessage(int type, Action<WWW> cb)
     {
-        Delete(delegate(Dictionary<string, object> m) { return (Convert.ToString(m["type"]) == "1") == (type == 1); });
+        Delete(delegate (Dictionary<string, object> m)
+        {
+            return (Convert.ToString(m["type"]) == "1") == (type == 1);
+        });
         Answer("messages", cb);
     }
 
     void Delete(Predicate<Dictionary<string, object>> match)
     {
         Dictionary<string, object> data = Load();
-        if (!true.Equals(data["online"])) return;
+        if (!true.Equals(data["online"]))
+        {
+            return;
+        }
         List<object> messages = (List<object>)data["messages"];
-        messages.RemoveAll(delegate(object m) { return match((Dictionary<string, object>)m); });
+        messages.RemoveAll(delegate (object m)
+        {
+            return match((Dictionary<string, object>)m);
+        });
         Save(data);
     }
 
@@ -93,6 +120,9 @@ public class GameServer
         Dictionary<string, object> answer = new Dictionary<string, object>();
         answer["data"] = data[list];
         WWW www = true.Equals(data["online"]) ? WWW.FromText("server/" + list, Json.Serialize(answer), null) : WWW.FromText("server/" + list, "", "couldn't connect to host");
-        NextFrame.Call(delegate { cb(www); });
+        NextFrame.Call(delegate
+        {
+            cb(www);
+        });
     }
 }

@@ -17,7 +17,10 @@ public class LoginUtils
     {
         get
         {
-            if (instance == null) instance = new LoginUtils();
+            if (instance == null)
+            {
+                instance = new LoginUtils();
+            }
             return instance;
         }
     }

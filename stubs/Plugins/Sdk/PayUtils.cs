@@ -9,7 +9,10 @@ public class PayUtils
     {
         get
         {
-            if (instance == null) instance = new PayUtils();
+            if (instance == null)
+            {
+                instance = new PayUtils();
+            }
             return instance;
         }
     }

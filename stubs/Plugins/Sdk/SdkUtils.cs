@@ -11,14 +11,20 @@ public class SdkUtils
     {
         get
         {
-            if (instance == null) instance = new SdkUtils();
+            if (instance == null)
+            {
+                instance = new SdkUtils();
+            }
             return instance;
         }
     }
 
     public bool IsLoginWeibo
     {
-        get { return true.Equals(GameServer.Load()["weibo"]); }
+        get
+        {
+            return true.Equals(GameServer.Load()["weibo"]);
+        }
     }
 
     public void SinaWeiboOnAuth()

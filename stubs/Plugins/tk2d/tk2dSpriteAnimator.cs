@@ -23,7 +23,10 @@ public class tk2dSpriteAnimator : MonoBehaviour
     {
         for (int i = 0; i < clips.Count; i++)
         {
-            if (clips[i].name == name) return i;
+            if (clips[i].name == name)
+            {
+                return i;
+            }
         }
         return -1;
     }
@@ -44,8 +47,14 @@ public class tk2dSpriteAnimator : MonoBehaviour
     // Replays the current clip, else the first of the table.
     public void Play()
     {
-        if (currentClip == null && clips.Count > 0) currentClip = clips[0];
-        if (currentClip != null) Play(currentClip);
+        if (currentClip == null && clips.Count > 0)
+        {
+            currentClip = clips[0];
+        }
+        if (currentClip != null)
+        {
+            Play(currentClip);
+        }
     }
 
     public void Play(tk2dSpriteAnimationClip clip)
@@ -68,12 +77,18 @@ public class tk2dSpriteAnimator : MonoBehaviour
 
     void Update()
     {
-        if (!playing) return;
+        if (!playing)
+        {
+            return;
+        }
         tk2dSpriteAnimationClip clip = currentClip;
         clipTime += Time.deltaTime * clip.fps;
         int frame = (int)clipTime;
         bool done = clip.wrapMode == tk2dSpriteAnimationClip.WrapMode.Once && frame >= clip.frameCount;
-        if (done) frame = clip.frameCount - 1;
+        if (done)
+        {
+            frame = clip.frameCount - 1;
+        }
         int eventFrame = clip.frameCount - 1;
         for (int f = lastFrame + 1; f <= frame; f++)
         {
@@ -81,14 +96,20 @@ public class tk2dSpriteAnimator : MonoBehaviour
             {
                 AnimationEventTriggered(this, clip, eventFrame);
                 // A handler that plays or stops a clip ends this one's run.
-                if (currentClip != clip || !playing || clipTime == 0f) return;
+                if (currentClip != clip || !playing || clipTime == 0f)
+                {
+                    return;
+                }
             }
         }
         lastFrame = frame;
         if (done)
         {
             playing = false;
-            if (AnimationCompleted != null) AnimationCompleted(this, clip);
+            if (AnimationCompleted != null)
+            {
+                AnimationCompleted(this, clip);
+            }
         }
     }
 }
