@@ -7,11 +7,11 @@ using UnityEngine;
 public class ActiveUI : MonoBehaviour
 {
     [SerializeField]
-    GameObject closeBtn;
+    private GameObject closeBtn;
     [SerializeField]
-    GameObject drawBtn;
+    private GameObject drawBtn;
     [SerializeField]
-    UILabel rwdLabel;
+    private UILabel rwdLabel;
 
     void Start()
     {

@@ -6,7 +6,7 @@ using UnityEngine;
 public class Body : MonoBehaviour
 {
     [SerializeField]
-    UISprite bodySpr;
+    private UISprite bodySpr;
 
     [HideInInspector]
     public PlayerCharacter chr = PlayerCharacter.CHR_DEFAULT;

@@ -9,11 +9,11 @@ using UnityEngine;
 public class ChrSelUI : MonoBehaviour
 {
     [SerializeField]
-    GameObject itemTemp;
+    private GameObject itemTemp;
     [SerializeField]
-    GameObject itemsParent;
+    private GameObject itemsParent;
     [SerializeField]
-    GameObject closeBtn;
+    private GameObject closeBtn;
 
     List<GameObject> items = new List<GameObject>();
 

@@ -9,21 +9,21 @@ using UnityEngine;
 public class GameBaseUI : MonoBehaviour
 {
     [SerializeField]
-    GameObject mapBtn;
+    private GameObject mapBtn;
     [SerializeField]
-    GameObject endlessBtn;
+    private GameObject endlessBtn;
     [SerializeField]
-    GameObject mailBtn;
+    private GameObject mailBtn;
     [SerializeField]
-    GameObject settingBtn;
+    private GameObject settingBtn;
     [SerializeField]
-    GameObject taskBtn;
+    private GameObject taskBtn;
     [SerializeField]
-    GameObject giftBtn;
+    private GameObject giftBtn;
     [SerializeField]
-    GameObject endlessLock;
+    private GameObject endlessLock;
     [SerializeField]
-    UISpriteAnimation lockAni;
+    private UISpriteAnimation lockAni;
 
     bool giftShown;
 

@@ -92,7 +92,10 @@ public class GameMap : MonoBehaviour
         {
             InitAngule();
         }
-        else FlyStar();
+        else
+        {
+            FlyStar();
+        }
 
     }
 

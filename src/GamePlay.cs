@@ -49,40 +49,40 @@ public static class GamePlay
         isLevelEnd = interupt_jump = boss_mode = false;
     }
 
-    static bool In(StageObjectType t, StageObjectType a, StageObjectType b)
+    static bool InRange(StageObjectType t, StageObjectType a, StageObjectType b)
     {
         return t >= a && t <= b;
     }
 
     public static bool isCoinItem(StageObjectType t)
     {
-        return In(t, StageObjectType.COIN1, StageObjectType.COIN30);
+        return InRange(t, StageObjectType.COIN1, StageObjectType.COIN30);
     }
 
     public static bool isScoreItem(StageObjectType t)
     {
-        return In(t, StageObjectType.SCORE1_1, StageObjectType.SCORE10_9);
+        return InRange(t, StageObjectType.SCORE1_1, StageObjectType.SCORE10_9);
     }
 
     // Candies are the 1-point tier, sweets the 3 and 5 tiers, cakes SCORE10_3 to SCORE10_5.
     public static bool isCandyItem(StageObjectType t)
     {
-        return In(t, StageObjectType.SCORE1_1, StageObjectType.SCORE1_10);
+        return InRange(t, StageObjectType.SCORE1_1, StageObjectType.SCORE1_10);
     }
 
     public static bool isSweetItem(StageObjectType t)
     {
-        return In(t, StageObjectType.SCORE3_1, StageObjectType.SCORE5_10);
+        return InRange(t, StageObjectType.SCORE3_1, StageObjectType.SCORE5_10);
     }
 
     public static bool isCakeItem(StageObjectType t)
     {
-        return In(t, StageObjectType.SCORE10_3, StageObjectType.SCORE10_5);
+        return InRange(t, StageObjectType.SCORE10_3, StageObjectType.SCORE10_5);
     }
 
     public static bool isLetterItem(StageObjectType t)
     {
-        return In(t, StageObjectType.LETTERA, StageObjectType.LETTERZ);
+        return InRange(t, StageObjectType.LETTERA, StageObjectType.LETTERZ);
     }
 
     // Enemies are 300-399 (ENEMY9 is 309).
@@ -99,7 +99,7 @@ public static class GamePlay
 
     public static bool isSkillItem(StageObjectType t)
     {
-        return In(t, StageObjectType.RANDOM_ITEM, StageObjectType.ITEM_START_ACTION_2000);
+        return InRange(t, StageObjectType.RANDOM_ITEM, StageObjectType.ITEM_START_ACTION_2000);
     }
 
     public static bool isDestroyableItem(StageObjectType t)

@@ -7,11 +7,11 @@ using UnityEngine;
 public class GameQuestUI : MonoBehaviour
 {
     [SerializeField]
-    UILabel[] questLabels;
+    private UILabel[] questLabels;
     [SerializeField]
-    UISprite[] starSprs;
+    private UISprite[] starSprs;
     [SerializeField]
-    GameObject closeBtn;
+    private GameObject closeBtn;
 
     void Start()
     {

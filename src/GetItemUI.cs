@@ -6,11 +6,11 @@ using UnityEngine;
 public class GetItemUI : MonoBehaviour
 {
     [SerializeField]
-    UISprite iconSpr;
+    private UISprite iconSpr;
     [SerializeField]
-    UILabel countLabel;
+    private UILabel countLabel;
     [SerializeField]
-    GameObject okBtn;
+    private GameObject okBtn;
 
     void Start()
     {

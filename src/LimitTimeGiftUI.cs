@@ -21,11 +21,11 @@ public class LimitTimeGiftUI : MonoBehaviour
 
     public LimitTimeType limitTimeType;
     [SerializeField]
-    GameObject closeBtn;
+    private GameObject closeBtn;
     [SerializeField]
-    GameObject buyBtn;
+    private GameObject buyBtn;
     [SerializeField]
-    UILabel descLabel;
+    private UILabel descLabel;
 
     void Start()
     {

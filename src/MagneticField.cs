@@ -55,8 +55,8 @@ public class MagneticField : MonoBehaviour
             foreach (StageObject so in GlobalObjects.GameStage.Active())
             {
                 Vector3 d = so.transform.position - c;
-                if ((GamePlay.isCoinItem(so.objType) || GamePlay.isScoreItem(so.objType)) && !GamePlay.CheckNotDestroy(so.objType)
-                    && d.magnitude <= radius)
+                bool item = GamePlay.isCoinItem(so.objType) || GamePlay.isScoreItem(so.objType);
+                if (item && !GamePlay.CheckNotDestroy(so.objType) && d.magnitude <= radius)
                 {
                     AddTarget(so.gameObject, false, false);
                 }

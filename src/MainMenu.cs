@@ -17,25 +17,25 @@ public class MainMenu : MonoBehaviour
     public MenuState menuState = MenuState.CHR;
 
     [SerializeField]
-    LevelSelChrItem[] chrItems;
+    private LevelSelChrItem[] chrItems;
     [SerializeField]
-    ReadyMenu readyMenu;
+    private ReadyMenu readyMenu;
     [SerializeField]
-    GameObject nextBtn;
+    private GameObject nextBtn;
     [SerializeField]
-    GameObject backBtn;
+    private GameObject backBtn;
     [SerializeField]
-    GameObject itemTempObj;
+    private GameObject itemTempObj;
     [SerializeField]
-    GameObject itemsParentObj;
+    private GameObject itemsParentObj;
     [SerializeField]
-    LuckyBtnUI lucky;
+    private LuckyBtnUI lucky;
     [SerializeField]
-    UISprite flyLucky;
+    private UISprite flyLucky;
     [SerializeField]
-    UISpriteAnimation lockAni;
+    private UISpriteAnimation lockAni;
     [SerializeField]
-    UILabel mailCntLabel;
+    private UILabel mailCntLabel;
 
     int selPos;
     List<GameObject> itemList = new List<GameObject>();

@@ -107,7 +107,8 @@ public class PlayCharacterFSM : MonoBehaviour
         {
             v.x = tx > pos.x ? RUN_SPEED : -RUN_SPEED;
         }
-        if (v.y <= 0f && pos.y <= Stage.GROUND_Y && pos.y > Stage.GROUND_Y - 60f && !GlobalObjects.GameStage.IsHole(pos.x))
+        if (v.y <= 0f && pos.y <= Stage.GROUND_Y && pos.y > Stage.GROUND_Y - 60f
+            && !GlobalObjects.GameStage.IsHole(pos.x))
         {
             transform.position = new Vector3(pos.x, Stage.GROUND_Y, pos.z);
             v.y = 0f;
@@ -170,7 +171,8 @@ public class PlayCharacterFSM : MonoBehaviour
     {
         Action_Himawari h = GetComponent<Action_Himawari>();
         Action_ShinChan_ActionMask m = GetComponent<Action_ShinChan_ActionMask>();
-        return (h == null || !h.enabled || h.CheckEnable_GetCoin()) && (m == null || !m.enabled || m.CheckEnable_GetCoin());
+        return (h == null || !h.enabled || h.CheckEnable_GetCoin())
+            && (m == null || !m.enabled || m.CheckEnable_GetCoin());
     }
 
     // Skills play their own clips.

@@ -6,7 +6,7 @@ using UnityEngine;
 public class PopupDlg : MonoBehaviour
 {
     [SerializeField]
-    GameObject win;
+    private GameObject win;
 
     void Awake()
     {

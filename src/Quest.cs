@@ -12,7 +12,8 @@ public class Quest : MonoBehaviour
         {
             return;
         }
-        GameObject go = NGUITools.AddChild(PlayUIManager.S.gameObject, Resources.Load("Prefabs/" + PanelID.GAME_QUEST) as GameObject);
+        GameObject prefab = Resources.Load("Prefabs/" + PanelID.GAME_QUEST) as GameObject;
+        GameObject go = NGUITools.AddChild(PlayUIManager.S.gameObject, prefab);
         go.GetComponent<GameQuestUI>().Refresh(GameApp.levelId, true);
         StartCoroutine(Close(go, delay));
     }

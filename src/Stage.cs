@@ -38,7 +38,16 @@ public class Stage : MonoBehaviour
         endless = GameApp.gameMode == GameMode.EndlessMode;
         bool tutor = GlobalObjects.GameMain.tutor_run;
         mid_cnt = tutor ? 1 : GameApp.levelId % 100 / 2 + 2;
-        TextAsset ta = Load(tutor ? "tutor" : endless ? "0" : GameApp.levelId.ToString());
+        string layout = GameApp.levelId.ToString();
+        if (tutor)
+        {
+            layout = "tutor";
+        }
+        else if (endless)
+        {
+            layout = "0";
+        }
+        TextAsset ta = Load(layout);
         if (ta == null)
         {
             ta = Load((GameApp.levelId / 100).ToString());
@@ -68,7 +77,7 @@ public class Stage : MonoBehaviour
         return Resources.Load("Config/stage" + name, typeof(TextAsset)) as TextAsset;
     }
 
-    static float F(string s)
+    static float ToFloat(string s)
     {
         return float.Parse(s, CultureInfo.InvariantCulture);
     }
@@ -147,13 +156,13 @@ public class Stage : MonoBehaviour
     void SpawnPart(List<string[]> lines, float at)
     {
         StagePart p = NewPart(at);
-        next_x = at + F(lines[0][1]);
+        next_x = at + ToFloat(lines[0][1]);
         for (int i = 1; i < lines.Count; i++)
         {
             string[] w = lines[i];
             if (w[0] == "hole")
             {
-                AddHole(at + F(w[1]), F(w[2]));
+                AddHole(at + ToFloat(w[1]), ToFloat(w[2]));
             }
             else if (w[0] == "group")
             {
@@ -163,10 +172,12 @@ public class Stage : MonoBehaviour
             else
             {
                 StageObjectType type = (StageObjectType)Enum.Parse(typeof(StageObjectType), w[0]);
+                int group = w.Length > 3 ? int.Parse(w[3]) : 0;
                 int cnt = w.Length > 4 ? int.Parse(w[4]) : 1;
+                float dx = w.Length > 5 ? ToFloat(w[5]) : 0f;
                 for (int k = 0; k < cnt; k++)
                 {
-                    Place(type, F(w[1]) + k * (w.Length > 5 ? F(w[5]) : 0f), F(w[2]), w.Length > 3 ? int.Parse(w[3]) : 0, p);
+                    Place(type, ToFloat(w[1]) + k * dx, ToFloat(w[2]), group, p);
                 }
             }
         }
@@ -295,7 +306,8 @@ public class Stage : MonoBehaviour
     {
         foreach (StageObject so in Active())
         {
-            if ((GamePlay.isTrap(so.objType) || GamePlay.isEnemy(so.objType)) && so.transform.position.x <= GameCamera.S.right)
+            if ((GamePlay.isTrap(so.objType) || GamePlay.isEnemy(so.objType))
+                && so.transform.position.x <= GameCamera.S.right)
             {
                 so.DestroySelf(by_attack);
             }

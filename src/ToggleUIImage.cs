@@ -6,9 +6,9 @@ using UnityEngine;
 public class ToggleUIImage : MonoBehaviour
 {
     [SerializeField]
-    UISprite onSpr;
+    private UISprite onSpr;
     [SerializeField]
-    UISprite offSpr;
+    private UISprite offSpr;
     bool isOn = true;
 
     void Awake()

@@ -6,7 +6,7 @@ using UnityEngine;
 public class UITab : MonoBehaviour
 {
     [SerializeField]
-    UISprite spr;
+    private UISprite spr;
 
     public void Set(bool on)
     {

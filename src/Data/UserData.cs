@@ -68,7 +68,7 @@ public class UserData : MonoBehaviour
         baseData = Read<BaseData>("base");
         exData = Read<ExData>("ex");
         exData1 = Read<ExData1>("ex1");
-        exData2 = Read<ExData2>("ex2") ?? new ExData2();
+        exData2 = Read<ExData2>("ex2");
         if (baseData == null)
         {
             baseData = new BaseData();
@@ -90,6 +90,10 @@ public class UserData : MonoBehaviour
         {
             exData1 = new ExData1();
             exData1.limitPayType = 1;
+        }
+        if (exData2 == null)
+        {
+            exData2 = new ExData2();
         }
 
         allCharacterArray = new List<CharacterData>();

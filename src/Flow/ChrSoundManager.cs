@@ -5,23 +5,11 @@ using UnityEngine;
 /// </summary>
 public class ChrSoundManager : MonoBehaviour
 {
-    static ChrSoundManager s;
-
-    public static ChrSoundManager S
-    {
-        get
-        {
-            if (s == null)
-            {
-                s = new GameObject("ChrSoundManager").AddComponent<ChrSoundManager>();
-            }
-            return s;
-        }
-    }
+    public static ChrSoundManager S;
 
     void Awake()
     {
-        s = this;
+        S = this;
     }
 
     public void Play(PlayerCharacter chr, ChrSndType type)

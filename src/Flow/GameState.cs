@@ -1,6 +1,6 @@
 public class GameState
 {
-    static GameState s;
+    private static GameState _s = null;
 
     public MainMenuState mainmuenuState = MainMenuState.BASE;
     public MainState mainState = MainState.NORMAL;
@@ -9,11 +9,11 @@ public class GameState
     {
         get
         {
-            if (s == null)
+            if (_s == null)
             {
-                s = new GameState();
+                _s = new GameState();
             }
-            return s;
+            return _s;
         }
     }
 }

@@ -18,7 +18,8 @@ public class MessagePopup : MonoBehaviour
     bool hasCancel;
     bool locked;
 
-    public static void PopupMessage(string text, bool hasCancel, OnPopupOk ok, OnPopupCancel cancel, CertainType type = CertainType.NORMAL)
+    public static void PopupMessage(string text, bool hasCancel, OnPopupOk ok, OnPopupCancel cancel,
+        CertainType type = CertainType.NORMAL)
     {
         Debug.Log("Popup: " + text);
         GameObject go = PanelManager.S.Load(PanelID.PANEL_POPUP, (int)UIDepth.DEPTH_DIALOG + 20);

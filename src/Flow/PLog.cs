@@ -7,7 +7,8 @@ public static class PLog
 {
     public static void Write(LogType type, string line)
     {
-        Debug.Log("PLog|" + type + "|" + UserData.Instance.baseData.userId + "|" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "|" + line);
+        string time = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+        Debug.Log("PLog|" + type + "|" + UserData.Instance.baseData.userId + "|" + time + "|" + line);
     }
 
     public static string BuyItem(int before, int cost, int itemId, bool coin)
@@ -23,7 +24,8 @@ public static class PLog
     public static string OnLoginGame()
     {
         BaseData b = UserData.Instance.baseData;
-        return "login day " + b.loginDay + " coin " + b.coinNum + " diamond " + b.sumDiamondNum + " crayon " + b.crayonNum;
+        return "login day " + b.loginDay + " coin " + b.coinNum + " diamond " + b.sumDiamondNum
+            + " crayon " + b.crayonNum;
     }
 
     public static string GetTutorInfo(int kind, int step)

@@ -7,14 +7,14 @@ using System.Reflection;
 /// </summary>
 public class ConfigTable<M, T> where M : ConfigTable<M, T>, new() where T : new()
 {
-    static M s;
+    private static M _s = null;
     public Dictionary<int, T> dic = new Dictionary<int, T>();
 
     public static M S
     {
         get
         {
-            if (s == null)
+            if (_s == null)
             {
                 M m = new M();
                 string[][] rows = ConfigReader.Read(typeof(M).Name.Replace("Manager", "").ToLower());
@@ -32,9 +32,9 @@ public class ConfigTable<M, T> where M : ConfigTable<M, T>, new() where T : new(
                     }
                     m.dic.Add(int.Parse(rows[r][0]), row);
                 }
-                s = m;
+                _s = m;
             }
-            return s;
+            return _s;
         }
     }
 }

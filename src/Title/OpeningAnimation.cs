@@ -7,7 +7,7 @@ using UnityEngine;
 public class OpeningAnimation : MonoBehaviour
 {
     [SerializeField]
-    GameObject[] pages;
+    private GameObject[] pages;
 
     const float PAGE_TIME = 3f;
     int index = -1;

@@ -86,7 +86,8 @@ public static class Program
                 }
                 else
                 {
-                    foreach (var kv in System.Text.Json.JsonDocument.Parse(File.ReadAllText(file)).RootElement.EnumerateObject())
+                    System.Text.Json.JsonDocument saved = System.Text.Json.JsonDocument.Parse(File.ReadAllText(file));
+                    foreach (var kv in saved.RootElement.EnumerateObject())
                     {
                         Console.WriteLine(kv.Name + ": " + kv.Value);
                     }

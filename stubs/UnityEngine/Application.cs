@@ -15,7 +15,12 @@ namespace UnityEngine
         {
             get
             {
-                return Path.GetFullPath(Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? "save");
+                string path = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH");
+                if (path == null)
+                {
+                    path = "save";
+                }
+                return Path.GetFullPath(path);
             }
         }
 
@@ -38,7 +43,7 @@ namespace UnityEngine
             }
             loadedLevelName = name;
             List<GameObject> made = new List<GameObject>();
-            foreach (GameObject root in Resources.Roots("Scenes/" + name) ?? new List<GameObject>())
+            foreach (GameObject root in Resources.Roots("Scenes/" + name))
             {
                 made.Add(Cloner.Clone(root, new Dictionary<object, object>()));
             }

@@ -3,7 +3,8 @@ namespace UnityEngine
 {
     public class Behaviour : Component
     {
-        [SerializeField] bool m_Enabled = true;
+        [SerializeField]
+        private bool m_Enabled = true;
 
         public bool enabled
         {

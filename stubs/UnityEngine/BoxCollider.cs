@@ -10,8 +10,10 @@ namespace UnityEngine
         {
             get
             {
-                Vector3 s = transform.lossyScale, z = Vector3.Scale(s, size);
-                return new Bounds(transform.position + Vector3.Scale(s, center), new Vector3(Mathf.Abs(z.x), Mathf.Abs(z.y), Mathf.Abs(z.z)));
+                Vector3 scale = transform.lossyScale;
+                Vector3 extent = Vector3.Scale(scale, size);
+                extent = new Vector3(Mathf.Abs(extent.x), Mathf.Abs(extent.y), Mathf.Abs(extent.z));
+                return new Bounds(transform.position + Vector3.Scale(scale, center), extent);
             }
         }
     }

@@ -21,9 +21,12 @@ namespace UnityEngine
             list = new List<FieldInfo>();
             for (Type t = type; t != null; t = t.BaseType)
             {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic
+                    | BindingFlags.DeclaredOnly;
+                foreach (FieldInfo f in t.GetFields(flags))
                 {
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && Kept(f.FieldType))
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsInitOnly
+                        && !f.IsDefined(typeof(NonSerializedAttribute), false) && Kept(f.FieldType))
                     {
                         list.Add(f);
                     }
@@ -47,7 +50,8 @@ namespace UnityEngine
             {
                 return true;
             }
-            return t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly;
+            return t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t)
+                && t.Assembly != typeof(object).Assembly;
         }
 
         internal static Component Create(Type type, GameObject go)
@@ -147,8 +151,9 @@ namespace UnityEngine
             if (!(v is IList))
             {
                 Copy(v, n, map);
+                return n;
             }
-            foreach (object e in v as IList ?? new object[0])
+            foreach (object e in (IList)v)
             {
                 ((IList)n).Add(Value(e, type.GetGenericArguments()[0], map));
             }

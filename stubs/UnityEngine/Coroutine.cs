@@ -21,7 +21,8 @@ namespace UnityEngine
 
         internal bool Ready(bool atEndOfFrame)
         {
-            if (done || endOfFrame != atEndOfFrame || wait is Coroutine && !((Coroutine)wait).done || wait is WWW && !((WWW)wait).isDone)
+            if (done || endOfFrame != atEndOfFrame || wait is Coroutine && !((Coroutine)wait).done
+                || wait is WWW && !((WWW)wait).isDone)
             {
                 return false;
             }

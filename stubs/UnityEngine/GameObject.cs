@@ -195,7 +195,8 @@ namespace UnityEngine
                 Transform t = go.transform;
                 if (name.Contains("/"))
                 {
-                    t = t.parent == null && name.StartsWith(go.name + "/") ? t.Find(name.Substring(go.name.Length + 1)) : null;
+                    bool fromRoot = t.parent == null && name.StartsWith(go.name + "/");
+                    t = fromRoot ? t.Find(name.Substring(go.name.Length + 1)) : null;
                 }
                 else if (go.name != name)
                 {

@@ -17,7 +17,8 @@ namespace UnityEngine
         // Unity writes public and [SerializeField] fields, never properties.
         static void OnlyFields(JsonTypeInfo info)
         {
-            if (info.Kind != JsonTypeInfoKind.Object || info.Type.Namespace != null && info.Type.Namespace.StartsWith("System"))
+            if (info.Kind != JsonTypeInfoKind.Object
+                || info.Type.Namespace != null && info.Type.Namespace.StartsWith("System"))
             {
                 return;
             }

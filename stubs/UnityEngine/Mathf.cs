@@ -43,7 +43,11 @@ namespace UnityEngine
         }
         public static float Clamp(float f, float min, float max)
         {
-            return f < min ? min : f > max ? max : f;
+            if (f < min)
+            {
+                return min;
+            }
+            return f > max ? max : f;
         }
         public static float Repeat(float t, float length)
         {

@@ -62,7 +62,11 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object obj)
         {
-            GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
+            GameObject go = obj as GameObject;
+            if (go == null)
+            {
+                go = ((Component)obj).gameObject;
+            }
             go.transform.root.gameObject.keep = true;
         }
 

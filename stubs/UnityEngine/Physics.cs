@@ -36,7 +36,8 @@ namespace UnityEngine
                 {
                     Collider x = cols[i], y = cols[j];
                     long key = ((long)x.GetHashCode() << 32) ^ (uint)y.GetHashCode();
-                    if (x.gameObject == y.gameObject || !b[i].Intersects(b[j]) || x.attachedRigidbody != null && x.attachedRigidbody == y.attachedRigidbody)
+                    if (x.gameObject == y.gameObject || !b[i].Intersects(b[j])
+                        || x.attachedRigidbody != null && x.attachedRigidbody == y.attachedRigidbody)
                     {
                         continue;
                     }

@@ -28,7 +28,12 @@ namespace UnityEngine
                     return data;
                 }
                 loadedFrom = FilePath;
-                return data = File.Exists(loadedFrom) ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(loadedFrom)) : new Dictionary<string, JsonElement>();
+                data = new Dictionary<string, JsonElement>();
+                if (File.Exists(loadedFrom))
+                {
+                    data = JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(loadedFrom));
+                }
+                return data;
             }
         }
 
@@ -51,7 +56,9 @@ namespace UnityEngine
         public static void Save()
         {
             Directory.CreateDirectory(Application.persistentDataPath);
-            File.WriteAllText(FilePath, JsonSerializer.Serialize(Data, new JsonSerializerOptions { WriteIndented = true }));
+            JsonSerializerOptions options = new JsonSerializerOptions();
+            options.WriteIndented = true;
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(Data, options));
         }
 
         internal static void Forget()

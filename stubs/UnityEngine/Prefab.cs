@@ -9,7 +9,8 @@ namespace UnityEngine
 {
     internal static class Prefab
     {
-        // The root objects of a file ("name [Component ...] [field=value ...] [active=false] [*N]", two spaces a level), as templates out of the scene.
+        // The root objects of a file ("name [Component ...] [field=value ...] [active=false] [*N]", two
+        // spaces a level), as templates out of the scene.
         internal static List<GameObject> Load(string file)
         {
             List<GameObject> roots = new List<GameObject>(), all = new List<GameObject>();
@@ -39,7 +40,8 @@ namespace UnityEngine
         }
 
         // Lines from..to at one depth, each with the lines under it; "*N" makes N copies named name0..name(N-1).
-        static void Build(List<string[]> lines, List<int> depths, int from, int to, Transform parent, List<GameObject> roots)
+        static void Build(List<string[]> lines, List<int> depths, int from, int to, Transform parent,
+            List<GameObject> roots)
         {
             for (int i = from; i < to; i++)
             {
@@ -115,7 +117,9 @@ namespace UnityEngine
                     }
                     else
                     {
-                        f.SetValue(c, t.IsEnum ? Enum.Parse(t, value) : Convert.ChangeType(value, t, System.Globalization.CultureInfo.InvariantCulture));
+                        object parsed = t.IsEnum ? Enum.Parse(t, value)
+                            : Convert.ChangeType(value, t, System.Globalization.CultureInfo.InvariantCulture);
+                        f.SetValue(c, parsed);
                     }
                     return;
                 }
@@ -159,18 +163,27 @@ namespace UnityEngine
         {
             Type t = f.FieldType;
             bool many = t.IsArray || t.IsGenericType;
-            Type e = t.IsArray ? t.GetElementType() : many ? t.GetGenericArguments()[0] : t;
+            Type e = t;
+            if (t.IsArray)
+            {
+                e = t.GetElementType();
+            }
+            else if (many)
+            {
+                e = t.GetGenericArguments()[0];
+            }
             bool link = e == typeof(GameObject) || typeof(Component).IsAssignableFrom(e);
-            bool make = link && !StandIn(f.DeclaringType) && (e == typeof(GameObject) || e == typeof(Transform) || StandIn(e));
+            bool make = link && !StandIn(f.DeclaringType)
+                && (e == typeof(GameObject) || e == typeof(Transform) || StandIn(e));
             if (!link)
             {
-                f.SetValue(c, t == typeof(string) ? "" : t.IsArray ? Array.CreateInstance(e, 0) : typeof(Object).IsAssignableFrom(t) ? null : Activator.CreateInstance(t, true));
+                f.SetValue(c, Empty(t, e));
                 return;
             }
             GameObject go = c.gameObject;
             if (!many)
             {
-                GameObject g = Named(go, f.Name) ?? (make ? Make(go, f.Name, queue) : null);
+                GameObject g = NamedOrMade(go, f.Name, f.Name, make, queue);
                 if (g != null)
                 {
                     f.SetValue(c, Take(g, t));
@@ -184,7 +197,7 @@ namespace UnityEngine
             }
             if (items.Count == 0)
             {
-                GameObject g = Named(go, f.Name) ?? (make ? Make(go, f.Name + 0, queue) : null);
+                GameObject g = NamedOrMade(go, f.Name, f.Name + 0, make, queue);
                 if (g != null)
                 {
                     items.Add(Take(g, e));
@@ -193,6 +206,35 @@ namespace UnityEngine
             Array a = Array.CreateInstance(e, items.Count);
             items.CopyTo(a, 0);
             f.SetValue(c, t.IsArray ? a : items);
+        }
+
+        // A field Unity fills on its own: an empty string or array, a new serializable object.
+        static object Empty(Type t, Type e)
+        {
+            if (t == typeof(string))
+            {
+                return "";
+            }
+            if (t.IsArray)
+            {
+                return Array.CreateInstance(e, 0);
+            }
+            if (typeof(Object).IsAssignableFrom(t))
+            {
+                return null;
+            }
+            return Activator.CreateInstance(t, true);
+        }
+
+        // The object of that name, else, where the field may have one made, a new child named made.
+        static GameObject NamedOrMade(GameObject go, string name, string made, bool make, List<GameObject> queue)
+        {
+            GameObject g = Named(go, name);
+            if (g == null && make)
+            {
+                g = Make(go, made, queue);
+            }
+            return g;
         }
 
         // The object itself or its nearest descendant with that name.
@@ -220,8 +262,16 @@ namespace UnityEngine
 
         static object Take(GameObject g, Type t)
         {
-            Component c = t == typeof(GameObject) ? null : g.GetComponent(t) ?? (t.IsAbstract ? null : g.AddComponent(t));
-            return t == typeof(GameObject) ? g : c;
+            if (t == typeof(GameObject))
+            {
+                return g;
+            }
+            Component c = g.GetComponent(t);
+            if (c == null && !t.IsAbstract)
+            {
+                c = g.AddComponent(t);
+            }
+            return c;
         }
     }
 }

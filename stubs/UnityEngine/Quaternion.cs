@@ -26,7 +26,8 @@ namespace UnityEngine
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
         {
-            return new Quaternion(a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y, a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+            return new Quaternion(a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+                a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
                 a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x, a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
         }
 
@@ -38,7 +39,9 @@ namespace UnityEngine
         public static Quaternion Euler(float x, float y, float z)
         {
             float a = x * Mathf.Deg2Rad / 2f, b = y * Mathf.Deg2Rad / 2f, c = z * Mathf.Deg2Rad / 2f;
-            return new Quaternion(0f, Mathf.Sin(b), 0f, Mathf.Cos(b)) * new Quaternion(Mathf.Sin(a), 0f, 0f, Mathf.Cos(a)) * new Quaternion(0f, 0f, Mathf.Sin(c), Mathf.Cos(c));
+            Quaternion turnY = new Quaternion(0f, Mathf.Sin(b), 0f, Mathf.Cos(b));
+            Quaternion turnX = new Quaternion(Mathf.Sin(a), 0f, 0f, Mathf.Cos(a));
+            return turnY * turnX * new Quaternion(0f, 0f, Mathf.Sin(c), Mathf.Cos(c));
         }
 
         public Vector3 eulerAngles
@@ -50,7 +53,8 @@ namespace UnityEngine
                 {
                     return Wrap(ex, Mathf.Atan2(2f * (w * y - x * z), 1f - 2f * (y * y + z * z)), 0f);
                 }
-                return Wrap(ex, Mathf.Atan2(2f * (x * z + w * y), 1f - 2f * (x * x + y * y)), Mathf.Atan2(2f * (x * y + w * z), 1f - 2f * (x * x + z * z)));
+                float ey = Mathf.Atan2(2f * (x * z + w * y), 1f - 2f * (x * x + y * y));
+                return Wrap(ex, ey, Mathf.Atan2(2f * (x * y + w * z), 1f - 2f * (x * x + z * z)));
             }
         }
 

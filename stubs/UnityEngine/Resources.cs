@@ -21,13 +21,9 @@ namespace UnityEngine
             {
                 return Roots(path)[0];
             }
-            string[] found = Directory.Exists(Path.GetDirectoryName(file)) ? Directory.GetFiles(Path.GetDirectoryName(file), Path.GetFileName(file) + ".*") : new string[0];
-            foreach (string f in found)
+            if (type.IsAssignableFrom(typeof(TextAsset)) && File.Exists(file + ".txt"))
             {
-                if (type.IsAssignableFrom(typeof(TextAsset)) && !f.EndsWith(".prefab") && Path.GetFileNameWithoutExtension(f) == Path.GetFileName(file))
-                {
-                    return ((TextAsset)Blank(typeof(TextAsset), path)).Read(f);
-                }
+                return ((TextAsset)Blank(typeof(TextAsset), path)).Read(file + ".txt");
             }
             return null;
         }
@@ -44,10 +40,16 @@ namespace UnityEngine
         {
             List<GameObject> roots;
             string file = Path.Combine(Engine.ResourcesRoot, path + ".prefab");
-            if (!prefabs.TryGetValue(path, out roots))
+            if (prefabs.TryGetValue(path, out roots))
             {
-                prefabs[path] = roots = File.Exists(file) ? Prefab.Load(file) : null;
+                return roots;
             }
+            roots = new List<GameObject>();
+            if (File.Exists(file))
+            {
+                roots = Prefab.Load(file);
+            }
+            prefabs[path] = roots;
             return roots;
         }
 

@@ -8,9 +8,12 @@ namespace UnityEngine
     {
         internal List<Transform> children = new List<Transform>();
         Transform up;
-        [SerializeField] Vector3 m_LocalPosition;
-        [SerializeField] Quaternion m_LocalRotation = Quaternion.identity;
-        [SerializeField] Vector3 m_LocalScale = Vector3.one;
+        [SerializeField]
+        private Vector3 m_LocalPosition;
+        [SerializeField]
+        private Quaternion m_LocalRotation = Quaternion.identity;
+        [SerializeField]
+        private Vector3 m_LocalScale = Vector3.one;
 
         public Vector3 localPosition
         {
@@ -103,7 +106,12 @@ namespace UnityEngine
 
         static Vector3 Div(Vector3 a, Vector3 b)
         {
-            return new Vector3(b.x == 0f ? 0f : a.x / b.x, b.y == 0f ? 0f : a.y / b.y, b.z == 0f ? 0f : a.z / b.z);
+            return new Vector3(Div(a.x, b.x), Div(a.y, b.y), Div(a.z, b.z));
+        }
+
+        static float Div(float a, float b)
+        {
+            return b == 0f ? 0f : a / b;
         }
 
         public void SetParent(Transform p, bool worldPositionStays)

@@ -86,7 +86,8 @@ namespace UnityEngine
 
         public override string ToString()
         {
-            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.InvariantCulture;
+            return string.Format(culture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
         }
     }
 }

@@ -74,7 +74,7 @@ namespace UnityEngine
         {
             WWW w = new WWW("");
             w.url = url;
-            w.data = System.Text.Encoding.UTF8.GetBytes(text ?? "");
+            w.data = System.Text.Encoding.UTF8.GetBytes(text);
             w.err = error;
             return w;
         }
@@ -87,7 +87,8 @@ namespace UnityEngine
                 string root = Environment.GetEnvironmentVariable("WWW_ROOT");
                 foreach (string start in new string[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
                 {
-                    for (DirectoryInfo d = new DirectoryInfo(start); string.IsNullOrEmpty(root) && d != null; d = d.Parent)
+                    DirectoryInfo d = new DirectoryInfo(start);
+                    for (; string.IsNullOrEmpty(root) && d != null; d = d.Parent)
                     {
                         if (Directory.Exists(Path.Combine(d.FullName, "stubs", "www")))
                         {

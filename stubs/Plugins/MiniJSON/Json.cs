@@ -8,7 +8,10 @@ namespace MiniJSON
 {
     public static class Json
     {
-        static readonly JsonSerializerOptions options = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+        static JsonSerializerOptions options = new JsonSerializerOptions
+        {
+            Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping
+        };
 
         // Returns null for text that is no JSON, as MiniJSON does.
         public static object Deserialize(string json)

@@ -15,7 +15,10 @@ public class TweenRotation : UITweener
 
     protected override void OnUpdate(float factor, bool isFinished)
     {
-        transform.localEulerAngles = new Vector3(Lerp(from.x, to.x, factor), Lerp(from.y, to.y, factor), Lerp(from.z, to.z, factor));
+        float x = Lerp(from.x, to.x, factor);
+        float y = Lerp(from.y, to.y, factor);
+        float z = Lerp(from.z, to.z, factor);
+        transform.localEulerAngles = new Vector3(x, y, z);
     }
 
     static float Lerp(float a, float b, float t)

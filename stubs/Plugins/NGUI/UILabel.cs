@@ -4,7 +4,7 @@ using UnityEngine;
 public class UILabel : UIWidget
 {
     [SerializeField]
-    string mText = "";
+    private string mText = "";
 
     public string text
     {

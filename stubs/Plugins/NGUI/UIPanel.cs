@@ -4,7 +4,7 @@ using UnityEngine;
 public class UIPanel : MonoBehaviour
 {
     [SerializeField]
-    Vector4 mClipRange;
+    private Vector4 mClipRange;
 
     public Vector4 clipRange
     {

@@ -4,7 +4,7 @@ using UnityEngine;
 public class UISlider : MonoBehaviour
 {
     [SerializeField]
-    float rawValue = 1f;
+    private float rawValue = 1f;
 
     public float sliderValue
     {

@@ -4,7 +4,7 @@ using UnityEngine;
 public class UISprite : UIWidget
 {
     [SerializeField]
-    string mSpriteName = "";
+    private string mSpriteName = "";
 
     public string spriteName
     {

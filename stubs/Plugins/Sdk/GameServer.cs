@@ -119,7 +119,11 @@ public class GameServer
         Dictionary<string, object> data = Load();
         Dictionary<string, object> answer = new Dictionary<string, object>();
         answer["data"] = data[list];
-        WWW www = true.Equals(data["online"]) ? WWW.FromText("server/" + list, Json.Serialize(answer), null) : WWW.FromText("server/" + list, "", "couldn't connect to host");
+        WWW www = WWW.FromText("server/" + list, "", "couldn't connect to host");
+        if (true.Equals(data["online"]))
+        {
+            www = WWW.FromText("server/" + list, Json.Serialize(answer), null);
+        }
         NextFrame.Call(delegate
         {
             cb(www);
