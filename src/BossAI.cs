@@ -1,21 +1,16 @@
+using UnityEngine;
+
 /// <summary>
 /// Stand-in for the space boss: its art and fight are a part of the game not rebuilt here, so Init
 /// sets nothing up and the boss warp is a plain warp.
 /// </summary>
-public class BossAI
+public class BossAI : MonoBehaviour
 {
-    private static BossAI _s = null;
+    public static BossAI S;
 
-    public static BossAI S
+    void Awake()
     {
-        get
-        {
-            if (_s == null)
-            {
-                _s = new BossAI();
-            }
-            return _s;
-        }
+        S = this;
     }
 
     public void Init()

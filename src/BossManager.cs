@@ -1,21 +1,16 @@
+using UnityEngine;
+
 /// <summary>
 /// Stand-in for the space boss's asset loader: the boss is not rebuilt here (art is blank), so
 /// nothing is loaded.
 /// </summary>
-public class BossManager
+public class BossManager : MonoBehaviour
 {
-    private static BossManager _s = null;
+    public static BossManager S;
 
-    public static BossManager S
+    void Awake()
     {
-        get
-        {
-            if (_s == null)
-            {
-                _s = new BossManager();
-            }
-            return _s;
-        }
+        S = this;
     }
 
     public void LoadSpaceBossAsset()

@@ -1,20 +1,15 @@
+using UnityEngine;
+
 /// <summary>
 /// Stand-in for the shuttle of the space boss part, which is not rebuilt here: Init does nothing.
 /// </summary>
-public class Shuttle
+public class Shuttle : MonoBehaviour
 {
-    private static Shuttle _s = null;
+    public static Shuttle S;
 
-    public static Shuttle S
+    void Awake()
     {
-        get
-        {
-            if (_s == null)
-            {
-                _s = new Shuttle();
-            }
-            return _s;
-        }
+        S = this;
     }
 
     public void Init()
