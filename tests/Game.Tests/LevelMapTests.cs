@@ -19,10 +19,16 @@ public class LevelMapTests
         UserData ud = TestEnv.StartMenu(u =>
         {
             foreach (int id in LevelManager.S.dic.Keys)
+            {
                 if (won-- > 0)
+                {
                     u.levelItems[id] = TestEnv.Won(stars);
+                }
+            }
             if (prepare != null)
+            {
                 prepare(u);
+            }
         });
         TestEnv.Click("Camera/MainMenuCommon/BASE/mapBtn");
         Engine.Run(0.2f);
@@ -32,8 +38,12 @@ public class LevelMapTests
     static MapItem Item(int id)
     {
         foreach (MapItem m in TestEnv.Find(Map + "rotateBall/levelParent").transform.GetComponentsInChildren<MapItem>())
+        {
             if (m.levelid == id)
+            {
                 return m;
+            }
+        }
         return null;
     }
 
@@ -70,13 +80,15 @@ public class LevelMapTests
     public void MapPlacesBothMapsPointsWithStarsCurrentAndLocked()
     {
         OpenMap(2, 2);
-        Assert.Equal(23, TestEnv.Find(Map + "rotateBall/levelParent").transform.GetComponentsInChildren<MapItem>().Length);
+        Transform levels = TestEnv.Find(Map + "rotateBall/levelParent").transform;
+        Assert.Equal(23, levels.GetComponentsInChildren<MapItem>().Length);
         MapItem won = Item(101);
         Assert.Equal(new Vector3(-406, 109, 0), won.transform.localPosition);
         Assert.Equal("star", won.transform.Find("starSpr1").GetComponent<UISprite>().spriteName);
         Assert.Equal("star2", won.transform.Find("starSpr2").GetComponent<UISprite>().spriteName);
         Assert.Equal("level_general", Item(103).transform.Find("iconSpr").GetComponent<UISprite>().spriteName);
-        Assert.True((Item(103).transform.localPosition - TestEnv.Find(Map + "rotateBall/levelParent/chrObj").transform.localPosition).magnitude < 46);
+        Vector3 chr = levels.Find("chrObj").localPosition;
+        Assert.True((Item(103).transform.localPosition - chr).magnitude < 46);
         Assert.Equal("level_empty", Item(104).transform.Find("iconSpr").GetComponent<UISprite>().spriteName);
         Assert.True(Item(109).transform.Find("freeSpr").GetComponent<UISprite>().enabled);
         Assert.Null(Item(212));
@@ -150,7 +162,9 @@ public class LevelMapTests
         UserData ud = TestEnv.StartMenu(u =>
         {
             for (int id = 101; id <= 110; id++)
+            {
                 u.levelItems[id] = TestEnv.Won(3);
+            }
             GameState.S.mainmuenuState = MainMenuState.MAP;
             GameApp.addStar = true;
             GameApp.lastLevelId = 110;
@@ -173,7 +187,11 @@ public class LevelMapTests
         Assert.Equal(212, GameApp.levelId);
         Assert.True(Open("Panel_LevelReady"));
 
-        ud = OpenMap(0, 0, u => { u.exData.goldEntrance = 0; u.baseData.entrainceNum = 20; });
+        ud = OpenMap(0, 0, u =>
+        {
+            u.exData.goldEntrance = 0;
+            u.baseData.entrainceNum = 20;
+        });
         TestEnv.Click(Map + "goldEntranceBtn");
         TestEnv.Click(P + "Panel_GoldEntrance/btn_in");
         Assert.True(Open("Panel_LevelReady"));
@@ -181,7 +199,11 @@ public class LevelMapTests
         Assert.Equal(0, ud.baseData.entrainceNum);
         Assert.Single(GameApp.player_deck);
 
-        OpenMap(0, 0, u => { u.exData.goldEntrance = 0; u.baseData.entrainceNum = 19; });
+        OpenMap(0, 0, u =>
+        {
+            u.exData.goldEntrance = 0;
+            u.baseData.entrainceNum = 19;
+        });
         TestEnv.Click(Map + "goldEntranceBtn");
         TestEnv.Click(P + "Panel_GoldEntrance/btn_in");
         Assert.False(Open("Panel_LevelReady"));
@@ -224,7 +246,11 @@ public class LevelMapTests
         Assert.Equal(109, GameApp.levelId);
         Assert.True(Open("Panel_LevelReady"));
 
-        UserData ud = OpenMap(0, 0, u => { u.baseData.freeDayEntrance = 0; u.baseData.entrainceNum = 30; });
+        UserData ud = OpenMap(0, 0, u =>
+        {
+            u.baseData.freeDayEntrance = 0;
+            u.baseData.entrainceNum = 30;
+        });
         Click(Item(109).gameObject);
         Assert.Equal("需要花费30张入场券才可以进入", Text(P + "Panel_Entrance/label"));
         TestEnv.Click(P + "Panel_Entrance/btn_in");
@@ -248,7 +274,8 @@ public class LevelMapTests
     {
         UserData ud = OpenReady(1);
         Assert.Equal("star", TestEnv.Find(Ready + "starSprs2").GetComponent<UISprite>().spriteName);
-        List<ItemSlot> slots = new List<ItemSlot>(TestEnv.Find(Ready + "itemsParentObj").transform.GetComponentsInChildren<ItemSlot>());
+        Transform parent = TestEnv.Find(Ready + "itemsParentObj").transform;
+        List<ItemSlot> slots = new List<ItemSlot>(parent.GetComponentsInChildren<ItemSlot>());
         Assert.Equal(4, slots.Count);
         Assert.False(TestEnv.Find(Ready + "temps/itemTempObj").activeInHierarchy);
         Click(slots.Find(s => s.itemId == 507).transform.Find("buyBtn").gameObject);
@@ -277,7 +304,8 @@ public class LevelMapTests
         Assert.True(Open("Panel_LevelCharacters"));
         TestEnv.Click(P + "Panel_LevelCharacters/itemsParent/chr_200");
         Assert.False(Open("Panel_LevelCharacters"));
-        Assert.Equal(PlayerCharacter.CHR_Kazama, TestEnv.Find(Ready + "chrObj2").GetComponent<LevelSelChrItem>().getChr());
+        LevelSelChrItem card = TestEnv.Find(Ready + "chrObj2").GetComponent<LevelSelChrItem>();
+        Assert.Equal(PlayerCharacter.CHR_Kazama, card.getChr());
         Assert.Equal("body_kazama", TestEnv.Find(Ready + "chrObj2/body/bodySpr").GetComponent<UISprite>().spriteName);
         Assert.Equal("得分  [ffff00]+0.5%[-]", Text(Ready + "addGoldLabel"));
         Engine.Run(1f);
@@ -332,6 +360,7 @@ public class LevelMapTests
         TestEnv.Click(P + "Panel_Main/chrItems0");
         TestEnv.Click(P + "Panel_LevelCharacters/itemsParent/chr_200");
         Assert.Equal(PlayerCharacter.CHR_Kazama, GameApp.player_deck[0].chr);
-        Assert.Equal("body_kazama", TestEnv.Find(P + "Panel_Main/chrItems0/body/bodySpr").GetComponent<UISprite>().spriteName);
+        UISprite body = TestEnv.Find(P + "Panel_Main/chrItems0/body/bodySpr").GetComponent<UISprite>();
+        Assert.Equal("body_kazama", body.spriteName);
     }
 }

@@ -12,10 +12,15 @@ public class MainMenuTests
     [InlineData(7, 0, 20)]
     public void DailySignGivesTheDaysRewardOnce(int day, int coins, int diamonds)
     {
-        UserData ud = TestEnv.StartMenu(u => { u.baseData.loginDay = day; u.baseData.hasSigned = 0; });
+        UserData ud = TestEnv.StartMenu(u =>
+        {
+            u.baseData.loginDay = day;
+            u.baseData.hasSigned = 0;
+        });
         int c = ud.baseData.coinNum, d = ud.baseData.sumDiamondNum;
         Assert.True(TestEnv.IsOpen("Panel_Sign"));
-        Assert.Equal("iconBg", TestEnv.Find(Panels + "Panel_Sign/items" + (day - 1) + "/spr").GetComponent<UISprite>().spriteName);
+        GameObject today = TestEnv.Find(Panels + "Panel_Sign/items" + (day - 1) + "/spr");
+        Assert.Equal("iconBg", today.GetComponent<UISprite>().spriteName);
         TestEnv.Click(Panels + "Panel_Sign/inBtn");
         Assert.Equal(c + coins, ud.baseData.coinNum);
         Assert.Equal(d + diamonds, ud.baseData.sumDiamondNum);
@@ -64,7 +69,11 @@ public class MainMenuTests
         Assert.Equal(coins, ud.baseData.coinNum);
 
         int past = SingletaskManager.S.dic.Count + 1;
-        ud = TestEnv.StartMenu(u => { u.exData.taskProgress = past; u.baseData.coinNum = 1000; });
+        ud = TestEnv.StartMenu(u =>
+        {
+            u.exData.taskProgress = past;
+            u.baseData.coinNum = 1000;
+        });
         Assert.Equal(TaskMgr.TaskMode.RANDOM, TaskMgr.S.taskMode);
         TestEnv.Click(Base + "taskBtn");
         TestEnv.Click(Panels + "Panel_TASK/refreshBtn");
@@ -79,7 +88,11 @@ public class MainMenuTests
     [Fact]
     public void DoneTaskRewardMovesToTheNextTask()
     {
-        UserData ud = TestEnv.StartMenu(u => { u.exData.taskProgress = 1; u.exData.taskDoneCnt = 1; });
+        UserData ud = TestEnv.StartMenu(u =>
+        {
+            u.exData.taskProgress = 1;
+            u.exData.taskDoneCnt = 1;
+        });
         int coins = ud.baseData.coinNum;
         Assert.True(TestEnv.IsOpen("Panel_TaskRwd"));
         TestEnv.Click(Panels + "Panel_TaskRwd/okBtn");
@@ -137,8 +150,12 @@ public class MainMenuTests
         Assert.False(tip.activeSelf);
         TestEnv.Click(Base + "mapBtn");
         foreach (MapItem m in TestEnv.Find(Panels + "Panel_LevelMap").transform.GetComponentsInChildren<MapItem>())
+        {
             if (m.levelid == 101)
+            {
                 UICamera.SimulateClick(m.gameObject);
+            }
+        }
         Engine.Run(0.2f);
         TestEnv.Click(Panels + "Panel_LevelReady/roleSelBtn");
         Assert.True(TestEnv.IsOpen("Panel_LevelCharacters"));
@@ -160,7 +177,11 @@ public class MainMenuTests
     [InlineData(8, "Panel_LevelCharacters")]
     public void TaskGoOpensTheTasksScreen(int task, string panel)
     {
-        TestEnv.StartMenu(u => { u.exData.taskProgress = task; u.levelItems[103] = TestEnv.Won(1); });
+        TestEnv.StartMenu(u =>
+        {
+            u.exData.taskProgress = task;
+            u.levelItems[103] = TestEnv.Won(1);
+        });
         TestEnv.Click(Base + "taskBtn");
         TestEnv.Click(Panels + "Panel_TASK/goBtn");
         Assert.True(TestEnv.IsOpen(panel));
@@ -170,7 +191,11 @@ public class MainMenuTests
     [Fact]
     public void CharacterTaskCountsOwnershipAndItsListKeepsAPick()
     {
-        TestEnv.StartMenu(u => { u.exData.taskProgress = 7; u.FindCharacter(PlayerCharacter.CHR_Bochan).unlockCheck = true; });
+        TestEnv.StartMenu(u =>
+        {
+            u.exData.taskProgress = 7;
+            u.FindCharacter(PlayerCharacter.CHR_Bochan).unlockCheck = true;
+        });
         TestEnv.Click(Base + "taskBtn");
         Assert.Equal("0/1", TestEnv.Text(Panels + "Panel_TASK/taskslider"));
         TestEnv.Click(Panels + "Panel_TASK/goBtn");
@@ -210,7 +235,8 @@ public class MainMenuTests
         Assert.True(TestEnv.IsOpen("Panel_CharGift"));
         TestEnv.Click(Panels + "Panel_CharGift/buyBtn");
         Engine.Run(0.2f);
-        Assert.False(TestEnv.IsOpen("Panel_timegift") || TestEnv.IsOpen("Panel_CharGift") || TestEnv.IsOpen("Panel_LevelRwd"));
+        Assert.False(TestEnv.IsOpen("Panel_timegift") || TestEnv.IsOpen("Panel_CharGift"));
+        Assert.False(TestEnv.IsOpen("Panel_LevelRwd"));
         Assert.Equal(dia, ud.baseData.sumDiamondNum);
         Assert.Equal(0, ud.exData1.getChrGift);
     }
@@ -241,7 +267,9 @@ public class MainMenuTests
             u.baseData.endlessUnlock = 1;
             u.baseData.sumDiamondNum = 200;
             if (prepare != null)
+            {
                 prepare(u);
+            }
         });
         TestEnv.Click(Base + "endlessBtn");
         return ud;
@@ -279,9 +307,11 @@ public class MainMenuTests
         TestEnv.Click(M + "editBtn");
         TestEnv.Click(M + "chrItems0");
         foreach (int chr in new int[] { 200, 500, 100 })
+        {
             TestEnv.Click(list + chr);
-        Assert.Equal(new PlayerCharacter[] { PlayerCharacter.CHR_Kazama, PlayerCharacter.CHR_Bochan, PlayerCharacter.CHR_DEFAULT },
-            GameApp.player_deck.ConvertAll(d => d.chr));
+        }
+        PlayerCharacter[] deck = { PlayerCharacter.CHR_Kazama, PlayerCharacter.CHR_Bochan, PlayerCharacter.CHR_DEFAULT };
+        Assert.Equal(deck, GameApp.player_deck.ConvertAll(d => d.chr));
         Assert.False(TestEnv.IsOpen("Panel_LevelCharacters"));
         TestEnv.Click(M + "leaderBtn");
         TestEnv.Click(M + "chrItems0");

@@ -11,7 +11,11 @@ public class TitleMailTests
 
     static UserData StartMenu(string server, int signed = 1)
     {
-        return TestEnv.StartMenu(u => { Server(server); u.baseData.hasSigned = signed; });
+        return TestEnv.StartMenu(u =>
+        {
+            Server(server);
+            u.baseData.hasSigned = signed;
+        });
     }
 
     static void Server(string json)
@@ -29,7 +33,8 @@ public class TitleMailTests
         foreach (string id in new string[] { "n1", "n2" })
         {
             File.WriteAllBytes(Path.Combine(root, "example.com", id + ".png"), new byte[] { 1 });
-            json += "{\"_id\":\"" + id + "\",\"title\":\"t" + id + "\",\"noticeName\":\"a\",\"url\":\"" + Url(id) + "\",\"time\":0}" + (id == "n1" ? "," : "]}");
+            json += "{\"_id\":\"" + id + "\",\"title\":\"t" + id + "\",\"noticeName\":\"a\",\"url\":\"" + Url(id)
+                + "\",\"time\":0}" + (id == "n1" ? "," : "]}");
         }
         return json;
     }
