@@ -13,7 +13,6 @@ using Xunit;
 public static class TestEnv
 {
     public const float Frame = 1f / 30f;
-    static StagePart part;
 
     /// <summary>A null scene starts an empty world.</summary>
     public static void Start(string scene)
@@ -22,10 +21,7 @@ public static class TestEnv
         Open(scene);
     }
 
-    /// <summary>
-    /// Starts a run (scene Main) of the level with the character; level 999 has no layout, so the
-    /// player runs on an empty floor at x 250, y 100 and Lay puts objects where he meets them.
-    /// </summary>
+    /// <summary>Starts a run (scene Main) of a level the game has with the character.</summary>
     public static void StartRun(int level, PlayerCharacter chr, GameMode mode = GameMode.LevelModel)
     {
         ResetGame();
@@ -33,8 +29,32 @@ public static class TestEnv
         GameApp.gameMode = mode;
         GameApp.player_deck.Add(new PlayDeckData(chr));
         Open("Main");
-        Stage stage = GlobalObjects.GameStage;
-        part = stage.NewPart(-stage.transform.position.x);
+    }
+
+    /// <summary>
+    /// Steps frames until the stage has scrolled x of the level's layout to the player's place
+    /// (player_front_x) or the run is over.
+    /// </summary>
+    public static void RunTo(float x)
+    {
+        for (int i = 0; Application.loadedLevelName == "Main"; i++)
+        {
+            float at = GlobalObjects.GameMain.player_front_x - GlobalObjects.GameStage.transform.position.x;
+            if (at >= x)
+            {
+                return;
+            }
+            Assert.True(i < 3000, "the run stopped before x " + x);
+            Engine.Step(Frame);
+        }
+    }
+
+    /// <summary>Presses the run's button (PlayUI/jumpBtn or actionBtn) and lets it go.</summary>
+    public static void Press(string button)
+    {
+        GameObject go = Find("PlayUI/" + button);
+        UICamera.SimulatePress(go, true);
+        UICamera.SimulatePress(go, false);
     }
 
     /// <summary>A player past the UI tutorial, signed today, with the starter gift, prepared, on the menu.</summary>
@@ -82,11 +102,6 @@ public static class TestEnv
     public static string Text(string path)
     {
         return Find(path).GetComponent<UILabel>().text;
-    }
-
-    public static StageObject Lay(StageObjectType t, float x, float y)
-    {
-        return GlobalObjects.GameStage.Place(t, x - part.transform.position.x, y, 0, part);
     }
 
     // The game's state between scenes is static: every test starts from the program's start values.
