@@ -57,11 +57,13 @@ public static class TestEnv
         UICamera.SimulatePress(go, false);
     }
 
-    /// <summary>A player past the UI tutorial, signed today, with the starter gift, prepared, on the menu.</summary>
+    /// <summary>A returning player past both tutorials, signed today, with the starter gift, prepared, on the menu.</summary>
     public static UserData StartMenu(Action<UserData> prepare = null)
     {
         Start(null);
         UserData ud = UserData.Instance;
+        ud.baseData.firstLogin = 0;
+        ud.baseData.tutorialProgress = 1;
         ud.baseData.uiTutorialProgress = 1;
         ud.baseData.hasSigned = 1;
         ud.exData2.isGetBasicGift = true;
