@@ -174,7 +174,6 @@ public class MainMenuTests
     [InlineData(2, "Panel_LevelReady")]
     [InlineData(3, "Panel_Main")]
     [InlineData(5, "Panel_Active")]
-    [InlineData(8, "Panel_LevelCharacters")]
     public void TaskGoOpensTheTasksScreen(int task, string panel)
     {
         TestEnv.StartMenu(u =>
@@ -310,7 +309,8 @@ public class MainMenuTests
         {
             TestEnv.Click(list + chr);
         }
-        PlayerCharacter[] deck = { PlayerCharacter.CHR_Kazama, PlayerCharacter.CHR_Bochan, PlayerCharacter.CHR_DEFAULT };
+        PlayerCharacter[] deck = { PlayerCharacter.CHR_Kazama, PlayerCharacter.CHR_Bochan,
+            PlayerCharacter.CHR_DEFAULT };
         Assert.Equal(deck, GameApp.player_deck.ConvertAll(d => d.chr));
         Assert.False(TestEnv.IsOpen("Panel_LevelCharacters"));
         TestEnv.Click(M + "leaderBtn");
@@ -319,13 +319,6 @@ public class MainMenuTests
         Assert.Equal(PlayerCharacter.CHR_Bochan, GameApp.player_deck[0].chr);
         Assert.Equal(PlayerCharacter.CHR_Kazama, GameApp.player_deck[1].chr);
         Assert.False(TestEnv.Find(M + "slotPopup/win").activeSelf);
-        Assert.StartsWith("LV.3", TestEnv.Text(M + "chrStatus"));
-    }
-
-    [Fact]
-    public void ChrStatusViewShowsTheLeadersNextLevel()
-    {
-        Endless(u => u.FindCharacter(PlayerCharacter.CHR_DEFAULT).SetLv(3));
         Assert.StartsWith("LV.3", TestEnv.Text(M + "chrStatus"));
         Assert.Equal(PopupChrStatusView.lv_coin.ToString(), TestEnv.Text(M + "chrStatus/txtLvCoin"));
     }

@@ -57,7 +57,9 @@ public static class TestEnv
         UICamera.SimulatePress(go, false);
     }
 
-    /// <summary>A returning player past both tutorials, signed today, with the starter gift, prepared, on the menu.</summary>
+    /// <summary>
+    /// A returning player past both tutorials, signed today, with the starter gift, prepared, on the menu.
+    /// </summary>
     public static UserData StartMenu(Action<UserData> prepare = null)
     {
         Start(null);
@@ -68,22 +70,13 @@ public static class TestEnv
         ud.baseData.hasSigned = 1;
         ud.exData2.isGetBasicGift = true;
         if (prepare != null)
+        {
             prepare(ud);
+        }
         ud.RefreshBase();
         Application.LoadLevel("MainMenu");
         Engine.Run(0.2f);
         return ud;
-    }
-
-    /// <summary>An empty world holding only the menu's Camera/PanelManager.</summary>
-    public static PanelManager StartPanels()
-    {
-        Start(null);
-        GameObject holder = new GameObject("PanelManager");
-        holder.transform.parent = new GameObject("Camera").transform;
-        PanelManager pm = holder.AddComponent<PanelManager>();
-        Engine.Step(Frame);
-        return pm;
     }
 
     public static LevelData Won(int stars)
@@ -124,7 +117,9 @@ public static class TestEnv
         Directory.CreateDirectory(dir);
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
         if (scene == null)
+        {
             return;
+        }
         Application.LoadLevel(scene);
         Engine.Run(0.2f);
     }
