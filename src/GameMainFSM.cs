@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections;
+using System.Collections.Generic;
 
 /// <summary>
 /// The run: it gives the player the skill of GameApp.player_deck[0]'s character, builds the stage
@@ -44,26 +45,26 @@ public class GameMainFSM : MonoBehaviour
         GlobalObjects.GameStage.Build();
     }
 
+    // Each character's skill; any other runs ShinChan's.
+    private static Dictionary<PlayerCharacter, Type> actions = new Dictionary<PlayerCharacter, Type>
+    {
+        { PlayerCharacter.CHR_Shin_Musasabi, typeof(Action_Musasabi) },
+        { PlayerCharacter.CHR_Shin_Action, typeof(Action_ShinChan_ActionMask) },
+        { PlayerCharacter.CHR_Kazama, typeof(Action_Kazama) },
+        { PlayerCharacter.CHR_Nene, typeof(Action_Nene) },
+        { PlayerCharacter.CHR_Himawari, typeof(Action_Himawari) },
+        { PlayerCharacter.CHR_Bochan, typeof(Action_Bochan) },
+        { PlayerCharacter.CHR_Masao, typeof(Action_Masao) },
+    };
+
     static Type ActionOf(PlayerCharacter chr)
     {
-        switch (chr)
+        Type action;
+        if (!actions.TryGetValue(chr, out action))
         {
-            case PlayerCharacter.CHR_Shin_Musasabi:
-                return typeof(Action_Musasabi);
-            case PlayerCharacter.CHR_Shin_Action:
-                return typeof(Action_ShinChan_ActionMask);
-            case PlayerCharacter.CHR_Kazama:
-                return typeof(Action_Kazama);
-            case PlayerCharacter.CHR_Nene:
-                return typeof(Action_Nene);
-            case PlayerCharacter.CHR_Himawari:
-                return typeof(Action_Himawari);
-            case PlayerCharacter.CHR_Bochan:
-                return typeof(Action_Bochan);
-            case PlayerCharacter.CHR_Masao:
-                return typeof(Action_Masao);
+            action = typeof(Action_ShinChan);
         }
-        return typeof(Action_ShinChan);
+        return action;
     }
 
     void Update()

@@ -108,37 +108,35 @@ public static class GlobalFunctions
         return 1 + (level - 1) * 0.1f / max;
     }
 
+    // Icon and name of each reward kind but items.
+    private static Dictionary<string, string[]> rwdKinds = new Dictionary<string, string[]>
+    {
+        { "C", new string[] { "coin", "金币" } },
+        { "D", new string[] { "dia", "钻石" } },
+        { "E", new string[] { "crayon", "饼干" } },
+        { "T", new string[] { "ticket", "入场券" } },
+    };
+
     public static GameRwd GetGameRwd(string s)
     {
         GameRwd r = new GameRwd();
         string[] p = s.Split('_');
         int.TryParse(p[p.Length - 1], out r.count);
-        switch (p[0])
+        string[] kind;
+        if (p[0] == "I")
         {
-            case "C":
-                r.icon = "coin";
-                r.name = "金币";
-                break;
-            case "D":
-                r.icon = "dia";
-                r.name = "钻石";
-                break;
-            case "E":
-                r.icon = "crayon";
-                r.name = "饼干";
-                break;
-            case "T":
-                r.icon = "ticket";
-                r.name = "入场券";
-                break;
-            case "I":
-                ItemModel m = ItemManager.S.dic[int.Parse(p[1])];
-                r.icon = m.icon;
-                r.name = m.name;
-                break;
-            default:
-                r.count = 0;
-                break;
+            ItemModel m = ItemManager.S.dic[int.Parse(p[1])];
+            r.icon = m.icon;
+            r.name = m.name;
+        }
+        else if (rwdKinds.TryGetValue(p[0], out kind))
+        {
+            r.icon = kind[0];
+            r.name = kind[1];
+        }
+        else
+        {
+            r.count = 0;
         }
         return r;
     }
@@ -153,24 +151,27 @@ public static class GlobalFunctions
         }
         UserData ud = UserData.Instance;
         string[] p = s.Split('_');
-        switch (p[0])
+        if (p[0] == "I")
         {
-            case "C":
-                ud.baseData.coinNum += r.count;
-                break;
-            case "D":
-                ud.baseData.sumDiamondNum += r.count;
-                break;
-            case "E":
-                ud.baseData.crayonNum += r.count;
-                break;
-            case "T":
-                ud.baseData.entrainceNum += r.count;
-                break;
             // AddItemCnt saves.
-            case "I":
-                ud.AddItemCnt(int.Parse(p[1]), r.count);
-                return r;
+            ud.AddItemCnt(int.Parse(p[1]), r.count);
+            return r;
+        }
+        if (p[0] == "C")
+        {
+            ud.baseData.coinNum += r.count;
+        }
+        else if (p[0] == "D")
+        {
+            ud.baseData.sumDiamondNum += r.count;
+        }
+        else if (p[0] == "E")
+        {
+            ud.baseData.crayonNum += r.count;
+        }
+        else
+        {
+            ud.baseData.entrainceNum += r.count;
         }
         ud.RefreshBase();
         return r;

@@ -100,8 +100,8 @@ public class SkillTests
         // The scroll stops; the trap at 2000 is cleared and the candies at 1700 turn to coins.
         Begin(102, chr);
         TestEnv.RunTo(1300f);
-        TestEnv.Press("actionBtn");
         float x = GlobalObjects.GameStage.transform.position.x;
+        TestEnv.Press("actionBtn");
         Engine.Run(0.3f);
         Assert.Equal(x, GlobalObjects.GameStage.transform.position.x);
         // A second press starts nothing while the skill plays: the run goes on when its clip ends.
