@@ -1,13 +1,11 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
-/// The run's sounds: nothing is heard, each one played is recorded by name.
+/// The run's sounds: nothing is heard.
 /// </summary>
 public class SoundManager : MonoBehaviour
 {
     public static SoundManager S;
-    public List<string> played = new List<string>();
 
     void Awake()
     {
@@ -21,9 +19,5 @@ public class SoundManager : MonoBehaviour
 
     public void PlaySnd(string name, bool loop, float volume, float pitch)
     {
-        if (GameApp.enable_sound)
-        {
-            played.Add(name);
-        }
     }
 }
