@@ -22,8 +22,8 @@ public class SkillEquipToggle : MonoBehaviour
 
 	public void ToogleEquip()
 	{
-		// Shows and plays the animation when equiped is true and hides it otherwise. The value of
-		// equiped is never changed here.
+		// Flips equiped, then shows and plays the animation when it is true and hides it otherwise.
+		equiped = !equiped;
 		if(equiped)
 		{
 			ani.renderer.enabled = true;

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The run's sounds: nothing is heard.
+/// The run's sounds: blank, so a sound only starts the scene object's silent AudioSource, while the
+/// sound setting (GameApp.enable_sound) is on.
 /// </summary>
 public class SoundManager : MonoBehaviour
 {
@@ -19,5 +20,9 @@ public class SoundManager : MonoBehaviour
 
     public void PlaySnd(string name, bool loop, float volume, float pitch)
     {
+        if (GameApp.enable_sound)
+        {
+            GetComponent<AudioSource>().Play();
+        }
     }
 }

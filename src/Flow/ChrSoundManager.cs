@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Character voices: no sound here.
+/// Character voices: blank, so a voice only starts the scene object's silent AudioSource, while the
+/// sound setting (GameApp.enable_sound) is on.
 /// </summary>
 public class ChrSoundManager : MonoBehaviour
 {
@@ -14,5 +15,9 @@ public class ChrSoundManager : MonoBehaviour
 
     public void Play(PlayerCharacter chr, ChrSndType type)
     {
+        if (GameApp.enable_sound)
+        {
+            GetComponent<AudioSource>().Play();
+        }
     }
 }

@@ -117,7 +117,7 @@ public static class Program
 
     static void Show(Transform t, int depth)
     {
-        if (!t.gameObject.activeSelf)
+        if (!t.gameObject.activeInHierarchy)
         {
             return;
         }

@@ -327,8 +327,11 @@ public class MainMenuTests
     public void SkillAndActionTogglesSwitch()
     {
         Endless();
+        Renderer ani = TestEnv.Find(M + "skillToggle/ani").GetComponent<tk2dSpriteAnimator>().renderer;
         TestEnv.Click(M + "skillToggle");
-        Assert.False(TestEnv.Find(M + "skillToggle/ani").GetComponent<tk2dSpriteAnimator>().renderer.enabled);
+        Assert.True(ani.enabled);
+        TestEnv.Click(M + "skillToggle");
+        Assert.False(ani.enabled);
         TestEnv.Click(M + "actionCheck1");
         Engine.Run(0.1f);
         Assert.Equal(0f, TestEnv.Find(M + "actionCheck0").GetComponent<UISprite>().alpha);

@@ -27,6 +27,7 @@ public class RunTests
         TestEnv.Press("jumpBtn");
         TestEnv.RunTo(2100f);
         Assert.Equal("22", TestEnv.Text("PlayUI/coinLabel"));
+        Assert.True(TestEnv.Find("SoundManager").GetComponent<AudioSource>().isPlaying);
         Assert.Equal("1120", TestEnv.Text("PlayUI/scoreLabel"));
         // The magnet taken at 3100 pulls SCORE10_1 (1000) down from y 250 at x 3700.
         TestEnv.RunTo(3500f);

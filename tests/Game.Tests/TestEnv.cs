@@ -104,6 +104,7 @@ public static class TestEnv
     {
         GameApp.levelId = GameApp.lastLevelId = 101;
         GameApp.addStar = GameApp.isTutor = false;
+        GameApp.enable_sound = true;
         GameApp.gameMode = GameMode.LevelModel;
         GameApp.player_deck = new List<PlayDeckData>();
         LevelReadyUI.selectChr = PlayerCharacter.CHR_DEFAULT;

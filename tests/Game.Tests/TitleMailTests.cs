@@ -188,6 +188,12 @@ public class TitleMailTests
         Assert.Equal("ID:" + ud.baseData.userId, TestEnv.Text(Panels + "Panel_Setting/useridLabel"));
         TestEnv.Click(Panels + "Panel_Setting/exchangecodeBtn");
         Assert.Equal(PanelID.PANEL_EXCHANGE_CODE, PanelManager.S.GetFrontID());
+        // With the sound off, the ready panel's voice is not played.
+        TestEnv.Click(Panels + "Panel_Setting/soundToggle");
+        TestEnv.Click(Base + "mapBtn");
+        TestEnv.Click("*/item_normal#1");
+        Assert.True(TestEnv.IsOpen("Panel_LevelReady"));
+        Assert.False(TestEnv.Find("ChrSoundManager").GetComponent<AudioSource>().isPlaying);
     }
 
     [Fact]
