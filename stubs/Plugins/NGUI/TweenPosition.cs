@@ -22,11 +22,7 @@ public class TweenPosition : UITweener
         TweenPosition comp = UITweener.Begin<TweenPosition>(go, duration);
         comp.from = comp.transform.localPosition;
         comp.to = pos;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
+        comp.EndIfInstant();
         return comp;
     }
 }

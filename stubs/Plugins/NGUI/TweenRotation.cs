@@ -32,11 +32,7 @@ public class TweenRotation : UITweener
         TweenRotation comp = UITweener.Begin<TweenRotation>(go, duration);
         comp.from = comp.transform.localEulerAngles;
         comp.to = rot.eulerAngles;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
+        comp.EndIfInstant();
         return comp;
     }
 }

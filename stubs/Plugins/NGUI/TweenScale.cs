@@ -22,11 +22,7 @@ public class TweenScale : UITweener
         TweenScale comp = UITweener.Begin<TweenScale>(go, duration);
         comp.from = comp.transform.localScale;
         comp.to = scale;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
+        comp.EndIfInstant();
         return comp;
     }
 }
