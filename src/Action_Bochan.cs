@@ -36,6 +36,7 @@ public class Action_Bochan : ChrAction
         // time truncates to 12.
         if ((int)(Time.fixedTime - start_action_time) - (int)(max * percent) == 0)
         {
+            startBerrier = false;
             PlayUIManager.S.ShowTimer(false);
             GamePlay.stage_buff.buff_barrier = true;
         }

@@ -236,6 +236,9 @@ public class GameMap : MonoBehaviour
 
         //向左滑
         wheelpos.z -= angledelta;
+        // A wheel just below 0 reads near 360: it is taken as the small negative angle it is.
+        if (wheelpos.z > 180)
+            wheelpos.z -= 360;
 
         // Limits the wheel to roughly -2 to 92 degrees. A step that would leave this band is
         // dropped rather than clamped.
@@ -290,6 +293,7 @@ public class GameMap : MonoBehaviour
         int levelid, mapid;
         GlobalFunctions.GetCurrLevel(out mapid, out levelid);
         GlobalFunctions.Log("calratra====>map" + mapid + "&&" + levelid);
+        rotateMapID = mapid;
 
         // The map comes from levelid / 100. Map 1 levels 6 and up move across 0 to 45 degrees in
         // 7.5 degree steps, so level 110 gives (4*45)/6 = 30. Map 2 levels up to 6 cover 45 to 90

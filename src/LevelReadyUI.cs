@@ -268,7 +268,8 @@ public class LevelReadyUI : MonoBehaviour
                 int id=UserData.Instance.FindCharacter(list[i].characterID).characterLevel;
                 string wei = "C_100";
                 AddcharacterModel acModel;
-                acModel = AddcharacterManager.S.dic[id + 1];
+                if (!AddcharacterManager.S.dic.TryGetValue(id + 1, out acModel))
+                    continue;
                 wei = acModel.consume;
                 string[] strs = wei.Split('_');
                 int num = 0;
@@ -314,6 +315,9 @@ public class LevelReadyUI : MonoBehaviour
     
     private void ClickStartBtn()
     {
+        // A second tap during the launch is refused before the deck or any cost is touched.
+        if (start)
+            return;
         // Level ids are map * 100 + index, e.g. 305 gives map 3. The map picks the scene family,
         // and level type 2 picks that family's boss state.
         int id = GameApp.levelId;

@@ -47,7 +47,7 @@ public class NoticeUI : MonoBehaviour
     {
         Dictionary<string, object> dict = Json.Deserialize(www.text) as Dictionary<string, object>;
 
-        if (dict.ContainsKey("r"))
+        if (dict.ContainsKey("reslut"))
         {
             string result = dict["reslut"].ToString();
             if (result.Equals("1"))
@@ -68,8 +68,7 @@ public class NoticeUI : MonoBehaviour
         isTutor = false;
         view.transform.localScale = new Vector3(85, 55, 1);        
         view.url = url;
-        // Handlers are added with +=, so each call stacks another callback on the same view.
-        view.httpRepond += (para) =>
+        view.httpRepond = (para) =>
         {
             if (para == 0)
             {
@@ -85,6 +84,7 @@ public class NoticeUI : MonoBehaviour
     void Init()
     {
         end = false;
+        index = 0;
         GameServer.Instance.GetNotice(1, OnNotice);
     }
 
@@ -111,13 +111,9 @@ public class NoticeUI : MonoBehaviour
         if (allNoticeArray.Count > 0)
         {
             view.transform.localScale = new Vector3(85, 55, 1);
-            // index only grows and is never reset, so a second RefreshTutor on this instance
-            // starts after the notices already shown.
             string url = allNoticeArray[index++].url;
             view.url = url;
-            // One more handler is stacked per notice shown; every one of them runs on each later
-            // download result.
-            view.httpRepond += (para) =>
+            view.httpRepond = (para) =>
             {
                 if (para == 0)
                 {

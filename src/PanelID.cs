@@ -280,7 +280,7 @@ public class PanelManager : MonoBehaviour
     public void PlayOpenEff(GameObject g)
     {
         Vector3 swape = Vector3.one;
-        transform.localScale = swape * 0.1f;
+        g.transform.localScale = swape * 0.1f;
         UITweener tween = TweenScale.Begin(g, 0.3f, swape);
         tween.method = UITweener.Method.EaseIn;
     }

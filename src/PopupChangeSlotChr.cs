@@ -73,8 +73,8 @@ public class PopupChangeSlotChr : MonoBehaviour{
 		{
 			deck_edit_list.Add(chr);
 
-			// The pick for slot 2 ends the pass. The deck is then replaced by the collected list,
-			// so three picks give a three-slot deck.
+			// The pick for slot 2 ends the pass. The collected picks then replace the deck from the
+			// pass's first slot on, so three picks from slot 0 give a three-slot deck.
 			if(slot_no >= 2)
 			{
 				ApplyToDeck();
@@ -114,7 +114,10 @@ public class PopupChangeSlotChr : MonoBehaviour{
 
 	void ApplyToDeck()
 	{
-		GameApp.player_deck.Clear();
+		// Slots before the pass's first pick keep their characters.
+		int first_slot = slot_no + 1 - deck_edit_list.Count;
+		if(first_slot < GameApp.player_deck.Count)
+			GameApp.player_deck.RemoveRange(first_slot, GameApp.player_deck.Count - first_slot);
 
 		foreach(PlayerCharacter deck_slot_chr in deck_edit_list)
 		{

@@ -13,13 +13,14 @@ public class ShowLogo : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-        // Every instance's Awake calls ShowShin. The load flag in LoadNext keeps the scene change
-        // to a single run.
+        // Each logo is hidden until its turn; the first one starts the fade chain.
         this.renderer.enabled = false;
-        NGUITools.FindInParents<TitleBGScript>(this.gameObject).ShowShin();
+        if (isFirst)
+            Show();
     }
 
     public void Show() { 
+        this.renderer.enabled = true;
         tc.Play(true);
         // When the fade ends, the next logo in the chain is activated. The last logo calls
         // ShowShin instead.

@@ -108,7 +108,7 @@ public class TaskMgr
                     isDone = true;
                 break;
             case TaskType.LEVEL_MAPSTAR:
-                isDone = ud.GetMapStarsCnt(taskModel.para2) > taskModel.para1;
+                isDone = ud.GetMapStarsCnt(taskModel.para2) >= taskModel.para1;
                 break;
             case TaskType.CHR_BUY:
                 CharacterData cd2 = ud.FindCharacter((PlayerCharacter)taskModel.para2);

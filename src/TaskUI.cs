@@ -37,7 +37,7 @@ public class TaskUI : MonoBehaviour
             UserData ud = UserData.Instance;
             if (TaskMgr.S.taskMode == TaskMgr.TaskMode.RANDOM)
             {
-                if (ud.baseData.coinNum > 1000)
+                if (ud.baseData.coinNum >= 1000)
                 {
                     ud.baseData.coinNum -= 1000;
                     ud.RefreshBase();

@@ -158,6 +158,7 @@ public class TitleBGScript : MonoBehaviour {
             if (GameApp.player_deck == null || GameApp.player_deck.Count <= 0)
             {
                 // New players get a two-character deck, with CHR_DEFAULT as the leader.
+                GameApp.player_deck = new List<PlayDeckData>();
                 GameApp.player_deck.Add(new PlayDeckData(PlayerCharacter.CHR_DEFAULT));
                 GameApp.player_deck.Add(new PlayDeckData(PlayerCharacter.CHR_Nene));
             }

@@ -104,6 +104,9 @@ public class TutorialUI : MonoBehaviour
             }
             else
             {
+                // The pointer is hidden while GoNext waits for the next step: a tap then does nothing.
+                if (!pointObj.activeSelf)
+                    return;
                 // Centre the tap on the 1136x640 design space, so x ranges from -568 to 568 and y
                 // from -320 to 320.
                 float posX = Input.mousePosition.x / relative - 568f;

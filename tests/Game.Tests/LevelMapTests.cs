@@ -113,6 +113,10 @@ public class LevelMapTests
         Assert.Equal(5, Wheel(), 2);
         Assert.Equal(1, GameMap.rotateMapID);
         Assert.Equal("0/30", Text(Map + "cageLabel"));
+        // Just below 0 degrees, a drag back toward map 2 still turns the wheel.
+        UICamera.SimulateDrag(ball, new Vector2(60, 0));
+        UICamera.SimulateDrag(ball, new Vector2(-300, 0));
+        Assert.Equal(29, Wheel(), 2);
     }
 
     [Theory]
@@ -190,13 +194,15 @@ public class LevelMapTests
         ud = OpenMap(0, 0, u =>
         {
             u.exData.goldEntrance = 0;
-            u.baseData.entrainceNum = 20;
+            u.baseData.entrainceNum = 40;
         });
         TestEnv.Click(Map + "goldEntranceBtn");
         TestEnv.Click(P + "Panel_GoldEntrance/btn_in");
         Assert.True(Open("Panel_LevelReady"));
+        // A second tap during the launch costs nothing more.
         TestEnv.Click(Ready + "startGameBtn");
-        Assert.Equal(0, ud.baseData.entrainceNum);
+        TestEnv.Click(Ready + "startGameBtn");
+        Assert.Equal(20, ud.baseData.entrainceNum);
         Assert.Single(GameApp.player_deck);
 
         OpenMap(0, 0, u =>

@@ -37,7 +37,7 @@ public class MainMenuTests
         Assert.Equal(c + coins, ud.baseData.coinNum);
         ud.baseData.lastDay = "2026-03-01";
         Application.LoadLevel("Title");
-        Engine.Run(0.5f);
+        Engine.Run(2.5f);
         Assert.True(TestEnv.IsOpen("Panel_Sign"));
         Assert.Equal(day % 7 + 1, ud.baseData.loginDay);
     }
@@ -72,17 +72,17 @@ public class MainMenuTests
         ud = TestEnv.StartMenu(u =>
         {
             u.exData.taskProgress = past;
-            u.baseData.coinNum = 1000;
+            u.baseData.coinNum = 999;
         });
         Assert.Equal(TaskMgr.TaskMode.RANDOM, TaskMgr.S.taskMode);
         TestEnv.Click(Base + "taskBtn");
         TestEnv.Click(Panels + "Panel_TASK/refreshBtn");
         Assert.Equal(past, ud.exData.taskProgress);
-        Assert.Equal(1000, ud.baseData.coinNum);
-        ud.baseData.coinNum = 5000;
+        Assert.Equal(999, ud.baseData.coinNum);
+        ud.baseData.coinNum = 1000;
         TestEnv.Click(Panels + "Panel_TASK/refreshBtn");
         Assert.Equal(past + 1, ud.exData.taskProgress);
-        Assert.Equal(4000, ud.baseData.coinNum);
+        Assert.Equal(0, ud.baseData.coinNum);
     }
 
     [Fact]
@@ -100,6 +100,15 @@ public class MainMenuTests
         Assert.Equal(2, ud.exData.taskProgress);
         Assert.Equal(0, ud.exData.taskDoneCnt);
         Assert.Equal(SingletaskManager.S.dic[2].description, TestEnv.Text(Panels + "Panel_TASK/descLabel"));
+
+        // Task 6 asks for 10 stars on map 1: exactly 10 do it.
+        TestEnv.StartMenu(u =>
+        {
+            u.exData.taskProgress = 6;
+            u.levelItems[101] = u.levelItems[102] = u.levelItems[103] = TestEnv.Won(3);
+            u.levelItems[104] = TestEnv.Won(1);
+        });
+        Assert.True(TestEnv.IsOpen("Panel_TaskRwd"));
     }
 
     [Fact]

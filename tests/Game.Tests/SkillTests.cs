@@ -126,6 +126,9 @@ public class SkillTests
         Assert.Equal("5", Text("timerLabel"));
         Engine.Run(5f);
         Assert.False(TestEnv.Find("PlayUI/timerLabel").GetComponent<UILabel>().enabled);
+        // The timer stops at its end and counts no further.
+        Engine.Run(2f);
+        Assert.Equal("1", Text("timerLabel"));
     }
 
     [Fact]

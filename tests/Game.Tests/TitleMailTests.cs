@@ -58,8 +58,12 @@ public class TitleMailTests
     [Fact]
     public void TitleSendsANewPlayerToTheOpeningThenTheMenu()
     {
+        // The logos are shown one after the other, then the login goes on.
         TestEnv.Start("Title");
-        Engine.Run(0.5f);
+        Assert.True(TestEnv.Find("Title/logo").renderer.enabled);
+        Engine.Run(1f);
+        Assert.True(TestEnv.Find("Title/logo/logo2").renderer.enabled);
+        Engine.Run(1.5f);
         Assert.Equal("Opening", Application.loadedLevelName);
         Assert.Equal(0, UserData.Instance.baseData.firstLogin);
         Assert.True(UserData.Instance.exData1.isLvupFirst);
@@ -67,7 +71,7 @@ public class TitleMailTests
         Assert.Equal("MainMenu", Application.loadedLevelName);
 
         Application.LoadLevel("Title");
-        Engine.Run(0.5f);
+        Engine.Run(2.5f);
         Assert.Equal("MainMenu", Application.loadedLevelName);
     }
 
@@ -78,7 +82,7 @@ public class TitleMailTests
         Server("{\"online\":false}");
         UserData.Instance.baseData.activePara[1] = 3;
         Application.LoadLevel("Title");
-        Engine.Run(0.5f);
+        Engine.Run(2.5f);
         Assert.Equal("Opening", Application.loadedLevelName);
         Assert.Equal(0, UserData.Instance.baseData.activePara[1]);
         StartMenu("{\"online\":false}");
